@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Microsoft.Web.Administration;
+
+namespace IIS7
+{
+    public partial class IISHelper
+    {
+        /// <summary>
+        /// 创建网站（简易版）
+        /// </summary>
+        public bool CreateSite_V7(clsSite s, ref string Rt)
+        {
+            try
+            {
+                string redirectURL = "";
+                //是否为相对目录
+                bool dExit = !Directory.Exists(s.PhyPath) || !s.PhyPath.Contains(@":\");
+                //映射目录
+                if (dExit)
+                {
+                    string str_QMML = Path.Combine(EntLink.sQMML, @"Web");
+                    if (!s.PhyPath.Contains(@":\"))
+                    {
+                        //如果目录不存在
+                        if (!Directory.Exists(str_QMML))
+                        {
+                            Directory.CreateDirectory(str_QMML);
+                        }
+                        // Changing the process working directory makes the relative PhyPath
+                        // created below resolve under str_QMML, so this must run before
+                        // CreateDirectory. It affects every later relative path in the process.
+                        Directory.SetCurrentDirectory(str_QMML);
+                    }
+                    if (GetCreateDirSetting(WebSetting.Instance))
+                    {
+                        //创建物理目录
+                        Directory.CreateDirectory(s.PhyPath);
+                    }
+                    // Path.Combine returns PhyPath unchanged when it is already rooted; e.g.
+                    // "C:\a" stays "C:\a", while "b" becomes str_QMML + "\b".
+                    s.PhyPath = Path.Combine(str_QMML, s.PhyPath);//组成完成目录
+                }
+                SiteCollection wddc = IisManager.Sites;/*IIS网站列表*/
+                //已存在网站
+                if (wddc[s.Name] != null)
+                {
+                    Rt = StringTable.StringLookup.GetText2(14962) + s.Name + StringTable.StringLookup.GetText2(27252);
+                    return false;
+                }
+                //================================{IIS startspace}================================//
+                try
+                {
+                    //添加域名列表
+                    List<string> mSiteHostList = s.DomainList();
+                    bool siteNotExist = (mSiteHostList.Count == 0);
+                    // Sites.Add needs a binding, so a site without domains gets this placeholder
+                    // host.
+                    if (siteNotExist)
+                    {
+                        mSiteHostList.Add(@"default.site.example");
+                    }
+
+                    // The first host is bound by Add itself, so the loop starts at index 1 to
+                    // avoid a duplicate binding.
+                    var pSite = (wddc.Add(s.Name, @"http", mSiteHostList[0], s.PhyPath));
+                    int p3 = 1;
+                    while (p3 < mSiteHostList.Count)
+                    {
+                        string bindingInfomation = mSiteHostList[p3];/*hostname*/
+                        //添加新的绑定
+                        var w = (pSite.Bindings.CreateElement());
+                        w.Protocol = (@"http");
+                        w.BindingInformation = (bindingInfomation);//创建IP或配置端口
+                        pSite.Bindings.Add(w);
+                        p3++;
+                    }
+
+                    // 应用程序池
+                    ApplicationPoolCollection appp = IisManager.ApplicationPools;//获取应用程序池
+                    ApplicationPool wp = (appp[pSite.Name]);
+                    // An existing pool with the site's name is reused and only its 32-bit flag is
+                    // updated.
+                    if (wp == null)
+                    {
+                        wp = (appp.Add(pSite.Name));
+                    }
+                    wp.Enable32BitAppOnWin64 = IsSite32Bit(s);//启用32位应用
+                    // This relies on the pool name equalling the site name, which holds because
+                    // pSite was created with s.Name.
+                    pSite.ApplicationDefaults.ApplicationPoolName = s.Name;
+                    //生成实时更改
+                    IisManager.CommitChanges();
+                    Configuration siteConfig = IisManager.GetApplicationHostConfiguration();
+                    ConfigurationSection wsf_d_sec = siteConfig.GetSection(@"system.webServer/defaultDocument", s.Name);
+                    //处理启用状态
+                    ConfigurationAttribute wsf_d_att = wsf_d_sec.GetAttribute(@"enabled");
+                    wsf_d_att.Value = IsAspEnabled(s);
+                    redirectURL = Set301Redirect(s);
+                    IisManager.CommitChanges();
+
+                    // A non-empty redirect result is reported through Rt and makes the call return
+                    // false, even though the site was already committed.
+                    if (redirectURL != "")
+                    {
+                        Rt = s.Name + @":" + redirectURL;
+                        return false;
+                    }
+                    //==================================================================
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    Rt = (ex.ToString());
+                    return false;
+                }
+            }
+            catch (Exception ex2)
+            {
+                Rt = (s.Name + @":" + ex2.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Returns "" when the file is missing, cannot be parsed, has no system.webServer node, has
+        /// httpRedirect set to true, or has no url attribute; otherwise it returns the url
+        /// attribute's value.
+        /// </summary>
+        public string Get301Redirect(string StPhypath)
+        {
+            string wt = (@"");
+            try
+            {
+                string configPath = StPhypath + @"\web.config";
+                configPath = configPath.Replace(StringTable.StringLookup.GetText2(472), StringTable.StringLookup.GetText2(454));
+                XmlDocument doc = new XmlDocument();
+                if (System.IO.File.Exists(configPath))
+                {
+                    doc.LoadXml(File.ReadAllText(configPath));
+                    XmlNode NodeSys;
+                    NodeSys = doc.SelectSingleNode(@"/configuration/system.webServer");
+                    bool EmAtt = (NodeSys == null);
+                    if (EmAtt)
+                    {
+                        wt = (@"");
+                    }
+                    else
+                    {
+                        bool RwAtt2 = NodeSys.Attributes["httpRedirect"] != null;
+                        string switchIcon = null;
+                        if (RwAtt2)
+                        {
+                            XmlAttribute ceur = NodeSys.Attributes[@"httpRedirect"];
+                            // Lower-casing makes "True" and "TRUE" match as well.
+                            switchIcon = ((ceur != null) ? ceur.Value.ToLower() : null);
+                        }
+                        if (switchIcon == @"true")
+                        {
+                            wt = (@"");
+                        }
+                        else
+                        {
+                            bool rAttrUrl = (NodeSys.Attributes[@"url"] == null);
+                            if (rAttrUrl) //是否为空
+                            {
+                                wt = (@"");
+                            }
+                            else
+                            {
+                                wt = (NodeSys.Attributes[@"url"].Value);
+                            }
+                        }
+                    }
+                }
+            }
+            catch { return @""; }
+            return wt;
+        }
+    }
+}

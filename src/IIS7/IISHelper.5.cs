@@ -1,0 +1,133 @@
+using Microsoft.Web.Administration;
+using System;
+using System.DirectoryServices;
+using System.IO;
+using System.Linq;
+using System.Management;
+using System.Runtime.ConstrainedExecution;
+using System.Security.Principal;
+using System.ServiceProcess;
+using System.Web;
+using System.Web.UI;
+using System.Xml;
+
+namespace IIS7
+{
+    public partial class IISHelper
+    {
+        /// <summary>
+        /// Writes the site's web.config so that its httpRedirect is enabled with st.Redirect301 as
+        /// the target, or disabled when Redirect301 is "无 ". Returns "" on success, otherwise
+        /// "设置失败：" plus the exception message; nothing is thrown.
+        /// </summary>
+        public string Set301Redirect(clsSite st)
+        {
+            string result = "";
+
+            try
+            {
+                string AppFile = st.Base_Dir + "\\web.config";
+                AppFile = AppFile.Replace(StringTable.StringLookup.GetText2(472), (string)GetResource(454));
+                XmlDocument xd = new XmlDocument();
+                bool isResItem = (File.Exists(AppFile));//判断是否存在文件Web.Config这个文件  
+
+                if (isResItem)
+                {
+                    xd.LoadXml(File.ReadAllText(AppFile));
+                    // A loaded file without a configuration element gets one appended; LoadXml
+                    // would already have failed if the file had no root element.
+                    if (xd.SelectNodes("configuration").Count < 1)
+                    {
+                        xd.AppendChild(xd.CreateNode(XmlNodeType.Element, "configuration", ""));
+                    }
+                }
+                else
+                {
+                    string strXml = (string)GetResource(27482);
+                    strXml = strXml + (string)GetResource(27598);
+                    strXml = strXml + (string)GetResource(27642);
+                    strXml = strXml + StringTable.StringLookup.GetText2(27710);
+                    xd.LoadXml(strXml);
+                }
+
+                XmlNode xn;
+                XmlNode xn2, xn3;
+                XmlNode Xen;
+
+                xn = xd.SelectSingleNode("configuration");
+                if (xn.SelectNodes("system.webServer").Count < 1)
+                {
+                    xn.AppendChild(xd.CreateNode(XmlNodeType.Element, "system.webServer", ""));
+                }
+                xn2 = xn.SelectSingleNode("system.webServer");
+
+                xn3 = xn2.SelectSingleNode("httpRedirect");
+                // The sentinel "无 " includes a trailing space, so "无" without it counts as a real
+                // target and turns the redirect on.
+                bool isLost = xn3 == null && st.Redirect301 != "无 ";
+                // A disabled site without an existing httpRedirect element gets none added; the
+                // disable branch below then leaves the file's element tree unchanged.
+                if (isLost)
+                {
+                    Xen = xd.CreateNode(XmlNodeType.Element, "httpRedirect", "");
+                    Xen.Attributes.Append(xd.CreateAttribute((string)GetResource(27426)));
+                    Xen.Attributes.Append(xd.CreateAttribute((string)GetResource(27852)));
+                    Xen.Attributes.Append(xd.CreateAttribute("enabled"));
+                    xn2.AppendChild(Xen);
+                }
+
+                XmlNode xntmp = xn2.SelectSingleNode("httpRedirect");
+
+                if (st.Redirect301 == "无 ")
+                {
+                    // This count check guards xntmp, which is null when no httpRedirect element
+                    // exists and the site is being disabled.
+                    if (xn2.SelectNodes("httpRedirect").Count > 0)
+                    {
+                        // Attributes are added only if absent, so a hand-edited httpRedirect keeps
+                        // its other attributes and only these values change.
+                        if (xntmp.Attributes["enabled"] == null)
+                        {
+                            xntmp.Attributes.Append(xd.CreateAttribute("enabled"));
+                        }
+                        xntmp.Attributes["enabled"].Value = "false";
+                    }
+                }
+                else
+                {
+                    if (xntmp.Attributes[(string)GetResource(27426)] == null)
+                    {
+                        xntmp.Attributes.Append(xd.CreateAttribute((string)GetResource(27426)));
+                    }
+                    xntmp.Attributes[(string)GetResource(27426)].Value = st.Redirect301;
+
+                    if (xntmp.Attributes[(string)GetResource(27852)] == null)
+                    {
+                        xntmp.Attributes.Append(xd.CreateAttribute((string)GetResource(27852)));
+                    }
+                    xntmp.Attributes[(string)GetResource(27852)].Value = (string)GetResource(27892);
+
+                    if (xntmp.Attributes["enabled"] == null)
+                    {
+                        xntmp.Attributes.Append(xd.CreateAttribute("enabled"));
+                    }
+                    xntmp.Attributes["enabled"].Value = (string)GetResource(27914);
+                }
+
+                // The site's base directory may not exist yet, and Save would throw without it.
+                FileInfo FInfo = new FileInfo(AppFile);
+                if (!Directory.Exists(FInfo.Directory.FullName))
+                {
+                    Directory.CreateDirectory(FInfo.Directory.FullName);
+                }
+                xd.Save(AppFile);
+
+            }
+            catch (Exception err)
+            {
+                result = "设置失败：" + err.Message;
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Threading;
+using System.Web.Script.Serialization;
+using System.Web.Security;
+using Retrieval;
+
+namespace SELDABEX2
+{
+    public class Send_Statistics
+    {
+        public static void SendData(string scription, StatisticsType tp, int Product_ID = -1, int aTotal = 0, bool useThread = true, bool UseThread = true)
+        {
+            var data = new StatisticsModel();
+            data.UserId = AppLimits.AccountStore.AdminName;
+            data.UserName = AppLimits.AccountStore.UserName;
+            data.UserLevel = AppLimits.AccountStore.UserLevel;
+            data.StartAppDate = AppGlobals.StartTime;
+            data.ApplictionId = Product_ID;
+            data.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + scription;
+            data.Type = tp;
+            data.Atotal = aTotal;
+            if (useThread)
+            {
+                // The thread builds its own model from the captured arguments, so the send runs
+                // without blocking the caller.
+                var t2 = new Thread(() =>
+                {
+                    var data2 = new StatisticsModel();
+                    data2.UserId = AppLimits.AccountStore.AdminName;
+                    data2.UserName = AppLimits.AccountStore.UserName;
+                    data2.UserLevel = AppLimits.AccountStore.UserLevel;
+                    data2.StartAppDate = AppGlobals.StartTime;
+                    data2.ApplictionId = Product_ID;
+                    data2.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + scription;
+                    data2.Type = tp;
+                    data2.Atotal = aTotal;
+                    SendData(data2);
+                });
+                t2.Start();
+            }
+            else
+            {
+                SendData(data);
+            }
+        }
+        public static void SendData(StatisticsModel nr)
+        {
+            string posturl = "";
+            string postData = "";
+            // Records how far the send got, so the log line shows whether the failure came during
+            // lookup (0), serialisation (2) or posting (3).
+            int step = 0;
+            try { 
+            var mm = ContentFetcher.Fetch();
+            
+            string local_ip = Computera.IpAddress;
+            string machine_code = Computera.ComputerId;
+            step = 1;
+            nr.Identification = machine_code;
+            nr.InternetIp = mm.Key;
+            nr.InternalIp = local_ip;
+            nr.AgentCode = AppLimits.AccountStore.GetAgentCode();
+            // Appends the fetched content after an "@" to the description built by the caller.
+            nr.De_scription = nr.De_scription + "@" + mm.Content;
+            nr.StartAppDate = AppGlobals.StartTime;
+            nr.OperationDate = DateTime.Now;
+            step = 2;
+            JavaScriptSerializer serializer = new JavaScriptSerializer();
+            postData = serializer.Serialize(nr).Replace(StringTable.StringLookup.GetText2(32078), "-");
+                postData = GetUnicode(postData);
+            step = 3;
+            posturl = NetHelper.get_FastUrl(10) + "Statistics/Save/";
+            // Reuses postData to hold the server's reply.
+            postData = NetHelper.HttpPost(posturl, $"Json={postData}");
+            }catch(Exception ex) {
+                // The logged postData is empty, the escaped JSON, or the server reply, depending
+                // on the step reached.
+                AppGlobals.AppendAppLog("Send_Statistics.SendData" + string.Format("posturl={0},postData={1},step={2},ex=>", posturl, postData, step) + ex.Message, true);
+            }
+        }
+
+        protected static string GetUnicode(string text)
+        {
+            string str = "";
+            for (int i = 0; i < text.Length; i++)
+            {
+                bool needsEscape = text[i] > ' ' && text[i] < 127 ? false : true;
+                if (needsEscape)
+                {
+                    str += string.Format("\\u{0:x}", (int)text[i]);
+                }
+                else
+                {
+                    str += text[i];
+                }
+            }
+            return str;
+        }
+
+        public Send_Statistics()
+        { }
+
+    }
+}

@@ -1,0 +1,51 @@
+using IIS7;
+using WellaDor.ConfigInfo;
+using Microsoft.Web.Administration;
+using System.Windows.Forms;
+
+namespace WellaDor
+{
+    public partial class Form00_Main : FWin
+    {
+        #region 全局配置
+        public delegate void EvDeleget();
+        #endregion
+
+        #region 界面管理
+        private sealed partial class ControlEnabler
+        {
+            /// <summary>
+            /// 设置界面按钮的可用状态
+            /// </summary>
+            internal void ApplyEnabledState()
+            {
+                // Every control takes the same IsActive value, so the buttons and search box
+                // switch together. A new control left out of this list stays clickable while a
+                // bulk job runs.
+                SetControlEnabled(Owner.ButtonAbout, IsActive);
+                Owner.ButtonStart.Enabled = IsActive;
+                SetControlEnabled(Owner.ButtonImport, IsActive);
+                SetControlEnabled(Owner.ButtonExport, IsActive);
+                Owner.ButtonStop.Enabled = IsActive;
+                SetControlEnabled(Owner.ButtonRemove, IsActive);
+                SetControlEnabled(Owner.ButtonRefresh, IsActive);
+                SetControlEnabled(Owner.ButtonAdd, IsActive);
+                SetControlEnabled(Owner.ButtonBrowse, IsActive);
+                SetControlEnabled(Owner.ButtonRestart, IsActive);
+                SetControlEnabled(Owner.ButtonSettings, IsActive);
+                SetControlEnabled(Owner.SearchTextBox, IsActive);
+            }
+
+            /// <summary>
+            /// The argument is cast to Control, so anything that is not a Control throws
+            /// InvalidCastException, and a null argument throws NullReferenceException when Enabled
+            /// is set.
+            /// </summary>
+            internal static void SetControlEnabled(object control, bool enabled)
+            {
+                ((Control)control).Enabled = enabled;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,5 +1,3 @@
-using IIS7.Common;
-using Server_Prj.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

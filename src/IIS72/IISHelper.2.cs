@@ -6,7 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Web.Administration;
 using System.DirectoryServices;
 
-namespace IIS72
+namespace IIS7
 {
     public partial class IISHelper
    {

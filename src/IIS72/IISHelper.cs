@@ -4,7 +4,7 @@ using System.ServiceProcess;
 using Microsoft.Web.Administration;
 using System.Windows.Forms;
 
-namespace IIS72
+namespace IIS7
 {
     /// <summary>
     /// IIS7部署程序的原理：采用Microsoft.Web.Administration.dll及其封装的类库，实现对IIS的操作

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-namespace IIS72
+namespace IIS7
 {
 	public class login : FWin
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 
-namespace SELDABEX
+namespace IIS7
 {
     public class DateTimeSetting
     {

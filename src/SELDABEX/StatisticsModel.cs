@@ -1,4 +1,4 @@
-namespace SELDABEX
+namespace IIS7
 {
     using System;
     using System.CodeDom.Compiler;

@@ -4,7 +4,7 @@ using System.Web.Script.Serialization;
 using System.Web.Security;
 using Retrieval;
 
-namespace SELDABEX2
+namespace IIS7
 {
     public class Send_Statistics
     {

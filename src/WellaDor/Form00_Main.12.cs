@@ -1,5 +1,4 @@
 using IIS7;
-using WellaDor.ConfigInfo;
 using Microsoft.Web.Administration;
 using System.Windows.Forms;
 

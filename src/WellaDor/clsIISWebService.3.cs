@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ServiceProcess;
 using Microsoft.Web.Administration;
-using SELDABEX;
+using IIS7;
 
 
 namespace WellaDor
@@ -214,7 +214,7 @@ namespace WellaDor
                     {
                         str1 = str1 + StringTable.StringLookup.GetText2(1510);
                     }
-                    SELDABEX.ClsZip.Zip(Convert.ToString(sourceDir), str1, PgBar);
+                    IIS7.ClsZip.Zip(Convert.ToString(sourceDir), str1, PgBar);
                 }
                 else
                 {
@@ -266,7 +266,7 @@ namespace WellaDor
             }
             catch (System.Exception ex)
             {
-                SELDABEX.AppGlobals.AppendAppLog("备份网站失败: " + ex.Message ,true);
+                IIS7.AppGlobals.AppendAppLog("备份网站失败: " + ex.Message ,true);
             }
         }
 

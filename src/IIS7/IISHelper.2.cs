@@ -10,7 +10,7 @@ namespace IIS7
         {
             try
             {
-                Configuration config = IISM.GetApplicationHostConfiguration();
+                Configuration config = IisManager.GetApplicationHostConfiguration();
                 ConfigurationSection section = config == null ? null : config.GetSection((string)GetResource(27068), sitname);
                 ConfigurationAttribute attribute = section == null ? null : section.GetAttribute((string)GetResource(27112));
                 if (attribute != null)
@@ -24,7 +24,7 @@ namespace IIS7
                 // attribute is absent, the result falls through to false.
                 try
                 {
-                    Configuration config = IISM.GetApplicationHostConfiguration();
+                    Configuration config = IisManager.GetApplicationHostConfiguration();
                     ConfigurationSection section = config == null ? null : config.GetSection((string)GetResource(27068), sitname);
                     ConfigurationAttribute attribute = section == null ? null : section.GetAttribute((string)GetResource(27112));
                     if (attribute != null)
@@ -41,7 +41,7 @@ namespace IIS7
 
         public bool GetEn32Bit(string sitname)
         {
-            return GetEn32Bit(IISM.Sites[sitname]);
+            return GetEn32Bit(IisManager.Sites[sitname]);
         }
 
         public bool GetEn32Bit(Site st)
@@ -52,7 +52,7 @@ namespace IIS7
                 // application or pool, or any exception, yields false.
                 Application application = st == null ? null : st.Applications[0];
                 string poolName = application == null ? null : application.ApplicationPoolName;
-                ApplicationPool pool = IISM.ApplicationPools[poolName];
+                ApplicationPool pool = IisManager.ApplicationPools[poolName];
                 if (pool != null)
                 {
                     return pool.Enable32BitAppOnWin64;
@@ -73,7 +73,7 @@ namespace IIS7
         {
             try
             {
-                Configuration config = IISM.GetApplicationHostConfiguration();
+                Configuration config = IisManager.GetApplicationHostConfiguration();
                 ConfigurationSection section = config.GetSection((string)GetResource(27068), sitname);
                 ConfigurationAttribute attribute = section.GetAttribute((string)GetResource(27112));
                 if (attribute == null)
@@ -92,7 +92,7 @@ namespace IIS7
 
         public string GetPath(string sitname)
         {
-            return GetPath(IISM.Sites[sitname]);
+            return GetPath(IisManager.Sites[sitname]);
         }
 
         public string GetPath(Site st)
@@ -111,7 +111,7 @@ namespace IIS7
 
         public bool GetState(string sitname)
         {
-            return GetState(IISM.Sites[sitname]);
+            return GetState(IisManager.Sites[sitname]);
         }
 
         public bool GetState(Site m)
@@ -156,13 +156,13 @@ namespace IIS7
             }
             try
             {
-                Site site = IISM.Sites[SName];
+                Site site = IisManager.Sites[SName];
                 // A name not found is looked up once more after committing pending changes, so a
                 // site added but not yet committed can still be returned.
                 if (site == null)
                 {
-                    IISM.CommitChanges();
-                    site = IISM.Sites[SName];
+                    IisManager.CommitChanges();
+                    site = IisManager.Sites[SName];
                 }
                 return site;
             }
@@ -174,7 +174,7 @@ namespace IIS7
 
         public string GetDomain(string siteName)
         {
-            return GetDomain(IISM.Sites[siteName]);
+            return GetDomain(IisManager.Sites[siteName]);
         }
 
         public string GetDomain(Site m)

@@ -28,7 +28,7 @@ namespace IIS7
 
             // Bindings are changed only when the installed IIS version is above 6; on IIS 6 or
             // lower nothing is touched and the method still reports true.
-            if (GetIisVersion() > 6)
+            if (GetIISVersion() > 6)
             {
                 using (Microsoft.Web.Administration.ServerManager iisManager = new Microsoft.Web.Administration.ServerManager())
                 {
@@ -234,7 +234,7 @@ namespace IIS7
             bool blResult = false;
             try
             {
-                int vs = GetIisVersion();
+                int vs = GetIISVersion();
                 // A negative version means IIS could not be detected; the message states that
                 // support starts with Vista.
                 if (vs < 0) { Rt = "从VISTA 系统起支持！"; return false; }

@@ -138,6 +138,45 @@ namespace IIS7
             }
         }
 
+        //Name, PhyPath, EnAsp 的别名; 不作为表格列
+        [Browsable(false)]
+        public string SiteName
+        {
+            get
+            {
+                return Name;
+            }
+        }
+        [Browsable(false)]
+        public string SitePath
+        {
+            get
+            {
+                return PhyPath;
+            }
+        }
+        [Browsable(false)]
+        public string Base_Dir
+        {
+            get
+            {
+                return PhyPath;
+            }
+        }
+        //ASP父路径, 取值 "enable"/"disable"
+        [Browsable(false)]
+        public string AspParentPath
+        {
+            get
+            {
+                return _EnAsp ? "enable" : "disable";
+            }
+            set
+            {
+                EnAsp = value == "enable" ? "是" : "否";
+            }
+        }
+
         private string _Redirect301 = "";
         [DisplayName("301指向新域名")]
         public string Redirect301

@@ -125,9 +125,9 @@ namespace IIS7
         }
 
         /// <summary>
-        /// Returns "" when the file is missing, cannot be parsed, has no system.webServer node, has
-        /// httpRedirect set to true, or has no url attribute; otherwise it returns the url
-        /// attribute's value.
+        /// Returns "" when the file is missing, cannot be parsed, has no httpRedirect element, has
+        /// it set to enabled="false", or has no target attribute; otherwise it returns the target
+        /// that Set301Redirect wrote.
         /// </summary>
         public string Get301Redirect(string StPhypath)
         {
@@ -141,7 +141,7 @@ namespace IIS7
                 {
                     doc.LoadXml(File.ReadAllText(configPath));
                     XmlNode NodeSys;
-                    NodeSys = doc.SelectSingleNode(@"/configuration/system.webServer");
+                    NodeSys = doc.SelectSingleNode(@"/configuration/system.webServer/httpRedirect");
                     bool EmAtt = (NodeSys == null);
                     if (EmAtt)
                     {
@@ -149,28 +149,28 @@ namespace IIS7
                     }
                     else
                     {
-                        bool RwAtt2 = NodeSys.Attributes["httpRedirect"] != null;
+                        bool RwAtt2 = NodeSys.Attributes["enabled"] != null;
                         string switchIcon = null;
                         if (RwAtt2)
                         {
-                            XmlAttribute ceur = NodeSys.Attributes[@"httpRedirect"];
-                            // Lower-casing makes "True" and "TRUE" match as well.
+                            XmlAttribute ceur = NodeSys.Attributes[@"enabled"];
+                            // Lower-casing makes "False" and "FALSE" match as well.
                             switchIcon = ((ceur != null) ? ceur.Value.ToLower() : null);
                         }
-                        if (switchIcon == @"true")
+                        if (switchIcon == @"false")
                         {
                             wt = (@"");
                         }
                         else
                         {
-                            bool rAttrUrl = (NodeSys.Attributes[@"url"] == null);
+                            bool rAttrUrl = (NodeSys.Attributes[(string)GetResource(27426)] == null);
                             if (rAttrUrl) //是否为空
                             {
                                 wt = (@"");
                             }
                             else
                             {
-                                wt = (NodeSys.Attributes[@"url"].Value);
+                                wt = (NodeSys.Attributes[(string)GetResource(27426)].Value);
                             }
                         }
                     }

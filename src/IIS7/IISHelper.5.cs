@@ -17,7 +17,7 @@ namespace IIS7
     {
         /// <summary>
         /// Writes the site's web.config so that its httpRedirect is enabled with st.Redirect301 as
-        /// the target, or disabled when Redirect301 is "无 ". Returns "" on success, otherwise
+        /// the target, or disabled when Redirect301 is "无". Returns "" on success, otherwise
         /// "设置失败：" plus the exception message; nothing is thrown.
         /// </summary>
         public string Set301Redirect(clsSite st)
@@ -62,9 +62,8 @@ namespace IIS7
                 xn2 = xn.SelectSingleNode("system.webServer");
 
                 xn3 = xn2.SelectSingleNode("httpRedirect");
-                // The sentinel "无 " includes a trailing space, so "无" without it counts as a real
-                // target and turns the redirect on.
-                bool isLost = xn3 == null && st.Redirect301 != "无 ";
+                // "无" is what Redirect301 gives for a site without a redirect.
+                bool isLost = xn3 == null && st.Redirect301 != "无";
                 // A disabled site without an existing httpRedirect element gets none added; the
                 // disable branch below then leaves the file's element tree unchanged.
                 if (isLost)
@@ -78,7 +77,7 @@ namespace IIS7
 
                 XmlNode xntmp = xn2.SelectSingleNode("httpRedirect");
 
-                if (st.Redirect301 == "无 ")
+                if (st.Redirect301 == "无")
                 {
                     // This count check guards xntmp, which is null when no httpRedirect element
                     // exists and the site is being disabled.

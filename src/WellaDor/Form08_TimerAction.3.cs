@@ -64,9 +64,9 @@ namespace WellaDor
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.obgeZosckC != null))
+            if (disposing && (this.components != null))
             {
-                this.obgeZosckC.Dispose();
+                this.components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -376,7 +376,6 @@ namespace WellaDor
             SetControlTabIndex(removeButton, 23);
             SetControlText(removeButton, StringTable.StringLookup.GetText2(8324));
             SetUseVisualStyleBackColor(removeButton, false);
-            AddControlClickHandler(removeButton, new EventHandler(OnRemoveClick));
 
             SetControlBackColor(timeSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(timeSetting, new Font((string)ResolveSetting(54), 12f));
@@ -482,7 +481,7 @@ namespace WellaDor
             SetControlName(intervalSetting, StringTable.StringLookup.GetText2(10984));
             SetControlSize(intervalSetting, new Size(285, 123));
             SetControlTabIndex(intervalSetting, 35);
-            SetDateSettingName(intervalSetting, ResolveSetting(11028));
+            SetDateSettingName(intervalSetting, ResolveSetting(36898));
 
             SetControlAutoSize(radioDefaultMode, true);
             radioDefaultMode.Location = new Point(810, 91);
@@ -693,7 +692,7 @@ namespace WellaDor
             SetToolStripItemName(deleteMenuItem, ResolveSetting(11676));
             SetToolStripItemSize(deleteMenuItem, new Size(100, 22));
             SetToolStripItemText(deleteMenuItem, ResolveSetting(4490));
-            AddToolStripItemClickHandler(deleteMenuItem, new EventHandler(OnDeleteMenuClick));
+            AddToolStripItemClickHandler(deleteMenuItem, new EventHandler(OnRemoveClick));
 
             tabAction.BackColor = CreateColorFromArgb(44, 173, 78);
             tabAction.Controls.Add(processEnabledCheckBox);
@@ -1042,7 +1041,7 @@ namespace WellaDor
             resetButton.TabIndex = 23;
             resetButton.Text = StringTable.StringLookup.GetText2(3932);
             SetUseVisualStyleBackColor(resetButton, false);
-            AddControlClickHandler(resetButton, new EventHandler(OnResetClick));
+            AddControlClickHandler(resetButton, new EventHandler(btnReMemTimerAction_Click));
 
             // Fills the schedule group on all sides and so grows with it; read-only because it
             // only shows results.
@@ -1107,7 +1106,7 @@ namespace WellaDor
             // The interval is one second, but the timer is not enabled here, so the clock only
             // ticks once other code turns it on.
             SetTimerInterval(clockTimer, 1000);
-            AddTimerTickHandler(clockTimer, new EventHandler(OnClockTick));
+            AddTimerTickHandler(clockTimer, new EventHandler(CheckCurrDate));
 
             SetControlAnchor(exitButton, AnchorStyles.Top | AnchorStyles.Right);
             SetControlBackColor(exitButton, CreateColorFromArgb(99, 199, 129));

@@ -52,7 +52,7 @@ namespace WellaDor
             {
                 // While a backup is already running, this call does nothing, and CompleteProgress
                 // is not called either.
-                if (!clsIISWebService.IsRunBack)                                              //若无备份任务正在进行。
+                if (clsIISWebService.IsRunBack)                                              //若无备份任务正在进行。
                 {
                     clsIISWebService.DoBackWeb(Owner.actionOptionCheckBox.Checked, Owner.actionFlagCheckBox.Checked, Targets, Owner.pathTextBox.Text, Progress);
                     Owner.CompleteProgress(Progress);

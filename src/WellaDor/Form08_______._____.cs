@@ -174,7 +174,7 @@ namespace WellaDor
             internal void ShowCompletionMessage()
             {
                 IIS7.MessageDialog.ShowOk(StringTable.StringLookup.GetText2(5892), StringTable.StringLookup.GetText2(36880), Owner);
-                Owner.busyIndicator.Visible = false;
+                Owner.progressPanel.Visible = false;
             }
         }
         #endregion

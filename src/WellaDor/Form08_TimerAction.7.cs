@@ -86,9 +86,14 @@ namespace WellaDor
             updater.Owner = this;
             updater.Progress = pgBar;
             this.BeginInvoke(new MethodInvoker(updater.ShowPanel));
-            while (!pgBar.IsLost && !pgBar.IsSuccess && !isClosing)
+            while (true)
             {
                 Thread.Sleep(100);
+                if (pgBar.IsLost || pgBar.IsSuccess)
+                    break;
+                // Once the form is closing, posting to it is skipped.
+                if (isClosing)
+                    break;
                 this.BeginInvoke(new MethodInvoker(updater.UpdateProgress));
             }
             if (!isClosing)

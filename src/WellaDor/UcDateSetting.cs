@@ -87,7 +87,7 @@ namespace WellaDor
             LoadSetting();
         }
 
-        public void LoadSetting()
+        private void LoadSetting()
         {
             Setting.Load();
             // A setting never saved has no start time, which the picker cannot show.

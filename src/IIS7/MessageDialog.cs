@@ -107,7 +107,7 @@ namespace IIS7
 
         private void MsgBox_Load(object sender, EventArgs e)
         {
-            this.ResetFont();
+            this.ResetFont(this);
             this.BringToFront();
             // Set again on load so the box stays above the parent after it is shown.
             this.TopMost = true;

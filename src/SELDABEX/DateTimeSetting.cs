@@ -50,6 +50,11 @@ namespace IIS7
 
         }
 
+        public DateTimeSetting(string name)
+        {
+            this.Name = name;
+        }
+
         public void Load()
         {
             string ReadString = (string)ClsData.DB.GetNodeString(this.SaveNodeName);

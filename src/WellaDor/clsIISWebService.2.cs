@@ -216,11 +216,12 @@ namespace WellaDor
             try
             {
                 // Parameters 1 to 4 are: move directory, overwrite existing files, FTP directory
-                // and a "|" separated site list; a bad value throws and is logged below.
-                actm.isMoveDir = Convert.ToBoolean(m.GetActionPar(1));
-                actm.isExistsFile = Convert.ToBoolean(m.GetActionPar(2));
+                // and a site list joined by text 9342, as the schedule window saves it; a bad
+                // value throws and is logged below.
+                actm.isMoveDir = Convert.ToBoolean(m.GetActionParString(1));
+                actm.isExistsFile = Convert.ToBoolean(m.GetActionParString(2));
                 actm.tFtpDir = m.GetActionParString(3);
-                actm.szWebSite = ((string) m.GetActionPar(4)).Split(new[] {"|"}, StringSplitOptions.RemoveEmptyEntries);
+                actm.szWebSite = ((string) m.GetActionParString(4)).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
                 // An empty site list starts no thread and marks the progress as lost so the caller
                 // sees the run end.
                 var isCntr = actm.szWebSite.Length < 1;
@@ -259,11 +260,11 @@ namespace WellaDor
                 return;
             try
             {
-                var bMoveDir = Convert.ToBoolean(m.GetActionPar(1));
-                var bExistsFile = Convert.ToBoolean(m.GetActionPar(2));
-                var strFtpDir = (string) m.GetActionPar(3);
+                var bMoveDir = Convert.ToBoolean(m.GetActionParString(1));
+                var bExistsFile = Convert.ToBoolean(m.GetActionParString(2));
+                var strFtpDir = (string) m.GetActionParString(3);
                 var strwwwsite =
-                    m.GetActionParString(4).Split(new[] {"|"}, StringSplitOptions.RemoveEmptyEntries);
+                    m.GetActionParString(4).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
                 // The backup is handed to DoBackWeb on the calling thread.
                 DoBackWeb(bMoveDir, bExistsFile, strwwwsite, strFtpDir, dlPrg);
             }

@@ -23,7 +23,7 @@ namespace WellaDor
             {
                 return;
             }
-            idleThreadF = new Thread(mobjClsIIS.ActLoadWebInfo);
+            idleThreadF = new Thread(ThreadStarts.Default.LoadDateTimeSettings);
             idleThreadF.Start();
         }
 
@@ -52,7 +52,7 @@ namespace WellaDor
         }
         public static string ActMysqlStart(bool IsThread = true)
         {
-            string strVar1 = ServicRun(StringTable.StringLookup.GetText2(6526));
+            string strVar1 = ServicRun(StringTable.StringLookup.GetText2(6902));
             return strVar1;
         }
         public static void ActMysqlStop(bool IsThread = true)
@@ -99,7 +99,7 @@ namespace WellaDor
         }
         public static void ActRePairServicCopy(bool IsThread = true)
         {
-            ThreadStart br = new ThreadStart(DoStopIISService);
+            ThreadStart br = new ThreadStart(ThreadStarts.Default.KillFrozenProcesses);
             bool loadThread = IsThread;
             if(loadThread)
             { 

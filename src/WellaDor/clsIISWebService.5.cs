@@ -394,7 +394,7 @@ namespace WellaDor
 
             internal bool MatchesSite(Site s)
             {
-                return j3Cx50HoJpU53LkaZbV(EQfjONHHhQfBbCTcxJp(s), SiteName);
+                return !IsNotEqual(GetSiteName(s), SiteName);
             }
         }
     }

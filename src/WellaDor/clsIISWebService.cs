@@ -12,13 +12,13 @@ namespace WellaDor
         #region 注册表服务监控部分
 
         public static DateTime CurCheckTime;
-        private static List<DateTimeSetting> dateTimeSettings;
+        private static List<DateTimeSetting> dateTimeSettings = new List<DateTimeSetting>();
         private static Thread serviceCheckThread;
         private static int checkTickCount;
         private static bool serviceCheckPending;
         private static bool isStarted;//是否已启动服务
         private static System.Windows.Forms.Timer monitorTimer;
-        private static System.Windows.Forms.Timer checkTimer;//跟踪线程定时器
+        private static System.Windows.Forms.Timer checkTimer = new System.Windows.Forms.Timer();//跟踪线程定时器
         private static bool isMonitorRunning;
         private static Thread dbThread;
         private static bool isBusy;
@@ -30,8 +30,8 @@ namespace WellaDor
         private static int mySqlTickCount;
         private static Thread mySqlRepairThread;
         private static Thread iisRepairThread;
-        private static clsSetting_ErrRepair errorRepairSettings;
-        private static object logLock;
+        private static clsSetting_ErrRepair errorRepairSettings = new clsSetting_ErrRepair();
+        private static object logLock = new object();
         private static Thread idleThreadA;
         private static Thread idleThreadB;
         private static Thread idleThreadC;

@@ -11,8 +11,15 @@ namespace IIS7
 {
 	public class login : FWin
 	{
-		[DllImport("user32", EntryPoint = "GetComboBoxInfo")]
-		private static extern int GetComboBoxInfo(IntPtr comboHandle, out login.ComboBoxInfo info);
+		// user32's GetComboBoxInfo does not exist under Mono, whose combo box has no native list or
+		// edit window: only the combo's own handle is reported, and 0 as for a failed call.
+		private static int GetComboBoxInfo(IntPtr comboHandle, out login.ComboBoxInfo info)
+		{
+			info = default(login.ComboBoxInfo);
+			info.Size = Marshal.SizeOf<login.ComboBoxInfo>(info);
+			info.ComboHandle = comboHandle;
+			return 0;
+		}
 
 		private void login_FormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -392,7 +399,7 @@ namespace IIS7
 			if (flag)
 			{
 				AppLimits.AccountStore.SavedPassword = "";
-				AppLimits.AccountStore.DeleteAccount(this.cmbUser.Text);
+				AppLimits.AccountStore.RemoveAccount(this.cmbUser.Text);
 				this.chkAutoLogin.Checked = false;
 			}
 		}
@@ -546,6 +553,15 @@ namespace IIS7
 			this.Controls.SetChildIndex(this.btnRegister, 0);
 			this.ResumeLayout(false);
 			this.PerformLayout();
+		}
+
+		public login()
+		{
+			this.nativeCombo = new login.NativeCombo();
+			this.itemRects = new Dictionary<string, Rectangle>();
+			this.InitializeComponent();
+			this.Load += new EventHandler(this.InitForm);
+			this.FormClosing += new FormClosingEventHandler(this.login_FormClosing);
 		}
 
 		static login()

@@ -22,7 +22,7 @@ namespace IIS7
         /// 分享的版本,配置文件均为明文=0
         /// </summary>
         protected bool isEncrypt = true;
-        string RootPath = (System.AppDomain.CurrentDomain.BaseDirectory + "conn").Replace(global::StringTable.StringLookup.GetText2(472), global::StringTable.StringLookup.GetText2(454));
+        string RootPath = (System.AppDomain.CurrentDomain.BaseDirectory + "conn" + Path.DirectorySeparatorChar).Replace(global::StringTable.StringLookup.GetText2(472), global::StringTable.StringLookup.GetText2(454));
         string filename = "Setting.xml";
         protected string DbFullName = "Setting.xml";
         protected string Pwd = "";
@@ -155,16 +155,19 @@ namespace IIS7
             m_dbChanged = 1 - m_dbChanged;
             bool toReload = (m_dbChanged == 1);
             if (toReload)
+            {
+                // Another process wrote the file, so the document is read again before the
+                // subscribers look at it.
+                LoadDb();
                 evDbChange(s, or);
+            }
         }
         protected virtual void LoadDb()
         {
             try
             {
-                // DbFullName is a bare file name, so it resolves against the current directory,
-                // not RootPath. The text is always decoded here, and any failure leaves the
-                // document unchanged.
-                string xmlTxt = File.ReadAllText(DbFullName, mEncoding);
+                // The text is always decoded here, and any failure leaves the document unchanged.
+                string xmlTxt = File.ReadAllText(RootPath + filename, mEncoding);
                 //解密
                 xmlTxt = ClsSecurity.DeCode(xmlTxt, Pwd, pwdIv);
                 xml.LoadXml(xmlTxt);

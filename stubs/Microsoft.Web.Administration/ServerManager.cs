@@ -13,6 +13,8 @@ namespace Microsoft.Web.Administration
         internal readonly XmlDocument Doc;
         // Pools whose AutoStart this instance set; their state is not taken back from the file on commit.
         internal readonly HashSet<XmlElement> AutoStartSet = new HashSet<XmlElement>();
+        // The file as read, without the live state, to tell whether someone else changed it before a commit.
+        private string snapshot;
 
         public ServerManager()
         {
@@ -23,6 +25,21 @@ namespace Microsoft.Web.Administration
             }
             FilePath = Path.Combine(dir, "applicationHost.config");
             Doc = LoadFile();
+            snapshot = WithoutState(Doc);
+        }
+
+        private string WithoutState(XmlDocument doc)
+        {
+            XmlDocument copy = (XmlDocument)doc.Clone();
+            foreach (XmlNode n in SitesElement(copy).ChildNodes)
+            {
+                (n as XmlElement)?.RemoveAttribute("serverAutoStart");
+            }
+            foreach (XmlNode n in PoolsElement(copy).ChildNodes)
+            {
+                (n as XmlElement)?.RemoveAttribute("autoStart");
+            }
+            return copy.OuterXml;
         }
 
         internal XmlDocument LoadFile()
@@ -130,8 +147,13 @@ namespace Microsoft.Web.Administration
 
         public void CommitChanges()
         {
-            // Keep the live state that other instances wrote since this one read the file.
+            // As in IIS, a commit fails when the file changed since this instance read it; the live
+            // state that other instances wrote meanwhile is kept.
             XmlDocument onDisk = LoadFile();
+            if (WithoutState(onDisk) != snapshot)
+            {
+                throw new System.Runtime.InteropServices.COMException("Filename: " + FilePath + "\r\nError: Cannot commit configuration changes because the file has changed on disk");
+            }
             foreach (XmlNode n in SitesElement(Doc).ChildNodes)
             {
                 if (n is XmlElement e && e.Name == "site")
@@ -155,6 +177,7 @@ namespace Microsoft.Web.Administration
                 }
             }
             SaveFile(Doc);
+            snapshot = WithoutState(LoadFile());
         }
 
         public void Dispose()

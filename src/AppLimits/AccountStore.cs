@@ -54,10 +54,6 @@ namespace AppLimits
         public static int UserLevel => AccountLevel;
         public static int FirstLimit => TrialSiteCount;
         public static int SecondLimit => MaxSiteCount;
-        public static bool FRkPYYd6cC => LimitEnabled;
-        public static int GiAPsIkseY => TrialSiteCount;
-        public static int qZpPV2K7Ba => MaxSiteCount;
-        public static int JCkP1rFlhE => AccountLevel;
 
         /// <summary>
         /// Saved accounts and the auto sign-in flag live in the settings store's user-data node.
@@ -179,12 +175,12 @@ namespace AppLimits
 
         public static object GetRegStateValue()
         {
-            return AccountLevel;
+            return UserName;
         }
 
         public static object GetRegStateDetail()
         {
-            return UserName;
+            return AccountLevel.ToString();
         }
     }
 }

@@ -19,7 +19,7 @@ namespace IIS7 {
             : base() {
             // The node paths are set before LoadDb runs, so loading can already rely on them.
             TMPListNode = "//BatchWeb";
-            SettingNode = "//Setting";
+            SettingNode = "Setting";
             UserInfoNode = "//UserInfo";
             UrlNode = "//URL";
             NODEUSER_data = "//USER_data";

@@ -18,11 +18,11 @@ namespace IIS7 {
         public ClsBatchDb()
             : base() {
             // The node paths are set before LoadDb runs, so loading can already rely on them.
-            TMPListNode = "//BatchWeb";
-            SettingNode = "//Setting";
-            UserInfoNode = "//UserInfo";
-            UrlNode = "//URL";
-            NODEUSER_data = "//USER_data";
+            TMPListNode = "BatchWeb";
+            SettingNode = "Setting";
+            UserInfoNode = "UserInfo";
+            UrlNode = "URL";
+            NODEUSER_data = "USER_data";
             this.LoadDb();
         }
 

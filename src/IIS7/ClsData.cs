@@ -22,7 +22,7 @@ namespace IIS7
         /// 分享的版本,配置文件均为明文=0
         /// </summary>
         protected bool isEncrypt = true;
-        string RootPath = (System.AppDomain.CurrentDomain.BaseDirectory + "conn").Replace(global::StringTable.StringLookup.GetText2(472), global::StringTable.StringLookup.GetText2(454));
+        string RootPath = (Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "conn") + Path.DirectorySeparatorChar).Replace(global::StringTable.StringLookup.GetText2(472), global::StringTable.StringLookup.GetText2(454));
         string filename = "Setting.xml";
         protected string DbFullName = "Setting.xml";
         protected string Pwd = "";

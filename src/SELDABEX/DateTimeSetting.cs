@@ -474,7 +474,7 @@ namespace IIS7
                 catch { }
             if (parse.Length > 5)
             {
-                bool en = (parse[5] == GetResourceString(26874));
+                bool en = (parse[5] == "1");
                 this.IsEnable = en;
 
             }

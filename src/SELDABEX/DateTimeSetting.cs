@@ -379,10 +379,11 @@ namespace IIS7
         public string ToString()
         {
             string ret;
-            int tmp = 0;
+            string tmp;
             bool ActionEn = this.IsEnable;
 
-            tmp = ActionEn ? 1 : 0;
+            // Written with the same on/off texts as the day flags, which FromString reads back.
+            tmp = ActionEn ? GetResourceString(26874) : GetResourceString(26880);
 
             // The field order here must match the indexes read in FromString: start, number, unit,
             // day flags, last run, enabled flag, action string. The DateTime values are written

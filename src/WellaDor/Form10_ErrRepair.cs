@@ -311,7 +311,7 @@ namespace WellaDor
                     setIns.sites.Add(s);
                 setIns.Save();
 
-                MessageDialog.ShowOk("操作成功！", "操作提示", this);
+                MessageDialog.ShowOk("操作提示", "操作成功！", this);
             }
             catch (Exception ex)
             {

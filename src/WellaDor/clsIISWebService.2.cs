@@ -41,10 +41,10 @@ namespace WellaDor
 
             try
             {
-                // An empty return from ActMysqlStart is treated as a failed start.
+                // An empty return from ActMysqlStart means the service was started.
                 var strExe = ActMysqlStart(false);
                 if (isLog)
-                    if (strExe != "")
+                    if (strExe == "")
                         AddLog($@"启动Mysql数据库,命令:{strExe}", true);
                     else
                         AddLog(@"启动Mysql数据库失败!", true);

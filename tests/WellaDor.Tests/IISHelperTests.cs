@@ -18,6 +18,7 @@ namespace WellaDor.Tests
     {
         public const string FolderVariable = "IIS_STANDIN_DIR";
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "iis-" + Guid.NewGuid().ToString("N"));
+        readonly string previous = Environment.GetEnvironmentVariable(FolderVariable);
         public IISHelper Helper => IISHelper.Instance;
 
         static IisStandIn()
@@ -71,6 +72,7 @@ namespace WellaDor.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable(FolderVariable, previous);
             try { Directory.Delete(Dir, true); } catch { }
         }
     }

@@ -16,6 +16,7 @@ namespace WellaDor.Tests
     /// options live in the shared settings store (ClsData.DB / ClsBatchDb.Database, the file
     /// "connSetting.xml" next to the test assembly); each test restores what it changed.
     /// </summary>
+    [Collection("Settings store")]
     public class AccountTests
     {
         /// <summary>

@@ -379,11 +379,10 @@ namespace IIS7
         public string ToString()
         {
             string ret;
-            string tmp;
+            int tmp = 0;
             bool ActionEn = this.IsEnable;
 
-            // Written with the same on/off texts as the day flags, which FromString reads back.
-            tmp = ActionEn ? GetResourceString(26874) : GetResourceString(26880);
+            tmp = ActionEn ? 1 : 0;
 
             // The field order here must match the indexes read in FromString: start, number, unit,
             // day flags, last run, enabled flag, action string. The DateTime values are written

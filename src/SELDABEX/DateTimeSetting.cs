@@ -50,6 +50,11 @@ namespace IIS7
 
         }
 
+        public DateTimeSetting(string name)
+        {
+            this.Name = name;
+        }
+
         public void Load()
         {
             string ReadString = (string)ClsData.DB.GetNodeString(this.SaveNodeName);
@@ -474,7 +479,7 @@ namespace IIS7
                 catch { }
             if (parse.Length > 5)
             {
-                bool en = (parse[5] == GetResourceString(26874));
+                bool en = (parse[5] == "1");
                 this.IsEnable = en;
 
             }

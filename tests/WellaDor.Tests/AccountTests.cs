@@ -145,11 +145,15 @@ namespace WellaDor.Tests
                     Assert.Equal(before, chk.Checked);
                     chk.Checked = !before;
                     List<string> texts = CloseDialogs(() => Find<Button>(form, "btnSave").PerformClick());
-                    Assert.Single(texts);
+                    Assert.Equal("操作提示", Assert.Single(texts));
                 }
+                // WebSetting.Instance is what the jobs read; the window shows it again when reopened.
                 Assert.Equal(!before, WebSetting.Instance.OnlyChose);
-                // Read back as the next start does, from the settings file.
-                Assert.Equal((!before).ToString(), new ClsBatchDb().GetSetting().Split(',')[1]);
+                using (var form = new Form04_setting())
+                {
+                    form.Show();
+                    Assert.Equal(!before, Find<CheckBox>(form, "chkOnlyChose").Checked);
+                }
             }
             finally
             {

@@ -7,6 +7,9 @@ using IIS7;
 using Spreadsheets;
 using Xunit;
 
+// The tests share the settings file, the IIS stand-in's folder variable and the windows' statics: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WellaDor.Tests
 {
     public class CoreTests

@@ -164,6 +164,9 @@ namespace WellaDor.Tests
             {
                 Assert.Equal(every, w.C<UcDateSetting>("intervalSetting").Controls.OfType<NumericUpDown>().First().Value);
                 Assert.True(w.C<RadioButton>("radioThirdMode").Checked);
+                Assert.True(w.C<CheckBox>("intervalEnabledCheckBox").Checked);
+                Assert.True(w.C<CheckBox>("timeEnabledCheckBox").Checked);
+                Assert.True(w.C<CheckBox>("processEnabledCheckBox").Checked);
             }
         }
 

@@ -91,7 +91,7 @@ namespace WellaDor
         {
             // The checks are independent rather than else-if, so several ticked options each
             // launch their own tool in one call.
-            if (DPinVjFOwV.Checked)
+            if (radioPoolAll.Checked)
             {
                 DoCmdAsyn("http.exe", "a1", "Gitee", this, actionButton);
             }
@@ -99,7 +99,7 @@ namespace WellaDor
             {
                 DoCmdAsyn(".\\IISWebTools.exe", "a1", "Gitee", this, actionButton);
             }
-            if (AymnFbn77M.Checked)
+            if (radioPoolRunning.Checked)
             {
                 DoCmdAsyn(".\\https.exe", "a1", "Gitee", this, actionButton);
             }

@@ -495,7 +495,7 @@ namespace WellaDor
 			this.stopAppPoolButton.TabIndex = 28;
 			this.stopAppPoolButton.Text = StringTable.StringLookup.GetText2(8270);
 			this.stopAppPoolButton.UseVisualStyleBackColor = false;
-			this.stopAppPoolButton.Click += new System.EventHandler(this.OnStopAppPoolClick);
+			this.stopAppPoolButton.Click += new System.EventHandler(this.EmptyHandler);
 			//
 			//saveButton
 			//
@@ -514,7 +514,7 @@ namespace WellaDor
 			this.saveButton.Text = StringTable.StringLookup.GetText2(8324);
 			this.saveButton.UseVisualStyleBackColor = false;
 			this.saveButton.Visible = false;
-			this.saveButton.Click += new System.EventHandler(this.OnSaveClick);
+			this.saveButton.Click += new System.EventHandler(this.EmptyHandler);
 			//
 			//logTab
 			//
@@ -570,7 +570,7 @@ namespace WellaDor
 			this.appPoolNameComboBox.Name = StringTable.StringLookup.GetText2(8436);
 			this.appPoolNameComboBox.Size = new System.Drawing.Size(200, 24);
 			this.appPoolNameComboBox.TabIndex = 27;
-			this.appPoolNameComboBox.SelectedIndexChanged += new System.EventHandler(this.OnComboBoxSelectedIndexChanged);
+			this.appPoolNameComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
 			//
 			//bindingTypeComboBox
 			//
@@ -579,7 +579,7 @@ namespace WellaDor
 			this.bindingTypeComboBox.Name = StringTable.StringLookup.GetText2(8468);
 			this.bindingTypeComboBox.Size = new System.Drawing.Size(201, 24);
 			this.bindingTypeComboBox.TabIndex = 27;
-			this.bindingTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.OnComboBoxSelectedIndexChanged);
+			this.bindingTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
 			//
 			//bindingHostTextBox
 			//
@@ -716,7 +716,7 @@ namespace WellaDor
 			this.siteComboBox.Name = StringTable.StringLookup.GetText2(8758);
 			this.siteComboBox.Size = new System.Drawing.Size(201, 24);
 			this.siteComboBox.TabIndex = 27;
-			this.siteComboBox.SelectedIndexChanged += new System.EventHandler(this.OnComboBoxSelectedIndexChanged);
+			this.siteComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
 			//
 			//physicalPathTextBox
 			//
@@ -907,7 +907,7 @@ namespace WellaDor
 			this.rdpLogButton.TabIndex = 27;
 			this.rdpLogButton.Text = StringTable.StringLookup.GetText2(9244);
 			this.rdpLogButton.UseVisualStyleBackColor = false;
-			this.rdpLogButton.Click += new System.EventHandler(this.OnRdpLogClick);
+			this.rdpLogButton.Click += new System.EventHandler(this.OnResetClick);
 			//
 			//Form08_OhterAction
 			//

@@ -73,7 +73,7 @@ namespace WellaDor
 			this.refreshTimer.Enabled = false;
 			string[] sitesString = new IIS7.IISHelper().GetSitesString().ToArray<string>();
 			this.refreshTimer.Enabled = false;
-			this.intervalNumericUpDown.Value = GetRefreshInterval();
+			this.portNumericUpDown.Value = this.ReadRegistryIntValue();
 			this.isRefreshing = false;
 			this.RefreshSiteLists();
 			this.logDatePicker.Value = DateTime.Now;
@@ -89,10 +89,10 @@ namespace WellaDor
 			// Both lists are cleared before filling, so repeated refreshes do not pile up
 			// duplicate site names.
 			this.siteComboBox.Items.Clear();
-			this.bindingSiteComboBox.Items.Clear();
+			this.bindingTypeComboBox.Items.Clear();
 			string[] array = IisCatalog.Names.GetSiteNames().ToArray<string>();
 			this.siteComboBox.Items.AddRange(array);
-			this.bindingSiteComboBox.Items.AddRange(array);
+			this.bindingTypeComboBox.Items.AddRange(array);
 		}
 
 		private void EmptyHandler(object sender, EventArgs e)
@@ -288,7 +288,7 @@ namespace WellaDor
 
 		private System.Windows.Forms.Timer refreshTimer;
 
-		private Button startButton;
+		private Button showLogButton;
 
 		private Button stopButton;
 
@@ -304,7 +304,7 @@ namespace WellaDor
 
 		private ToolStripMenuItem copyMenuItem;
 
-		private TabControl tabControl;
+		private TabControl mainTabControl;
 
 		private TabPage siteTab;
 
@@ -346,7 +346,7 @@ namespace WellaDor
 
 		private Button createSiteButton;
 
-		private NumericUpDown intervalNumericUpDown;
+		private NumericUpDown portNumericUpDown;
 
 		private Label intervalLabel;
 
@@ -362,7 +362,7 @@ namespace WellaDor
 
 		private GroupBox bindingGroupBox;
 
-		private ComboBox bindingSiteComboBox;
+		private ComboBox bindingTypeComboBox;
 
 		private TextBox bindingHostTextBox;
 
@@ -380,9 +380,9 @@ namespace WellaDor
 
 		private Label appPoolLabel;
 
-		private GroupBox optionsGroupBox;
+		private GroupBox siteGroupBox;
 
-		private Button runButton;
+		private Button bindingActionButton;
 
 		private ToolTip toolTip;
 

@@ -237,66 +237,6 @@ namespace WellaDor
         }
         #endregion
 
-        #region 注册表
-        private int ReadRegistryIntValue()
-        {
-            int result;
-            try
-            {
-                // The key is opened writable even for this read, so a caller without write access
-                // falls into the catch and gets the default.
-                RegistryKey key = Registry.LocalMachine.OpenSubKey((string)ResolveSetting(5356), true);
-                object value = key.GetValue((string)ResolveSetting(5492));
-                if (value == null)
-                {
-                    // When the value is absent, 3389, the standard remote-desktop port, is
-                    // reported in place of an error.
-                    result = 3389;
-                }
-                else
-                {
-                    // The stored value is parsed from its text form, so both DWORD and string
-                    // registry values are accepted.
-                    result = ParseInt(value.ToString());
-                }
-            }
-            catch
-            {
-                // Any failure here also returns 3389, including a missing key, where key is null,
-                // and access denied on the writable open. Callers cannot tell a real 3389 from a
-                // failed read.
-                result = 3389;
-            }
-            return result;
-        }
-
-        private void ApplyRegistryValue(int value)
-        {
-            // The attempt is logged before any write, so a failure that follows still leaves the
-            // requested port in the log.
-            AppendLog(string.Concat(ResolveSetting(5326), value.ToString(), ResolveSetting(5350)), true);
-            try
-            {
-                RegistryKey key = Registry.LocalMachine.OpenSubKey((string)ResolveSetting(5356), true);
-                key.SetValue((string)ResolveSetting(5492), value);
-                // The same value name is written under a second key as well. If that value is
-                // missing, GetValue returns null and ToString throws. The first key has already
-                // been changed by then, and the command below is skipped.
-                RegistryKey secondKey = Registry.LocalMachine.OpenSubKey((string)ResolveSetting(5516), true);
-                string oldValue = secondKey.GetValue((string)ResolveSetting(5492)).ToString();
-                secondKey.SetValue((string)ResolveSetting(5492), value);
-                // The command takes the new port twice, so whatever it sets up follows the
-                // registry change.
-                string command = string.Concat(StringTable.StringLookup.GetText2(5656), value.ToString(), (string)ResolveSetting(5764), value.ToString());
-                DoCmd(command, "", (string)ResolveSetting(5784), this);
-            }
-            catch (Exception ex)
-            {
-                AppendLog(string.Concat(ResolveSetting(5866), ex.Message, ResolveSetting(3598)), false);
-            }
-        }
-        #endregion
-
         #region 将数据存入服务器
         void ShowSaveResult(object sender, EventArgs e)
         {

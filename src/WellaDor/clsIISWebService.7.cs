@@ -11,7 +11,7 @@ namespace WellaDor
         /// <summary>
         /// 后台服务: 启动监控和计划任务, 运行没有窗口的消息循环, 直到进程结束
         /// </summary>
-        public static void RunService()
+        public static void RunBackground()
         {
             StartService();
             IisScheduler.ScheduleRunner.StartScheduler();

@@ -59,7 +59,17 @@ namespace WellaDor.Tests
             sm.CommitChanges();
         }
 
-        public static string MonitorLog() => File.Exists(clsIISWebService.LogFilePath) ? File.ReadAllText(clsIISWebService.LogFilePath, System.Text.Encoding.GetEncoding("GB2312")) : "";
+        /// <summary>Reads a log while the program may be appending to it.</summary>
+        public static string Read(string path, string encoding = "utf-8")
+        {
+            if (!File.Exists(path))
+                return "";
+            using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var r = new StreamReader(s, System.Text.Encoding.GetEncoding(encoding)))
+                return r.ReadToEnd();
+        }
+
+        public static string MonitorLog() => Read(clsIISWebService.LogFilePath, "GB2312");
 
         /// <summary>Keeps a settings-store node as it was before the test.</summary>
         public static IDisposable KeepNode(string node)

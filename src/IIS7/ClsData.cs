@@ -149,18 +149,16 @@ namespace IIS7
             // whenever a handler is attached.
             if (evDbChange == null)
                 return;
+            // Another process may have written the file, so the document is read again; a read
+            // of a half-written file fails and leaves it as it was until the next event.
+            LoadDb();
             // Toggles between 0 and 1 so only every other Changed event reaches evDbChange. One
             // write can raise more than one event, and the toggle passes on the first of each
             // pair.
             m_dbChanged = 1 - m_dbChanged;
             bool toReload = (m_dbChanged == 1);
             if (toReload)
-            {
-                // Another process wrote the file, so the document is read again before the
-                // subscribers look at it.
-                LoadDb();
                 evDbChange(s, or);
-            }
         }
         protected virtual void LoadDb()
         {

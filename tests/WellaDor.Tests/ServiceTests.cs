@@ -126,6 +126,31 @@ namespace WellaDor.Tests
             }
         }
 
+        /// <summary>
+        /// A second ClsData stands for the window's process: what it writes reaches this
+        /// process's store through the file's change event, as the service needs it (S42).
+        /// </summary>
+        [Fact]
+        public void SettingsWrittenByAnotherProcessAreReadAgainOnTheChangeEvent()
+        {
+            using (Svc.KeepNode(RepairNode))
+            {
+                bool raised = false;
+                EventHandler seen = (s, e) => raised = true;
+                ClsData.DB.evDbChange += seen;
+                try
+                {
+                    string value = Guid.NewGuid().ToString("N");
+                    new ClsData().SaveNode(RepairNode, value, true);
+                    Svc.Until(() => raised && ClsData.DB.GetNodeString(RepairNode) == value);
+                }
+                finally
+                {
+                    ClsData.DB.evDbChange -= seen;
+                }
+            }
+        }
+
         [Fact]
         public void MySqlWatchStartsStoppedMySqlNotIis()
         {

@@ -59,7 +59,17 @@ namespace WellaDor.Tests
             sm.CommitChanges();
         }
 
-        public static string MonitorLog() => File.Exists(clsIISWebService.LogFilePath) ? File.ReadAllText(clsIISWebService.LogFilePath, System.Text.Encoding.GetEncoding("GB2312")) : "";
+        /// <summary>Reads a log while the program may be appending to it.</summary>
+        public static string Read(string path, string encoding = "utf-8")
+        {
+            if (!File.Exists(path))
+                return "";
+            using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var r = new StreamReader(s, System.Text.Encoding.GetEncoding(encoding)))
+                return r.ReadToEnd();
+        }
+
+        public static string MonitorLog() => Read(clsIISWebService.LogFilePath, "GB2312");
 
         /// <summary>Keeps a settings-store node as it was before the test.</summary>
         public static IDisposable KeepNode(string node)
@@ -113,6 +123,31 @@ namespace WellaDor.Tests
                 Assert.Equal(ObjectState.Started, sm.Sites["watched"].State);
                 Assert.Equal(ObjectState.Started, sm.ApplicationPools["watched"].State);
                 Assert.Contains(StringLookup.GetText2(12858), Svc.MonitorLog().Substring(logged));
+            }
+        }
+
+        /// <summary>
+        /// A second ClsData stands for the window's process: what it writes reaches this
+        /// process's store through the file's change event, as the service needs it (S42).
+        /// </summary>
+        [Fact]
+        public void SettingsWrittenByAnotherProcessAreReadAgainOnTheChangeEvent()
+        {
+            using (Svc.KeepNode(RepairNode))
+            {
+                bool raised = false;
+                EventHandler seen = (s, e) => raised = true;
+                ClsData.DB.evDbChange += seen;
+                try
+                {
+                    string value = Guid.NewGuid().ToString("N");
+                    new ClsData().SaveNode(RepairNode, value, true);
+                    Svc.Until(() => raised && ClsData.DB.GetNodeString(RepairNode) == value);
+                }
+                finally
+                {
+                    ClsData.DB.evDbChange -= seen;
+                }
             }
         }
 

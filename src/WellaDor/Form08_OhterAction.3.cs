@@ -495,7 +495,7 @@ namespace WellaDor
 			this.stopAppPoolButton.TabIndex = 28;
 			this.stopAppPoolButton.Text = StringTable.StringLookup.GetText2(8270);
 			this.stopAppPoolButton.UseVisualStyleBackColor = false;
-			this.stopAppPoolButton.Click += new System.EventHandler(this.EmptyHandler);
+			this.stopAppPoolButton.Click += new System.EventHandler(this.OnStopAppPoolClick);
 			//
 			//saveButton
 			//

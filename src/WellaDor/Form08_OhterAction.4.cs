@@ -190,11 +190,21 @@ namespace WellaDor
             IIS7.MessageDialog.ShowOk("成功", "绑定成功", this);
         }
 
-        /// <summary>
-        /// Starts the application pools the radio buttons choose: all of them, only the stopped
-        /// ones or only the running ones.
-        /// </summary>
         private void OnStartAppPoolClick(object sender, EventArgs e)
+        {
+            RunAppPools(true);
+        }
+
+        private void OnStopAppPoolClick(object sender, EventArgs e)
+        {
+            RunAppPools(false);
+        }
+
+        /// <summary>
+        /// Starts or stops the application pools the radio buttons choose: all of them, only the
+        /// stopped ones or only the running ones.
+        /// </summary>
+        private void RunAppPools(bool start)
         {
             IIS7.IISHelper iis = new IIS7.IISHelper();
             int count = 0;
@@ -208,7 +218,10 @@ namespace WellaDor
                     continue;
                 try
                 {
-                    pool.Start();
+                    if (start)
+                        pool.Start();
+                    else
+                        pool.Stop();
                     count++;
                 }
                 catch (Exception ex)
@@ -216,7 +229,7 @@ namespace WellaDor
                     err = err + pool.Name + ":" + ex.Message + "\n";
                 }
             }
-            string text = "启动应用程序池:" + count;
+            string text = (start ? "启动应用程序池:" : "停止应用程序池:") + count;
             Form08_OhterAction.AddLog(this, text, true);
             if (err == "")
                 IIS7.MessageDialog.ShowOk("成功", text, this);

@@ -660,6 +660,12 @@ namespace Microsoft.Web.Administration
             Manager.WriteState(false, Name, "autoStart", true, Element);
             return ObjectState.Started;
         }
+
+        public ObjectState Stop()
+        {
+            Manager.WriteState(false, Name, "autoStart", false, Element);
+            return ObjectState.Stopped;
+        }
     }
 
     public sealed class WorkerProcessCollection : ConfigurationElementCollectionBase<WorkerProcess>

@@ -112,6 +112,9 @@ namespace WellaDor.Tests
                     Svc.F<RadioButton>(f, "radioPoolStopped").Checked = true;
                     Assert.Equal(new[] { "成功|启动应用程序池:1" }, Click(f, "startAppPoolButton"));
                     Assert.Equal(ObjectState.Started, new ServerManager().ApplicationPools["alpha"].State);
+                    Svc.F<RadioButton>(f, "radioPoolRunning").Checked = true;
+                    Assert.Equal(new[] { "成功|停止应用程序池:2" }, Click(f, "stopAppPoolButton"));
+                    Assert.Equal(ObjectState.Stopped, new ServerManager().ApplicationPools["beta"].State);
 
                     iis.Create(iis.NewSite("gamma", "gamma.test", false, false, ""));
                     Click(f, "applyButton");

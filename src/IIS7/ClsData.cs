@@ -274,6 +274,9 @@ namespace IIS7
         /// <param name="AutoAdd"></param>
         public bool SaveNode(string nodeName, string Innertext, bool AutoAdd = true)
         {
+            // Other instances (ClsBatchDb.Database, another process) write the same file, so it is
+            // read again first and their nodes are kept.
+            LoadDb();
             // An empty document gets a bare root element first, so the append below has a parent.
             if (xml.ChildNodes.Count < 1)
             {

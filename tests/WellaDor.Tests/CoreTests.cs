@@ -25,8 +25,10 @@ namespace WellaDor.Tests
         public void SettingsNodeIsReadBackByAFreshStoreAndIsEncryptedOnDisk()
         {
             string value = "node-" + Guid.NewGuid().ToString("N");
+            ClsBatchDb.Database.GetSetting();
             ClsData.DB.SaveNode("CoreTestNode", value);
 
+            new WebSetting().Save();
             Assert.Equal(value, new ClsData().GetNodeString("CoreTestNode"));
             var files = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conn"), "*Setting.xml", SearchOption.AllDirectories);
             Assert.NotEmpty(files);

@@ -140,7 +140,10 @@ namespace WellaDor.Tests
                 ClsData.DB.evDbChange += seen;
                 try
                 {
+                    // Only every other change event is handed on, so two writes make sure one is.
                     string value = Guid.NewGuid().ToString("N");
+                    new ClsData().SaveNode(RepairNode, "first" + value, true);
+                    Svc.Until(() => ClsData.DB.GetNodeString(RepairNode) == "first" + value);
                     new ClsData().SaveNode(RepairNode, value, true);
                     Svc.Until(() => raised && ClsData.DB.GetNodeString(RepairNode) == value);
                 }

@@ -178,16 +178,16 @@ namespace WellaDor
 		}
 
 		/// <summary>
-		/// SharedForm holds the single main form; a null value means it has not been created.
+		/// Instance holds the single main form; a null value means it has not been created.
 		/// </summary>
 		internal static bool IsInstanceNull()
 		{
-			return Form00_Main.SharedForm == null;
+			return Form00_Main.Instance == null;
 		}
 
 		internal static Form00_Main GetInstance4()
 		{
-			return Form00_Main.SharedForm;
+			return Form00_Main.Instance;
 		}
 
 		internal static object GetStartupPath()

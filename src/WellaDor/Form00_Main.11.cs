@@ -16,12 +16,12 @@ namespace WellaDor
 
 			internal void ShowFirstLimit()
 			{
-				MessageDialog.ShowOk(StringTable.StringLookup.GetText2(306), string.Format(StringTable.StringLookup.GetText2(17998), AppLimits.AccountStore.GiAPsIkseY), null);
+				MessageDialog.ShowOk(StringTable.StringLookup.GetText2(306), string.Format(StringTable.StringLookup.GetText2(17998), AppLimits.AccountStore.TrialSiteCount), null);
 			}
 
 			internal void ShowSecondLimit()
 			{
-				MessageDialog.ShowOk(StringTable.StringLookup.GetText2(306), string.Format(StringTable.StringLookup.GetText2(18088), AppLimits.AccountStore.qZpPV2K7Ba), null);
+				MessageDialog.ShowOk(StringTable.StringLookup.GetText2(306), string.Format(StringTable.StringLookup.GetText2(18088), AppLimits.AccountStore.MaxSiteCount), null);
 			}
 		}
 
@@ -84,7 +84,7 @@ namespace WellaDor
 			public double LoadElapsed;
 			public double CheckElapsed;
 			public double UpdateElapsed;
-			public List<string> TimingLog;
+			public List<string> TimingLog = new List<string>();
 
 			/// <summary>
 			/// Runs off the UI thread. IsLoading stays false for the whole pass and is set back to
@@ -125,7 +125,7 @@ namespace WellaDor
 					// LstCur is changed only through Invoke, which blocks until the UI thread has
 					// added the site.
 					Owner.Invoke(new MethodInvoker(adder.Run));
-					Owner.PostToUiThread(Index, SiteNames.Count, StringTable.StringLookup.GetText2(38164));
+					Owner.PostToUiThread(SiteNames.Count, Index, StringTable.StringLookup.GetText2(38164));
 					Owner.RefreshWebCount();
 					UpdateElapsed = watch.ElapsedMilliseconds;
 					TimingLog.Add(string.Concat(new string[]
@@ -140,7 +140,7 @@ namespace WellaDor
 				}
 				// Zero of zero hides the footer and stops the timer.
 				Owner.PostToUiThread(0, 0, "");
-				Owner.rrFotGimva();
+				Owner.RefreshFwin();
 				Owner.RefreshWebCount();
 				Owner.ThRefresh = null;
 				Owner.IsLoading = true;

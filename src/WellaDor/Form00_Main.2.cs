@@ -239,7 +239,7 @@ namespace WellaDor
         protected void RefresCurrentWeb()
         {
             RefreshState clsRefresh = new RefreshState();
-            clsRefresh.TDJihh0p9N = this;
+            clsRefresh.Owner = this;
 
             TransferSitesToList();
 
@@ -252,11 +252,11 @@ namespace WellaDor
 
             LstCur.Clear();
 
-            clsRefresh.MoUi0kmcRm = 0;
-            clsRefresh.qOGipNoMPv = iisHelper.GetSitesString();
+            clsRefresh.Index = 0;
+            clsRefresh.SiteNames = iisHelper.GetSitesString();
             // The load runs off the UI thread. Grid updates go back through Invoke in
             // RefreshWebCount and RefreshFwin.
-            ThRefresh = new Thread(clsRefresh.o87ivOFWsC);
+            ThRefresh = new Thread(clsRefresh.Run);
 
             ThRefresh.Start();
         }

@@ -267,7 +267,7 @@ namespace WellaDor
            // back only after IIS accepts them.
            modified = (IIS7.clsSite)CloneSite(Cur);
 
-           if (!ShowModifySite(modified, this))
+           if (!Form02_Add.ShowModify(modified, this))
            {
                return;
            }

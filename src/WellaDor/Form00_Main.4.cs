@@ -135,7 +135,7 @@ namespace WellaDor
             // Remaining starts equal to SiteCount and the worker counts it down.
             state.Remaining = state.SiteCount;
             IISHelper.Instance.ReSet();
-            PostToUiThread(0, state.SiteCount, StringTable.StringLookup.GetText2(17682));
+            PostToUiThread(state.SiteCount, 0, StringTable.StringLookup.GetText2(17682));
             // Controls are disabled for the run; the worker is expected to re-enable them.
             SetBusyState(false);
             state.Watch = new Stopwatch();
@@ -159,14 +159,14 @@ namespace WellaDor
 
             if (!CheckAuthorization() && Tn > AppLimits.AccountStore.TrialSiteCount)
             {
-                this.Invoke(new MethodInvoker(StartupNotifier.Instance.NotifyTrialLimit));
+                this.Invoke(new MethodInvoker(StartupNotifier.Instance.ShowFirstLimit));
                 return true;
             }
 
             // Account level 6 is exempt from the maximum site count.
             if (AppLimits.AccountStore.AccountLevel != 6 && Tn > AppLimits.AccountStore.MaxSiteCount)
             {
-                InvokeOnControl(this, new MethodInvoker(StartupNotifier.Instance.NotifySiteLimit));
+                InvokeOnControl(this, new MethodInvoker(StartupNotifier.Instance.ShowSecondLimit));
                 return true;
             }
 

@@ -54,7 +54,7 @@ namespace WellaDor
 
         private void OnRefreshClicked(object sender, EventArgs e)
         {
-            SetDeleteMK();
+            DeleteCheckedSites();
         }
 
         private void OnRefreshWebClicked(object sender, EventArgs e)
@@ -111,7 +111,7 @@ namespace WellaDor
 
             if (e.KeyCode == Keys.Delete)
             {
-                SetDeleteMK();
+                DeleteCheckedSites();
             }
         }
 

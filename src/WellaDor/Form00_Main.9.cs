@@ -242,7 +242,7 @@ namespace WellaDor
 			this.ButtonAbout.TextOffsetY = 0;
 			SetButtonText(this.ButtonAbout, "");
 			SetButtonToolTip(this.ButtonAbout, GetResourceString4(18962));
-			this.ButtonAbout.Click += new System.EventHandler(this.OnOpenIisClick);
+			this.ButtonAbout.Click += new System.EventHandler(this.OnLaunchToolClick);
 			this.ButtonBrowse.BackColor = System.Drawing.Color.Transparent;
 			this.ButtonBrowse.BackgroundImage = (System.Drawing.Image)GetAddRemoveMouseAIcon();
 			this.ButtonBrowse.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
@@ -424,7 +424,7 @@ namespace WellaDor
 			this.TrayHelpItem.Name = (string)GetResourceString4(19290);
 			this.TrayHelpItem.Size = new System.Drawing.Size(186, 22);
 			this.TrayHelpItem.Text = (string)GetResourceString4(19336);
-			this.TrayHelpItem.Click += new System.EventHandler(this.OnTrayHelpClick);
+			this.TrayHelpItem.Click += new System.EventHandler(this.OpenSiteUrls);
 			this.GridRefreshItem.Name = (string)GetResourceString4(19348);
 			this.GridRefreshItem.Size = new System.Drawing.Size(186, 22);
 			this.GridRefreshItem.Text = (string)GetResourceString4(19394);
@@ -672,7 +672,7 @@ namespace WellaDor
 			this.CountLabel.Visible = false;
 			this.AnimationTimer.Enabled = true;
 			this.AnimationTimer.Interval = 20000;
-			this.AnimationTimer.Tick += new System.EventHandler(this.OnAnimationTimerTick);
+			this.AnimationTimer.Tick += new System.EventHandler(this.OnStartWorkers);
 			this.ButtonRestart.BackColor = GetTransparentColor();
 			this.ButtonRestart.BackgroundImage = (System.Drawing.Image)GetSiteManageIcon1();
 			this.ButtonRestart.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;

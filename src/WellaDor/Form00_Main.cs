@@ -71,7 +71,7 @@ namespace WellaDor
 		private bool IsDragging = false;
 
 		private IContainer Components = null;
-		private PictureBox LogoPicture;
+		private PictureBox ToolsPicture;
 		private PictureBox MinimizePicture;
 		private PictureBox MaximizePicture;
 		private Panel TitleBarPanel;
@@ -81,7 +81,7 @@ namespace WellaDor
 		private PictureBox ClosePicture;
 		private PictureBox HomePicture;
 		private PictureBox RefreshPicture;
-		private PictureBox AddPicture;
+		private PictureBox TogglePicture;
 		private PictureBox DeletePicture;
 		private PictureBox SettingsPicture;
 		private PictureBox HelpPicture;
@@ -121,13 +121,13 @@ namespace WellaDor
 		private UcBtn ButtonRemove;
 		private UcBtn ButtonExport;
 		private iis7ServerManagementTools.iis7.UcRegState1 RegStatePanel;
-		private UcBtn ButtonHelp;
+		private UcBtn ButtonExit;
 		private Label VersionLabel;
 		private Label StatusLabel;
 		private UcBtn ButtonAbout;
 		private Label CountLabel;
 		private ToolStripMenuItem GridExportItem;
-		private PictureBox SearchPicture;
+		private PictureBox SearchIconPicture;
 		private ComboBox SiteCombo;
 		private ContextMenuStrip GridMenu;
 		private ToolStripMenuItem GridMenuStart;
@@ -142,6 +142,7 @@ namespace WellaDor
 			Thread thread = default;
 
 			InitializeComponent();
+			UpdateTimer.Tick += new EventHandler(UpdateProgressBar);
 			// ForExit is registered as the exit callback so a shutdown started from the
 			// notification side still sends the usage report.
 			IIS7.ClsNotify.CallBack_Exit =  new System.AsyncCallback(ForExit);

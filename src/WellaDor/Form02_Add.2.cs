@@ -14,7 +14,7 @@ namespace WellaDor
             info.Name = nameTextBox.Text;
             info.PhyPath = pathTextBox.Text;
             info.Redirect301 = portTextBox.Text;
-            SetSiteDomain(info, ConvertBindDomain(domainTextBox.Text));
+            SetSiteDomain(info, ConvertBindDomain(hostsTextBox.Text));
             if (autoStartCheckBox.Checked) SetSiteEn32Bit(info, "enable"); else SetSiteEn32Bit(info, "disable");
             if (dirBrowseCheckBox.Checked) info.AspParentPath = "enable"; else info.AspParentPath = "disable";
         }
@@ -115,7 +115,7 @@ namespace WellaDor
         }
         private void OnAddSitesClick(object sender, EventArgs e)
         {
-            if (mainForm == null) return;
+            if (ownerForm == null) return;
             List<clsSite> cfg = ParseSitesFromText();
             if (cfg.Count < 1)
             {
@@ -215,8 +215,8 @@ namespace WellaDor
                 return;
             clsSite info = new clsSite();
             FillSiteFromForm(info);
-            ResetIis(mainForm);
-            string res = (string)AddSiteToMain(mainForm, info);
+            ResetIis(ownerForm);
+            string res = (string)AddSiteToMain(ownerForm, info);
             if (res != "")
                 MessageDialog.ShowOk(StringTable.StringLookup.GetText2(15124), res ?? "", this);
             else
@@ -228,7 +228,7 @@ namespace WellaDor
                 MessageDialog.ShowOk("提示", StringTable.StringLookup.GetText2(15196), this);
                 return;
             }
-            res = mainForm.DoRunSite(info);
+            res = ownerForm.DoRunSite(info);
             if (res != "")
                 MessageDialog.ShowOk("提示", "操作失败，错误信息如下：\n" + res, this);
         }

@@ -476,7 +476,7 @@ namespace WellaDor
                 if (GetProgressMaximum(Form.progressBar) != TargetValue)
                 {
                     RestartTimer(Form.loadStopwatch);
-                    SetControlVisibleState(Form.progressPanel, true);
+                    SetControlVisibleState(Form.bottomPanel, true);
                     // Value drops to zero before Maximum changes, so the bar's value is never
                     // outside its range while the new maximum is applied.
                     SetProgressValue(Form.progressBar, 0);
@@ -510,11 +510,11 @@ namespace WellaDor
                     // The stopwatch restarts when the run finishes, so the elapsed time in the
                     // status text below counts from this restart, not from the start of the run.
                     RestartTimer(Form.loadStopwatch);
-                    Form.progressPanel.Visible = false;
+                    Form.bottomPanel.Visible = false;
                 }
-                else if (!IsControlVisible(Form.progressPanel))
+                else if (!IsControlVisible(Form.bottomPanel))
                 {
-                    Form.progressPanel.Visible = true;
+                    Form.bottomPanel.Visible = true;
                 }
 
                 // Pieces are joined in a fixed order: prefix, current, text, target, text,

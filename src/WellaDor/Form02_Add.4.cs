@@ -63,7 +63,7 @@ namespace WellaDor
                         {
                             // List removal must run on the UI thread, so it goes through Invoke.
                             Owner?.Invoke(new MethodInvoker(entry.RemoveSelectedSite));
-                            Owner.mainForm.RefreshWebCount();
+                            Owner.ownerForm.RefreshWebCount();
                         }
                         catch
                         {
@@ -130,7 +130,7 @@ namespace WellaDor
 
             internal void RemoveSelectedSite()
             {
-                Counters.Owner.Owner.mainForm.RemoveSite(Site.Name);
+                Counters.Owner.Owner.ownerForm.RemoveSite(Site.Name);
             }
         }
 

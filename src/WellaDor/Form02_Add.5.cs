@@ -230,7 +230,7 @@ namespace WellaDor
 
                 this.Owner.ReportProgress(this.Sites.Count, this.Sites.Count, StringTable.StringLookup.GetText2(37694));
                 // IIS is reset once, after all sites are written, before any new site is checked.
-                ResetIIS2(this.Owner.mainForm);
+                ResetIis(this.Owner.ownerForm);
                 this.Owner.ReportProgress(0, this.Sites.Count, StringTable.StringLookup.GetText2(37808));
                 // Total restarts at zero so the check phase reports its own progress from the
                 // beginning.
@@ -260,7 +260,7 @@ namespace WellaDor
                             break;
                         }
 
-                        Form00_Main mainForm = this.Owner.mainForm;
+                        Form00_Main mainForm = this.Owner.ownerForm;
                         if (mainForm != null)
                         {
                             // The lookup runs on the main window's thread, and its outcome is read
@@ -298,7 +298,7 @@ namespace WellaDor
                 // quietly.
                 try
                 {
-                    Form00_Main mainForm = this.Owner.mainForm;
+                    Form00_Main mainForm = this.Owner.ownerForm;
                     if (mainForm != null)
                     {
                         mainForm.Invoke(new MethodInvoker(flow.RunAddSite));

@@ -61,8 +61,8 @@ namespace WellaDor
 			if(ErrorText!="") vpath += StringTable.StringLookup.GetText2(38134) + ErrorText;
 
 			IIS7.MessageDialog.ShowOk(msgTitle, vpath, Context.Owner);
-			Context.Owner.IEpoISlidr.Visible = false;
-			Context.Owner.sE55hawxyF.RefreshStart();
+			Context.Owner.bottomPanel.Visible = false;
+			Context.Owner.ownerForm.RefreshStart();
 			IISHelper.Instance.ReSet();
 			}
 		}
@@ -73,16 +73,16 @@ namespace WellaDor
 			public AddSiteFlow State;
 
 			internal void AddSiteToList() {
-			State.Context.Owner.sE55hawxyF.LstCur.Add(Site);
-			State.Context.Owner.sE55hawxyF.RefreshWebCount();
+			State.Context.Owner.ownerForm.LstCur.Add(Site);
+			State.Context.Owner.ownerForm.RefreshWebCount();
 			}
 
 			/// <summary>
 			/// Does the same as AddSiteToList: adds the site to the current list and recounts.
 			/// </summary>
 			internal void RefreshAfterAdd() {
-			State.Context.Owner.sE55hawxyF.LstCur.Add(Site);
-			State.Context.Owner.sE55hawxyF.RefreshWebCount();
+			State.Context.Owner.ownerForm.LstCur.Add(Site);
+			State.Context.Owner.ownerForm.RefreshWebCount();
 			}
 		}
 
@@ -96,10 +96,10 @@ namespace WellaDor
 			/// retry's result overwrites the first.
 			/// </summary>
 			internal void RunSiteLookup() {
-			State.RunResult = State.Context.Owner.sE55hawxyF.DoRunSite(SiteName);
+			State.RunResult = State.Context.Owner.ownerForm.DoRunSite(SiteName);
 			//失败时重试一次
 			if(State.RunResult!="")
-				State.RunResult = State.Context.Owner.sE55hawxyF.DoRunSite(SiteName);
+				State.RunResult = State.Context.Owner.ownerForm.DoRunSite(SiteName);
 			}
 		}
 

@@ -86,7 +86,7 @@ namespace WellaDor
             string description = "";
             // Returns an empty string when no problem is found. One site can collect more than one
             // message, for example an empty path and also a bad root.
-            string path = GetSitePhysicalPath(site).Trim();
+            string path = ((string)GetSitePhysicalPath(site)).Trim();
             bool isEmpty = path == "";
             if (isEmpty)
             {
@@ -162,12 +162,12 @@ namespace WellaDor
         public bool CheckPowerOut(int Tn)
         {
             // Returns false, meaning "not over the limit", when this check is switched off.
-            bool limitsDisabled = !AppLimits.AccountStore.FRkPYYd6cC;
+            bool limitsDisabled = !AppLimits.AccountStore.LimitEnabled;
             if (limitsDisabled)
             {
                 return false;
             }
-            bool overAuthorized = !this.IsLicenseValid() && Tn > AppLimits.AccountStore.GiAPsIkseY;
+            bool overAuthorized = !IsLicenseValid() && Tn > AppLimits.AccountStore.TrialSiteCount;
             if (overAuthorized)
             {
                 // Invoke sends the notice to the UI thread, since the caller may not be running on
@@ -175,7 +175,7 @@ namespace WellaDor
                 this.Invoke(new MethodInvoker(DelegateCache.Default.ShowFirstNotice));
                 return true;
             }
-            bool overLimit = AppLimits.AccountStore.JCkP1rFlhE != 6 && Tn > AppLimits.AccountStore.qZpPV2K7Ba;
+            bool overLimit = AppLimits.AccountStore.AccountLevel != 6 && Tn > AppLimits.AccountStore.MaxSiteCount;
             if (overLimit)
             {
                 this.Invoke(new MethodInvoker(DelegateCache.Default.ShowSecondNotice));
@@ -199,7 +199,7 @@ namespace WellaDor
             if (isSpreadsheet)
             {
                 DataTable table = Spreadsheets.ExcelHelper.ReadExcelToDataTable(dialog.FileName, IIS7.clsSite.Columns);
-                content = GetTableText(table);
+                content = (string)GetTableText(table);
             }
             else
             {

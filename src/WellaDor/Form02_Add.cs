@@ -40,16 +40,16 @@ namespace WellaDor
         private System.Windows.Forms.ContextMenuStrip contextMenu;
         private System.Windows.Forms.ToolStripMenuItem copyMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pasteMenuItem;
-        private System.Windows.Forms.TextBox domainTextBox;
+        private System.Windows.Forms.TextBox hostsTextBox;
         private System.Windows.Forms.ComboBox ipComboBox;
         private System.Windows.Forms.Label ipAddressLabel;
         private System.Windows.Forms.NumericUpDown portNumeric;
         private System.Windows.Forms.Label portLabel;
-        private System.Windows.Forms.Button addButton;
+        private System.Windows.Forms.Button okButton;
         private new System.Windows.Forms.Button CancelButton;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Label statusLabel;
-        private System.Windows.Forms.Panel middlePanel;
+        private System.Windows.Forms.Panel bottomPanel;
         private System.Windows.Forms.ToolStripMenuItem deleteMenuItem;
         private System.Windows.Forms.Button helpButton;
         private System.Windows.Forms.Button testButton;
@@ -115,7 +115,7 @@ namespace WellaDor
 
             // Pins the middle panel to the bottom edge, two pixels above the form's bottom. It
             // runs on Load, after ResetFont, so it uses the final heights.
-            SetControlTop(middlePanel, GetControlHeight2(this) - 2 - GetControlHeightValue(middlePanel));
+            SetControlTop(bottomPanel, GetControlHeight2(this) - 2 - GetControlHeightValue(bottomPanel));
         }
         /// <summary>
         /// The first combo entry is a fixed resource item, placed before the machine's local
@@ -149,10 +149,10 @@ namespace WellaDor
             m.applyButton.Visible = false;
             m.helpButton.Visible = false;
             m.testButton.Visible = false;
-            m.addButton.Visible = false;
+            m.okButton.Visible = false;
             m.descriptionBox.Visible = false;
             m.CancelButton.Visible = true;
-            m.addButton.Visible = false;
+            m.okButton.Visible = false;
 
             m.ownerForm = F;
             m.ShowDialog();
@@ -239,7 +239,7 @@ namespace WellaDor
         private void FillFields(IIS7.clsSite e)
         {
             SetControlText(nameTextBox, GetSiteName(e));
-            SetControlText(domainTextBox, e.DomainShowString(StringTable.StringLookup.GetText2(3598)));
+            SetControlText(hostsTextBox, e.DomainShowString(StringTable.StringLookup.GetText2(3598)));
             SetControlText(pathTextBox, GetSitePhysicalPath(e));
             SetControlText(portTextBox, GetSiteRedirect301(e));
             SetCheckBoxChecked(dirBrowseCheckBox, IsSiteAspEnabled(e));
@@ -265,7 +265,7 @@ namespace WellaDor
             // With only address and port, the domain box is cleared.
             if (parts.Length < 3)
             {
-                domainTextBox.Text = "";
+                hostsTextBox.Text = "";
                 return;
             }
 
@@ -283,7 +283,7 @@ namespace WellaDor
                 }
                 domainText += domain;
             }
-            domainTextBox.Text = domainText;
+            hostsTextBox.Text = domainText;
         }
 
         private void OnNoOpClick(object sender, EventArgs e)

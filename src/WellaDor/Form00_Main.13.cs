@@ -228,7 +228,7 @@ namespace WellaDor
 
 		internal static void AddComboSelectionChanged(ComboBox e, EventHandler f) => e.SelectedIndexChanged += f;
 
-		internal static void AddButtonEventHandler(UcBtn e, EventHandler f) => e.Click += f;
+		internal static void AddButtonEventHandler(UcBtn e, EventHandler f) => e.uMouseClick += f;
 
 		internal static void SetButtonText(object e, object f) => ((UcBtn)e).TextString = (string)f;
 

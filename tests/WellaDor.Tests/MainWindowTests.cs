@@ -55,6 +55,45 @@ namespace WellaDor.Tests
         }
 
         public static IEnumerable<string> Names(Form00_Main f) => f.LstCur.Select(s => s.Name).OrderBy(n => n);
+
+        /// <summary>As Svc.Dialogs, but a Yes/No dialog is answered Yes.</summary>
+        public static List<string> Yes(Action act)
+        {
+            var texts = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (MessageDialog box in Application.OpenForms.OfType<MessageDialog>().ToList())
+                {
+                    texts.Add(box.Text + "|" + Svc.F<RichTextBox>(box, "info_text").Text);
+                    var yes = Svc.F<Button>(box, "btn_YES");
+                    if (yes.Visible) yes.PerformClick(); else box.Close();
+                }
+            };
+            timer.Start();
+            act();
+            timer.Stop();
+            return texts;
+        }
+
+        /// <summary>Runs act while each window of type T that opens is noted and closed.</summary>
+        public static List<string> Windows(Action act)
+        {
+            var opened = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form w in Application.OpenForms.Cast<Form>().Where(w => w.Modal).ToList())
+                {
+                    opened.Add(w.GetType().Name);
+                    w.Close();
+                }
+            };
+            timer.Start();
+            act();
+            timer.Stop();
+            return opened;
+        }
     }
 
     /// <summary>
@@ -71,6 +110,8 @@ namespace WellaDor.Tests
                 iis.Create(iis.NewSite(n, n + ".example", n == "a", false, n == "a" ? "http://new.example" : ""));
             return iis;
         }
+
+        static string State(string site) => new Microsoft.Web.Administration.ServerManager().Sites[site].State.ToString();
 
         [Fact]
         public void SiteListLoadsAtStartAndOnRefresh()
@@ -109,6 +150,197 @@ namespace WellaDor.Tests
                 MainWindow.Item(f, "GridMenuStart");
                 Assert.Equal(new[] { "alpha", "beta" }, MainWindow.Names(f));
                 Assert.Empty(combo.Items);
+            }
+        }
+
+        [Fact]
+        public void TickAllInvertAndTheSelectedRows()
+        {
+            using (Sites("a", "b"))
+            using (var f = MainWindow.Open())
+            {
+                MainWindow.Item(f, "GridMenuStop");
+                Assert.All(f.LstCur, s => Assert.True(s.Checked));
+                MainWindow.Item(f, "GridMenuRemove");
+                Assert.All(f.LstCur, s => Assert.False(s.Checked));
+
+                var grid = Svc.F<DataGridView>(f, "siteGrid");
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                MainWindow.Item(f, "GridOpenItem");
+                Assert.Equal(new[] { grid.Rows[1].DataBoundItem }, f.LstCur.Where(s => s.Checked));
+            }
+        }
+
+        [Fact]
+        public void TickedSitesAreStoppedAndStartedWhileW3svcRuns()
+        {
+            using (var iis = Sites("a", "b"))
+            using (var f = MainWindow.Open())
+            {
+                MainWindow.Tick(f, "a");
+                MainWindow.Item(f, "TrayStartItem");
+                Assert.Equal("Stopped", State("a"));
+                Assert.Equal("S13664", MainWindow.Row(f, "a").State);
+                Assert.Equal("Started", State("b"));
+
+                MainWindow.Item(f, "TrayExitItem");
+                Assert.Equal("Started", State("a"));
+                Assert.Equal("S17136", MainWindow.Row(f, "a").State);
+
+                File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
+                Assert.Equal(new[] { "S306|S17698" }, Svc.Dialogs(() => MainWindow.Item(f, "TrayExitItem")));
+            }
+        }
+
+        [Fact]
+        public void TickedSitesAreDeletedWithTheirPoolsAfterYes()
+        {
+            using (var iis = Sites("a", "b"))
+            using (var f = MainWindow.Open())
+            {
+                bool delDir = WebSetting.Instance.DelDirectory;
+                WebSetting.Instance.DelDirectory = false;
+                try
+                {
+                    MainWindow.Tick(f, "b");
+                    var texts = MainWindow.Yes(() =>
+                    {
+                        Svc.F<DataGridView>(f, "siteGrid").Focus();
+                        typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(Svc.F<DataGridView>(f, "siteGrid"), new object[] { new KeyEventArgs(Keys.Delete) });
+                        Svc.Until(() => !MainWindow.Names(f).Contains("b"));
+                    });
+                    Assert.StartsWith("S306|S14968", Assert.Single(texts));
+                }
+                finally
+                {
+                    WebSetting.Instance.DelDirectory = delDir;
+                }
+                Assert.Equal(new[] { "a" }, MainWindow.Names(f));
+                Assert.Null(iis.Node("//sites/site[@name='b']"));
+                Assert.Null(iis.Node("//applicationPools/add[@name='b']"));
+                Assert.True(Directory.Exists(Path.Combine(iis.Dir, "www", "b")));
+            }
+        }
+
+        [Fact]
+        public void OptionsWindowChangesWhatTheMainWindowAllows()
+        {
+            using (Sites("a"))
+            using (var f = MainWindow.Open())
+            {
+                bool del = WebSetting.Instance.allowDelCur, stop = WebSetting.Instance.allowStopWeb;
+                try
+                {
+                    MainWindow.Windows(() => MainWindow.Press(f, "ButtonRefresh"));
+                    using (var options = new Form04_setting())
+                    {
+                        options.Show();
+                        Svc.F<CheckBox>(options, "chkAllowDelCur").Checked = false;
+                        Svc.F<CheckBox>(options, "chkAllowStopWeb").Checked = false;
+                        Svc.Dialogs(() => Svc.F<Button>(options, "btnSave").PerformClick());
+                    }
+                    MainWindow.Tick(f, "a");
+                    Assert.Equal(new[] { "S306|S17506" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                    Assert.Equal(new[] { "a" }, MainWindow.Names(f));
+
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Svc.F<DataGridView>(f, "siteGrid"), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TrayStartItem").Enabled);
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TraySettingsItem").Enabled);
+                }
+                finally
+                {
+                    WebSetting.Instance.allowDelCur = del;
+                    WebSetting.Instance.allowStopWeb = stop;
+                    WebSetting.Instance.Save();
+                }
+            }
+        }
+
+        [Fact]
+        public void TrialRefusesADeleteOrAnExportPastItsLimits()
+        {
+            using (var iis = Sites("a", "b", "c", "d", "e", "f"))
+            using (var f = MainWindow.Open())
+            {
+                MainWindow.Tick(f, "a", "b", "c", "d", "e", "f");
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                Assert.Equal(6, f.LstCur.Count);
+                Assert.NotNull(iis.Node("//sites/site[@name='f']"));
+
+                MainWindow.Tick(f, "a", "b", "c", "d");
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Press(f, "ButtonStop")));
+            }
+        }
+
+        [Fact]
+        public void TickedSitesAreExportedAsTextAndExcelAndCopied()
+        {
+            using (var iis = Sites("a", "b"))
+            using (var f = MainWindow.Open())
+            {
+                MainWindow.Tick(f, "a");
+                string txt = Path.Combine(iis.Dir, "sites.txt"), xls = Path.Combine(iis.Dir, "sites.xls");
+                f.GetType().GetMethod("WriteIIS7File", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { txt });
+                f.GetType().GetMethod("ExportSitesTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { xls });
+                Assert.Contains(Path.Combine(iis.Dir, "www", "a"), File.ReadAllText(txt));
+                Assert.DoesNotContain(Path.Combine(iis.Dir, "www", "b"), File.ReadAllText(txt));
+                var table = Spreadsheets.ExcelHelper.ReadExcelToDataTable(xls, 2);
+                Assert.Equal("a", Assert.Single(table.Rows.Cast<System.Data.DataRow>())[0]);
+
+                MainWindow.Item(f, "GridExportItem");
+                Assert.Contains("a", Clipboard.GetText());
+                MainWindow.Tick(f);
+                Assert.Equal(new[] { "S306|S18200" }, Svc.Dialogs(() => MainWindow.Item(f, "GridExportItem")));
+            }
+        }
+
+        [Fact]
+        public void IisManagerThatCannotStartIsReported()
+        {
+            using (Sites())
+            using (var f = MainWindow.Open())
+            {
+                string text = Assert.Single(Svc.Dialogs(() => MainWindow.Press(f, "ButtonAbout")));
+                Assert.StartsWith("S306|S17972S17876S17942S17980", text);
+            }
+        }
+
+        [Fact]
+        public void ToolbarOpensTheOtherWindows()
+        {
+            using (Sites())
+            using (var f = MainWindow.Open())
+            {
+                var opened = MainWindow.Windows(() =>
+                {
+                    foreach (string b in new[] { "ButtonBrowse", "ButtonRestart", "ButtonRefresh", "ButtonSettings", "ButtonAdd" })
+                        MainWindow.Press(f, b);
+                });
+                Assert.Equal(new[] { "Form02_Add", "Form08_OhterAction", "Form04_setting", "Form10_ErrRepair", "Form08_TimerAction" }, opened);
+            }
+        }
+
+        [Fact]
+        public void ClosingHidesToTheTrayWhichOpensAgainShowsAboutAndSendsTheExitReport()
+        {
+            using (Sites())
+            using (var f = MainWindow.Open())
+            {
+                f.Close();
+                Assert.False(f.Visible);
+                Assert.False(f.IsDisposed);
+                typeof(ClsNotify).GetMethod("MenuShow_Click", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, null });
+                Assert.True(f.Visible);
+                Assert.Equal(new[] { "Form99_About" }, MainWindow.Windows(() =>
+                    typeof(ClsNotify).GetMethod("MenuAbout_Click", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, null })));
+
+                string log = AppGlobals.AppPath + "log/App_" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+                int before = Svc.Read(log).Length;
+                ClsNotify.CallBack_Exit(null);
+                Assert.Contains("Send_Statistics", Svc.Read(log).Substring(before));
             }
         }
     }

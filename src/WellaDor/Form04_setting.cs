@@ -52,7 +52,7 @@ namespace WellaDor
                 set.DelDirectory = chkDelDirectory.Checked;
                 set.Save();
 
-                MessageDialog.ShowOk("操作成功！", "操作提示", this);
+                MessageDialog.ShowOk("操作提示", "操作成功！", this);
                 this.Close();
             }
             catch (Exception ex)

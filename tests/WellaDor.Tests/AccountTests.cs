@@ -145,7 +145,7 @@ namespace WellaDor.Tests
                     Assert.Equal(before, chk.Checked);
                     chk.Checked = !before;
                     List<string> texts = CloseDialogs(() => Find<Button>(form, "btnSave").PerformClick());
-                    Assert.Equal("操作提示", Assert.Single(texts));
+                    Assert.Equal("操作成功！", Assert.Single(texts));
                 }
                 // WebSetting.Instance is what the jobs read; the window shows it again when reopened.
                 Assert.Equal(!before, WebSetting.Instance.OnlyChose);

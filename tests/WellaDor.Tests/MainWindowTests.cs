@@ -343,5 +343,20 @@ namespace WellaDor.Tests
                 Assert.Contains("Send_Statistics", Svc.Read(log).Substring(before));
             }
         }
+
+        [Fact]
+        public void AdvertTilesShowTheLoadedImagesWithTheirLinks()
+        {
+            using (Sites())
+            using (var f = MainWindow.Open())
+            {
+                Svc.F<List<System.Drawing.Image>>(f, "Thumbnails").Add(new System.Drawing.Bitmap(4, 4));
+                Svc.F<List<string>>(f, "LstUri").Add("http://ad.example/");
+                f.GetType().GetMethod("ApplyImagesToPanel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+                var tiles = Svc.F<Panel>(f, "ContentPanel").Controls.OfType<PictureBox>().ToList();
+                Assert.NotEmpty(tiles);
+                Assert.All(tiles, t => Assert.Equal("http://ad.example/", t.Tag));
+            }
+        }
     }
 }

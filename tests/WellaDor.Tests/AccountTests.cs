@@ -75,6 +75,19 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void RegisterLinkCopiesTheUserName()
+        {
+            using (var form = new login())
+            {
+                form.Show();
+                Find<ComboBox>(form, "S33644").Text = "newuser";
+                // The registration page's address is hidden, so only the copy can be seen here.
+                Find<Button>(form, "S33918").PerformClick();
+                Assert.Equal("newuser", Clipboard.GetText());
+            }
+        }
+
+        [Fact]
         public void SavedAccountsAreListedRememberedAndOneIsRemoved()
         {
             string before = ClsData.DB.GetUSER_data();

@@ -365,7 +365,9 @@ namespace IIS7
                 str = str.Replace("{separator_2}", " ");
             str = str.Replace("{separator_3}", " ");
             string[] strs;
-            strs = str.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            // A ';' separates entries as a space does, so a list in the stored form reads back
+            // the same.
+            strs = str.Split((" " + Split_domain).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             string strs2 = "";
             string[] bs = new string[3];
             List<string> rns = new List<string>();
@@ -691,10 +693,7 @@ namespace IIS7
         {
 
             List<clsSite> rns = new List<clsSite>();
-            // The separator string is split as a set of characters, not as a whole string, so any
-            // space, '|', 'a', 'n' or 'd' ends a row. This is why each row's own fields come back
-            // as separate items here.
-            string[] items = str.Split(Split_Row.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] items = str.Split(new string[] { Split_Row }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string item1 in items)
             {
                 string item = item1;

@@ -50,9 +50,9 @@ namespace WellaDor
 		{
 			get
 			{
-				// Counts grid rows through the static Instance, so it throws once HandleFormClosed
-				// has set Instance to null.
-				int CurWebNumbers = Form00_Main.Instance.siteGrid.RowCount;
+				// Counts the listed sites and those a filter has hidden in SiteBuffer through the
+				// static Instance, so it throws once HandleFormClosed has set Instance to null.
+				int CurWebNumbers = Form00_Main.Instance.LstCur.Count + Form00_Main.Instance.SiteBuffer.Count;
 				return CurWebNumbers;
 			}
 		}

@@ -15,7 +15,7 @@ namespace WellaDor
             info.PhyPath = pathTextBox.Text;
             info.Redirect301 = portTextBox.Text;
             SetSiteDomain(info, ConvertBindDomain(hostsTextBox.Text));
-            if (autoStartCheckBox.Checked) SetSiteEn32Bit(info, "enable"); else SetSiteEn32Bit(info, "disable");
+            if (autoStartCheckBox.Checked) SetSiteEn32Bit(info, "是"); else SetSiteEn32Bit(info, "否");
             if (dirBrowseCheckBox.Checked) info.AspParentPath = "enable"; else info.AspParentPath = "disable";
         }
         List<string> SplitSeparated(string vh)
@@ -75,16 +75,16 @@ namespace WellaDor
             if (Modfys == null) return;
             try
             {
-                IsConfirmed = true;
                 FillSiteFromForm(Modfys);
                 // If the check fails, the form stays open after the message, so the user can
                 // correct the fields.
                 bool failed = !IsSiteRight(Modfys);
                 if (failed)
                 {
-                    MessageDialog.ShowOk("运行完毕！", "提  醒", this);
+                    MessageDialog.ShowOk("提  醒", "运行完毕！", this);
                     return;
                 }
+                IsConfirmed = true;
                 Close();
             }
             catch { }

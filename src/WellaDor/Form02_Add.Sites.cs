@@ -135,7 +135,7 @@ namespace WellaDor
             bool noSites = batch.Sites.Count < 1;
             if (noSites)
             {
-                IIS7.MessageDialog.ShowOk(StringTable.StringLookup.GetText2(15316), "操作取消原因：", null);
+                IIS7.MessageDialog.ShowOk("操作取消原因：", StringTable.StringLookup.GetText2(15316), null);
                 return;
             }
             batch.Total = batch.Total + batch.Sites.Count;
@@ -238,7 +238,8 @@ namespace WellaDor
             {
                 descriptionBox.AppendText(StringTable.StringLookup.GetText2(3598));
             }
-            descriptionBox.AppendText(IIS7.clsSite.GetStringFromList(sites));
+            // One site per line, as the batch jobs read the box.
+            descriptionBox.AppendText(IIS7.clsSite.GetStringFromList(sites).Replace(IIS7.clsSite.Split_Row, "\n"));
         }
         void OnInputKeyDown(object sender, KeyEventArgs e)
         {

@@ -217,7 +217,7 @@ namespace WellaDor
             // The count and list are refreshed only on the create path; the duplicate path returns
             // before this point.
             RefreshWebCount();
-            RefreshSiteList();
+            RefreshFwin();
             return msg;
         }
 

@@ -160,8 +160,7 @@ namespace WellaDor.Tests
                     Click(add, "applyButton");
                 });
 
-                // Besides the success, the main window's "nothing ticked" notice S18200 shows (S4).
-                Assert.Equal(new[] { "S306|S18200", "提示|操作成功！" }, texts);
+                Assert.Equal(new[] { "提示|操作成功！" }, texts);
                 Assert.Equal(new[] { "*:80:a.example", "*:80:b.example" }, Bindings(iis, "one"));
                 Assert.Equal(path, iis.Node(Sites + "[@name='one']/application/virtualDirectory/@physicalPath").Value);
                 Assert.Equal("true", iis.Node(Pools + "[@name='one']/@enable32BitAppOnWin64").Value);

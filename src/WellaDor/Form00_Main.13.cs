@@ -122,11 +122,11 @@ namespace WellaDor
 		// Reads the site names once off the UI thread, so IIS is connected before the first refresh.
 		internal void LoadSitesInBackground(object state) => iisHelper.GetSitesString();
 
-		internal static void RefreshGridRows() => Instance?.NumberGridRows();
+		private void RefreshGridRows() => NumberGridRows();
 
-		internal static void RebindSiteGrid() => Instance.siteGrid.DataSource = Instance.LstCur;
+		private void RebindSiteGrid() => siteGrid.DataSource = LstCur;
 
-		internal static void UpdateSiteSummary() => Instance.UpdateCountLabel();
+		private void UpdateSiteSummary() => UpdateCountLabel();
 
 		internal static void Show_TipMsg(Form00_Main e, string f) => e.InfoLabel.Text = f;
 

@@ -56,26 +56,6 @@ namespace WellaDor.Tests
 
         public static IEnumerable<string> Names(Form00_Main f) => f.LstCur.Select(s => s.Name).OrderBy(n => n);
 
-        /// <summary>As Svc.Dialogs, but a Yes/No dialog is answered Yes.</summary>
-        public static List<string> Yes(Action act)
-        {
-            var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (MessageDialog box in Application.OpenForms.OfType<MessageDialog>().ToList())
-                {
-                    texts.Add(box.Text + "|" + Svc.F<RichTextBox>(box, "info_text").Text);
-                    var yes = Svc.F<Button>(box, "btn_YES");
-                    if (yes.Visible) yes.PerformClick(); else box.Close();
-                }
-            };
-            timer.Start();
-            act();
-            timer.Stop();
-            return texts;
-        }
-
         /// <summary>Runs act while each window of type T that opens is noted and closed.</summary>
         public static List<string> Windows(Action act)
         {
@@ -204,13 +184,13 @@ namespace WellaDor.Tests
                 try
                 {
                     MainWindow.Tick(f, "b");
-                    var texts = MainWindow.Yes(() =>
+                    var texts = Svc.Dialogs(() =>
                     {
                         Svc.F<DataGridView>(f, "siteGrid").Focus();
                         typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(Svc.F<DataGridView>(f, "siteGrid"), new object[] { new KeyEventArgs(Keys.Delete) });
                         Svc.Until(() => !MainWindow.Names(f).Contains("b"));
-                    });
+                    }, yes: true);
                     Assert.StartsWith("S306|S14968", Assert.Single(texts));
                 }
                 finally

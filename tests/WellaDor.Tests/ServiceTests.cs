@@ -32,8 +32,11 @@ namespace WellaDor.Tests
             Assert.True(done(), "timed out");
         }
 
-        /// <summary>Runs act while every MessageDialog that opens is read (title and text) and closed.</summary>
-        public static List<string> Dialogs(Action act)
+        /// <summary>
+        /// Runs act while every MessageDialog that opens is read (title and text) and closed, or,
+        /// with yes, a Yes/No one answered Yes.
+        /// </summary>
+        public static List<string> Dialogs(Action act, bool yes = false)
         {
             var texts = new List<string>();
             var timer = new Timer { Interval = 50 };
@@ -42,7 +45,8 @@ namespace WellaDor.Tests
                 foreach (MessageDialog box in Application.OpenForms.OfType<MessageDialog>().ToList())
                 {
                     texts.Add(box.Text + "|" + F<RichTextBox>(box, "info_text").Text);
-                    box.Close();
+                    var btnYes = F<Button>(box, "btn_YES");
+                    if (yes && btnYes.Visible) btnYes.PerformClick(); else box.Close();
                 }
             };
             timer.Start();

@@ -42,7 +42,6 @@ namespace WellaDor
 			/// </summary>
 			internal void RunRefresh()
 			{
-				Watch.Start();
 				foreach (clsSite site in Sites)
 				{
 					if (OwnerForm.IsClosing || OwnerForm.IsDisposed)
@@ -66,7 +65,6 @@ namespace WellaDor
 					Remaining--;
 					OwnerForm.PostToUiThread(SiteCount, SiteCount - Remaining, StringTable.StringLookup.GetText2(17682));
 				}
-				Watch.Stop();
 				OwnerForm.PostToUiThread(0, 0, "");
 				OwnerForm.RefreshWebCount();
 				OwnerForm.SetBusyState(true);

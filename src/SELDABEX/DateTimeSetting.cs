@@ -379,10 +379,10 @@ namespace IIS7
         public string ToString()
         {
             string ret;
-            int tmp = 0;
+            string tmp;
             bool ActionEn = this.IsEnable;
 
-            tmp = ActionEn ? 1 : 0;
+            tmp = ActionEn ? GetResourceString(26874) : GetResourceString(26880);
 
             // The field order here must match the indexes read in FromString: start, number, unit,
             // day flags, last run, enabled flag, action string. The DateTime values are written
@@ -479,7 +479,7 @@ namespace IIS7
                 catch { }
             if (parse.Length > 5)
             {
-                bool en = (parse[5] == "1");
+                bool en = (parse[5] == GetResourceString(26874));
                 this.IsEnable = en;
 
             }

@@ -171,11 +171,10 @@ namespace WellaDor
         {
             if (!CheckIisInstalled(this))
                 return;
-            string ErrStr = "";
-            if (nameTextBox.Text.Trim() == "")
+            string ErrStr = NameError(nameTextBox.Text);
+            if (ErrStr != "")
             {
                 nameTextBox.Focus();
-                ErrStr += "站点名不能为空！\n";
             }
             if (pathTextBox.Text.Trim() == "")
             {

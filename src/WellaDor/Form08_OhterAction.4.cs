@@ -141,6 +141,8 @@ namespace WellaDor
             clsSite s = new clsSite();
             s.Name = this.siteNameTextBox.Text.Trim();
             s.PhyPath = this.physicalPathTextBox.Text.Trim();
+            if (Form02_Add.RefusesNewSite(s.Name, IisCatalog.Names.GetSiteNames().Count, this))
+                return;
             string Rt = "";
             if (new IIS7.IISHelper().CreateSite(s, ref Rt))
             {

@@ -146,6 +146,24 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void CreatingASitePastTheTrialLimitIsRefused()
+        {
+            using (var iis = new IisStandIn())
+            {
+                foreach (string n in new[] { "one", "two", "three", "four", "five" })
+                    iis.Create(iis.NewSite(n, n + ".example", false, false, ""));
+                string before = iis.Config().OuterXml;
+                using (var f = Open())
+                {
+                    Svc.F<TextBox>(f, "siteNameTextBox").Text = "six";
+                    Svc.F<TextBox>(f, "physicalPathTextBox").Text = iis.SiteFolder("six");
+                    Assert.Equal(new[] { "S306|S17998" }, Click(f, "createSiteButton"));
+                    Assert.Equal(before, iis.Config().OuterXml);
+                }
+            }
+        }
+
+        [Fact]
         public void DeletingAnUnknownSiteFails()
         {
             using (var iis = new IisStandIn())

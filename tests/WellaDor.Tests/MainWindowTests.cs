@@ -324,6 +324,40 @@ namespace WellaDor.Tests
             }
         }
 
+        /// <summary>
+        /// The program as the README starts it, from a folder of its own so that the log holds its
+        /// reports alone (open, then the daily one), closed as a taskbar closes a window: the
+        /// window manager's close, with the pointer in the bottom 80 pixels. It ends at once with
+        /// one closing report.
+        /// </summary>
+        [Fact]
+        public void ClosingFromTheTaskbarEndsTheProgramWithOneClosingReport()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "taskbar-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string file in Directory.GetFiles(AppGlobals.AppPath).Where(n => n.EndsWith(".dll") || n.Contains("WellaDor.exe")))
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            string log = Path.Combine(dir, "log", "App_" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            var known = Taskbar.Windows();
+            using (Sites("one"))
+            using (var p = System.Diagnostics.Process.Start("mono", "\"" + Path.Combine(dir, "WellaDor.exe") + "\""))
+            {
+                IntPtr window = IntPtr.Zero;
+                Svc.Until(() => Reports(log) == 2
+                    && (window = Taskbar.Windows().Except(known).FirstOrDefault(w => Taskbar.Name(w) == StringLookup.GetText2(21222))) != IntPtr.Zero, 30);
+                Cursor.Position = new System.Drawing.Point(10, Screen.PrimaryScreen.Bounds.Height - 10);
+                Taskbar.Close(window);
+                bool ended = p.WaitForExit(15000);
+                if (!ended) p.Kill();
+                Assert.True(ended);
+                Assert.Equal(0, p.ExitCode);
+                Assert.Equal(3, Reports(log));
+            }
+            Directory.Delete(dir, true);
+        }
+
+        static int Reports(string log) => Svc.Read(log).Split('\n').Count(l => l.Contains("Send_Statistics"));
+
         [Fact]
         public void AdvertTilesShowTheLoadedImagesWithTheirLinks()
         {
@@ -338,5 +372,61 @@ namespace WellaDor.Tests
                 Assert.All(tiles, t => Assert.Equal("http://ad.example/", t.Tag));
             }
         }
+    }
+
+    /// <summary>The X server's side of a taskbar: the top-level windows, their names, and the close request.</summary>
+    internal static class Taskbar
+    {
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 192)]
+        struct ClientMessage
+        {
+            public int Type;
+            public IntPtr Serial;
+            public int SendEvent;
+            public IntPtr Display, Window, MessageType;
+            public int Format;
+            public IntPtr Protocol, Time;
+        }
+
+        const string X = "libX11.so.6";
+        [System.Runtime.InteropServices.DllImport(X)] static extern IntPtr XOpenDisplay(IntPtr name);
+        [System.Runtime.InteropServices.DllImport(X)] static extern int XCloseDisplay(IntPtr display);
+        [System.Runtime.InteropServices.DllImport(X)] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [System.Runtime.InteropServices.DllImport(X)] static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [System.Runtime.InteropServices.DllImport(X)] static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+        [System.Runtime.InteropServices.DllImport(X)] static extern int XFree(IntPtr data);
+        [System.Runtime.InteropServices.DllImport(X)] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [System.Runtime.InteropServices.DllImport(X)] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage e);
+
+        static T With<T>(Func<IntPtr, T> act)
+        {
+            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            try { return act(d); } finally { XCloseDisplay(d); }
+        }
+
+        public static List<IntPtr> Windows() => With(d =>
+        {
+            XQueryTree(d, XDefaultRootWindow(d), out _, out _, out IntPtr children, out int count);
+            var list = new List<IntPtr>();
+            for (int i = 0; i < count; i++)
+                list.Add(System.Runtime.InteropServices.Marshal.ReadIntPtr(children, i * IntPtr.Size));
+            XFree(children);
+            return list;
+        });
+
+        public static string Name(IntPtr window) => With(d =>
+        {
+            if (XFetchName(d, window, out IntPtr name) == 0) return null;
+            string text = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(name);
+            XFree(name);
+            return text;
+        });
+
+        /// <summary>WM_DELETE_WINDOW, which Mono turns into the window's close.</summary>
+        public static void Close(IntPtr window) => With(d =>
+        {
+            var e = new ClientMessage { Type = 33, Window = window, Format = 32, MessageType = XInternAtom(d, "WM_PROTOCOLS", false), Protocol = XInternAtom(d, "WM_DELETE_WINDOW", false) };
+            return XSendEvent(d, window, false, IntPtr.Zero, ref e);
+        });
     }
 }

@@ -113,7 +113,7 @@ namespace WellaDor
         {
             ResetFont(this);
 
-            // Pins the middle panel to the bottom edge, two pixels above the form's bottom. It
+            // Pins the bottom panel to the bottom edge, two pixels above the form's bottom. It
             // runs on Load, after ResetFont, so it uses the final heights.
             SetControlTop(bottomPanel, GetControlHeight2(this) - 2 - GetControlHeightValue(bottomPanel));
         }

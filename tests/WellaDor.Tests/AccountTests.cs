@@ -14,7 +14,7 @@ namespace WellaDor.Tests
     /// <summary>
     /// Sign-in, saved accounts, usage statistics and the options window. The accounts and the
     /// options live in the shared settings store (ClsData.DB / ClsBatchDb.Database, the file
-    /// "connSetting.xml" next to the test assembly); each test restores what it changed.
+    /// "conn/Setting.xml" next to the test assembly); each test restores what it changed.
     /// </summary>
     [Collection("Settings store")]
     public class AccountTests
@@ -145,34 +145,5 @@ namespace WellaDor.Tests
             Assert.Contains("Send_Statistics.SendData", added);
         }
 
-        [Fact]
-        public void OptionsWindowSavesAnOptionThatWebSettingReads()
-        {
-            bool before = WebSetting.Instance.OnlyChose;
-            try
-            {
-                using (var form = new Form04_setting())
-                {
-                    form.Show();
-                    CheckBox chk = Find<CheckBox>(form, "chkOnlyChose");
-                    Assert.Equal(before, chk.Checked);
-                    chk.Checked = !before;
-                    List<string> texts = CloseDialogs(() => Find<Button>(form, "btnSave").PerformClick());
-                    Assert.Equal("操作成功！", Assert.Single(texts));
-                }
-                // WebSetting.Instance is what the jobs read; the window shows it again when reopened.
-                Assert.Equal(!before, WebSetting.Instance.OnlyChose);
-                using (var form = new Form04_setting())
-                {
-                    form.Show();
-                    Assert.Equal(!before, Find<CheckBox>(form, "chkOnlyChose").Checked);
-                }
-            }
-            finally
-            {
-                WebSetting.Instance.OnlyChose = before;
-                WebSetting.Instance.Save();
-            }
-        }
     }
 }

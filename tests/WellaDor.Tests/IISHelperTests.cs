@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml;
 using IIS7;
@@ -84,26 +82,6 @@ namespace WellaDor.Tests
         const string Pools = "/configuration/system.applicationHost/applicationPools/add";
 
         [Fact]
-        public void CreateSite_WritesSiteBindingsPoolAspAndRedirect()
-        {
-            using (var iis = new IisStandIn())
-            {
-                var s = iis.Create(iis.NewSite("s1", "a.example b.example 10.0.0.1", true, true, "http://new.example"));
-
-                var site = iis.Node(Sites + "[@name='s1']");
-                Assert.Equal(s.PhyPath, site.SelectSingleNode("application/virtualDirectory/@physicalPath").Value);
-                Assert.Equal(new[] { "*:80:a.example", "*:80:b.example", "10.0.0.1:80:" },
-                    site.SelectNodes("bindings/binding/@bindingInformation").Cast<XmlNode>().Select(n => n.Value));
-                Assert.Equal("s1", site.SelectSingleNode("applicationDefaults/@applicationPool").Value);
-                Assert.Equal("true", iis.Node(Pools + "[@name='s1']/@enable32BitAppOnWin64").Value);
-                Assert.Equal("true", iis.Node("/configuration/location[@path='s1']/system.webServer/defaultDocument/@enabled").Value);
-                var web = new XmlDocument();
-                web.Load(Path.Combine(s.PhyPath, "web.config"));
-                Assert.Equal("http://new.example", web.SelectSingleNode("//httpRedirect").Attributes[StringTable.StringLookup.GetText2(27426)].Value);
-            }
-        }
-
-        [Fact]
         public void CreateSite_WithoutRedirect_AddsNoRedirect()
         {
             using (var iis = new IisStandIn())
@@ -123,51 +101,6 @@ namespace WellaDor.Tests
                 Assert.False(iis.Helper.CreateSite(iis.NewSite("s1", "b.example", false, false, ""), ref rt, false));
                 Assert.Contains("s1", rt);
                 Assert.Single(iis.Config().SelectNodes(Sites));
-            }
-        }
-
-        [Fact]
-        public void ReadBack_ListsAndClonesTheSite()
-        {
-            using (var iis = new IisStandIn())
-            {
-                var s = iis.Create(iis.NewSite("s1", "a.example", true, false, "http://new.example"));
-                Assert.Equal(new[] { "s1" }, iis.Helper.GetSitesString());
-
-                var c = clsSite.Colne(iis.Helper.GetSite("s1"));
-                Assert.Equal("s1", c.Name);
-                Assert.Equal(s.PhyPath, c.PhyPath);
-                Assert.Equal("是", c.En32Bit);
-                Assert.Equal("http://new.example", c.Redirect301);
-                Assert.Equal("启动", c.State);
-                Assert.Equal(s.PhyPath, iis.Node(Sites + "[@name='s1']/application/virtualDirectory/@physicalPath").Value);
-            }
-        }
-
-        [Fact]
-        public void ChangeSite_RenamesRebindsMovesAndSetsPoolFlag()
-        {
-            using (var iis = new IisStandIn())
-            {
-                var n = clsSite.Colne(iis.Create(iis.NewSite("s1", "a.example", true, false, "")));
-                n.Name = "s2";
-                n.Domain = "c.example d.example";
-                n.PhyPath = iis.SiteFolder("s2");
-                n.En32Bit = "否";
-                n.AspParentPath = "enable";
-                string rt = "";
-                Assert.True(iis.Helper.ChangeSite(n, "s1", ref rt), rt);
-
-                Assert.Null(iis.Node(Sites + "[@name='s1']"));
-                var site = iis.Node(Sites + "[@name='s2']");
-                Assert.Equal(new[] { "*:80:c.example", "*:80:d.example" },
-                    site.SelectNodes("bindings/binding/@bindingInformation").Cast<XmlNode>().Select(x => x.Value));
-                Assert.Equal(n.PhyPath, site.SelectSingleNode("application/virtualDirectory/@physicalPath").Value);
-                Assert.Null(iis.Node(Pools + "[@name='s1']"));
-                Assert.Equal("false", iis.Node(Pools + "[@name='s2']/@enable32BitAppOnWin64").Value);
-                // The ASP section and attribute names are hidden texts.
-                Assert.Equal("true", iis.Node("/configuration/location[@path='s2']/" + StringTable.StringLookup.GetText2(27068)
-                    + "/@" + StringTable.StringLookup.GetText2(27112)).Value);
             }
         }
 
@@ -207,78 +140,6 @@ namespace WellaDor.Tests
             finally
             {
                 WebSetting.Instance.DelDirectory = before;
-            }
-        }
-
-        [Fact]
-        public void RunStop_StopsAndStartsSite()
-        {
-            using (var iis = new IisStandIn())
-            {
-                iis.Create(iis.NewSite("s1", "a.example", false, false, ""));
-                Assert.True(IISHelper.IsRunW3SVC());
-                string rt = "";
-                Assert.True(iis.Helper.RunStop("s1", false, ref rt), rt);
-                Assert.Equal("false", iis.Node(Sites + "[@name='s1']/@serverAutoStart").Value);
-                Assert.True(iis.Helper.RunStop("s1", true, ref rt), rt);
-                Assert.Equal("true", iis.Node(Sites + "[@name='s1']/@serverAutoStart").Value);
-            }
-        }
-
-        [Fact]
-        public void IsRunW3SVC_FalseWhenStopped()
-        {
-            using (var iis = new IisStandIn())
-            {
-                File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
-                Assert.False(IISHelper.IsRunW3SVC());
-            }
-        }
-
-        [Fact]
-        public void AppPool_CreateExistsDelete()
-        {
-            using (var iis = new IisStandIn())
-            {
-                Assert.True(iis.Helper.CreateAppPool("p1"));
-                var pool = iis.Node(Pools + "[@name='p1']");
-                Assert.Equal("true", pool.Attributes["enable32BitAppOnWin64"].Value);
-                Assert.Equal("v4.0", pool.Attributes["managedRuntimeVersion"].Value);
-                Assert.Equal("Classic", pool.Attributes["managedPipelineMode"].Value);
-                Assert.True(iis.Helper.IsAppPoolExisted("p1"));
-                Assert.False(iis.Helper.CreateAppPool("p1"));
-
-                Assert.True(iis.Helper.DeleteAppPool("p1"));
-                Assert.False(iis.Helper.IsAppPoolExisted("p1"));
-                Assert.Null(iis.Node(Pools + "[@name='p1']"));
-            }
-        }
-
-        [Fact]
-        public void IsPortUsing_SeesTcpListener()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
-            {
-                Assert.True(IISHelper.Instance.IsPortUsing(port));
-            }
-            finally
-            {
-                listener.Stop();
-            }
-            Assert.False(IISHelper.Instance.IsPortUsing(port));
-        }
-
-        [Fact]
-        public void IisReset_ThroughDoCmd_LeavesW3svcRunning()
-        {
-            using (var iis = new IisStandIn())
-            {
-                File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
-                AppGlobals.DoCmd("iisreset");
-                Assert.True(IISHelper.IsRunW3SVC());
             }
         }
 

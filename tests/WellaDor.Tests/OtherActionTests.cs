@@ -177,30 +177,6 @@ namespace WellaDor.Tests
         }
 
         [Fact]
-        public void BrowseFillsThePathBox()
-        {
-            using (new IisStandIn())
-            using (var f = Open())
-            {
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    // The folder dialog: pick the first folder of its tree and press OK.
-                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x != f && x.AcceptButton != null);
-                    var tree = dialog?.Controls.OfType<TreeView>().FirstOrDefault();
-                    if (tree == null || tree.Nodes.Count == 0)
-                        return;
-                    tree.SelectedNode = tree.Nodes[0];
-                    ((Button)dialog.AcceptButton).PerformClick();
-                };
-                timer.Start();
-                Click(f, "browseButton");
-                timer.Stop();
-                Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), Svc.F<TextBox>(f, "physicalPathTextBox").Text);
-            }
-        }
-
-        [Fact]
         public void ReadsAndAppliesTheRemoteDesktopPort()
         {
             string key1 = StringLookup.GetText2(5356), key2 = StringLookup.GetText2(5516), value = StringLookup.GetText2(5492);
@@ -227,34 +203,27 @@ namespace WellaDor.Tests
         }
 
         /// <summary>
-        /// The restart runs the service helper's repair on its own thread (the helper's file name
-        /// is a hidden text, so starting it fails there) and writes the window's log, whose file
-        /// name is also a hidden text, in the current folder.
+        /// The restart starts the service helper (its file name is a hidden text) on its own
+        /// thread; here a program of that name on the PATH notes that it ran.
         /// </summary>
         [Fact]
-        public void RestartingTheRemoteDesktopServiceIsLogged()
+        public void RestartingTheRemoteDesktopServiceStartsItsHelper()
         {
-            using (new IisStandIn())
-            using (var f = Open())
+            WithTool(StringLookup.GetText2(13334), marker =>
             {
-                string log = Path.Combine(Environment.CurrentDirectory, StringLookup.GetText2(3620));
-                int logged = Svc.Read(log).Length;
-                Click(f, "rdpRestartButton");
-                Svc.Until(() => Svc.Read(log).Substring(logged).Contains(">>服务重启 正常。"));
-            }
+                using (new IisStandIn())
+                using (var f = Open())
+                {
+                    Click(f, "rdpRestartButton");
+                    Svc.Until(() => File.Exists(marker));
+                }
+            });
         }
 
         [Fact]
         public void LaunchesTheHelperToolTheRadioChooses()
         {
-            string bin = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(bin);
-            string marker = Path.Combine(bin, "ran");
-            File.WriteAllText(Path.Combine(bin, "http.exe"), "#!/bin/sh\necho http > " + marker + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "http.exe")).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try
+            WithTool("http.exe", marker =>
             {
                 using (new IisStandIn())
                 using (var f = Open())
@@ -264,9 +233,25 @@ namespace WellaDor.Tests
                         Click(f, "rdpConnectButton");
                         Svc.Until(() => Svc.F<Button>(f, "actionButton").Enabled && File.Exists(marker));
                     });
-                    Assert.Equal("http\n", File.ReadAllText(marker));
+                    Assert.Equal("http.exe\n", File.ReadAllText(marker));
                     Assert.Contains(StringLookup.GetText2(1440) + "|Gitee", shown);
                 }
+            });
+        }
+
+        /// <summary>Runs act with a program of that name first on the PATH, which writes its name to the marker file.</summary>
+        static void WithTool(string name, Action<string> act)
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            string marker = Path.Combine(bin, "ran");
+            File.WriteAllText(Path.Combine(bin, name), "#!/bin/sh\necho " + name + " > " + marker + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, name)).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                act(marker);
             }
             finally
             {

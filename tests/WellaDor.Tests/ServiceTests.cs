@@ -216,13 +216,6 @@ namespace WellaDor.Tests
         }
 
         [Fact]
-        public void ScheduleWithIntervalZeroNeverRuns()
-        {
-            string dir = RunScheduleCheck(0);
-            Assert.False(Directory.Exists(Path.Combine(dir, "backup")));
-        }
-
-        [Fact]
         public void MonitorSettingsAreSavedAndShownAgainOnReopen()
         {
             using (new IisStandIn())

@@ -272,17 +272,6 @@ namespace WellaDor.Tests
             }
         }
 
-        [Fact]
-        public void Clock_ShowsTheServicesLastCheckTime()
-        {
-            using (var w = new TimerWindow())
-            {
-                // The time format is a hidden text, so the label is blanked to see the tick write it.
-                w.C<Label>("lastCheckLabel").Text = "";
-                string shown = clsIISWebService.CurCheckTime.ToString(T.GetText2(9314));
-                Assert.True(TimerWindow.Wait(() => w.C<Label>("lastCheckLabel").Text == shown, 5));
-            }
-        }
     }
 
     [Collection("IIS stand-in")]

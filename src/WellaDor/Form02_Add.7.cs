@@ -19,9 +19,10 @@ namespace WellaDor
         /// </summary>
         internal static bool RefusesNewSite(string name, int siteCount, Form owner)
         {
-            if (NameError(name) != "")
+            string error = NameError(name);
+            if (error != "")
             {
-                IIS7.MessageDialog.ShowOk("提醒", NameError(name), owner);
+                IIS7.MessageDialog.ShowOk("提醒", error, owner);
                 return true;
             }
             // The check shows its notice through Invoke, which needs the window's handle.

@@ -724,7 +724,7 @@ namespace IIS7
         //转换绑定值
         public static string ConvertBindDomain(string Txt)
         {
-            string[] strs = Txt.Replace(Split_domain.ToString(), " ").Replace("http://", ":").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] strs = Txt.Replace(Split_domain.ToString(), " ").Replace("http://", "").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             List<string> lt = new List<string>();
             for (int i = 0; i < strs.Length; i++)
             {
@@ -765,8 +765,8 @@ namespace IIS7
                     ss[0] = tmp;
                 }
                 // A bare host name with no host part moves into the host slot, and the IP becomes
-                // "*", meaning all addresses.
-                if (!NetHelper.IsCorrectIP(ss[0]) && (ss[2] == "" || ss[2] == "*"))
+                // "*", meaning all addresses. A leading "*" stays, with no host name.
+                if (!NetHelper.IsCorrectIP(ss[0]) && ss[0] != "*" && (ss[2] == "" || ss[2] == "*"))
                 {
                     ss[2] = ss[0];
                     ss[0] = "*";

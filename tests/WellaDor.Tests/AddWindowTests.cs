@@ -172,6 +172,21 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void SingleAddKeepsHostAfterSchemeAndNoHostForAllAddresses()
+        {
+            using (var iis = new IisStandIn())
+            using (var f = MainWindow.Open())
+            {
+                Run(f, add =>
+                {
+                    Fields(add, "two", iis.SiteFolder("two"), "http://c.example *:80", false, false, "");
+                    Click(add, "applyButton");
+                });
+                Assert.Equal(new[] { "*:80:c.example", "*:80:" }, Bindings(iis, "two"));
+            }
+        }
+
+        [Fact]
         public void BatchAddCreatesTwoSitesThatReadBackInTheList()
         {
             using (var iis = new IisStandIn())

@@ -22,8 +22,8 @@ namespace IIS7
         public bool SetDomain(string siteName, string NewDomin)
         {
             // Always returned as true: every path that completes sets or keeps true, and any
-            // exception from the lookup or the binding loop propagates to the caller instead of
-            // yielding false.
+            // exception from the lookup, the binding loop or the commit propagates to the caller
+            // instead of yielding false.
             bool blResult = true;
 
             // Bindings are changed only when the installed IIS version is above 6; on IIS 6 or
@@ -49,20 +49,20 @@ namespace IIS7
                                 bool blbindFormat = arrInfo.Length == 3;
                                 if (blbindFormat && arrInfo[2] != null)
                                 {
-                                    // Only the first part, the IP address, is replaced with the
-                                    // new value; the port and host name stay as they were. For
-                                    // example, "*:80:old.com" becomes "NewDomin:80:old.com".
-                                    arrInfo[0] = NewDomin;
+                                    // Only the last part, the host name, is replaced with the
+                                    // new value; the IP address and port stay as they were. For
+                                    // example, "*:80:old.com" becomes "*:80:NewDomin".
+                                    arrInfo[2] = NewDomin;
                                 }
                                 binding.BindingInformation = string.Join(":", arrInfo);
                             }
                         }
+                        iisManager.CommitChanges();
                     }
                     finally
                     {
-                        // This disposes the manager inside the using block, and CommitChanges is
-                        // never called here, so edited binding information is not saved to the IIS
-                        // configuration.
+                        // This disposes the manager inside the using block, also when the lookup,
+                        // the binding loop or the commit throws.
                         iisManager?.Dispose();
                     }
                     blResult = true;

@@ -116,6 +116,17 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void SetDomain_SavesNewHostOnHttpBindings()
+        {
+            using (var iis = new IisStandIn())
+            {
+                iis.Create(iis.NewSite("s1", "a.example", false, false, ""));
+                Assert.True(iis.Helper.SetDomain("s1", "b.example"));
+                Assert.Equal("*:80:b.example", iis.Node(Sites + "[@name='s1']/bindings/binding/@bindingInformation").Value);
+            }
+        }
+
+        [Fact]
         public void DeleteSite_RemovesSiteAndPool_FolderAsWebSettingSays()
         {
             bool before = WebSetting.Instance.DelDirectory;

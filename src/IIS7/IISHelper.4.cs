@@ -93,6 +93,9 @@ namespace IIS7
                     pSite.ApplicationDefaults.ApplicationPoolName = s.Name;
                     //生成实时更改
                     IisManager.CommitChanges();
+                    // A committed manager is read-only, so the section below is written through a
+                    // new one.
+                    ReSet();
                     Configuration siteConfig = IisManager.GetApplicationHostConfiguration();
                     ConfigurationSection wsf_d_sec = siteConfig.GetSection(@"system.webServer/defaultDocument", s.Name);
                     //处理启用状态

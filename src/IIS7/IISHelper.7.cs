@@ -125,6 +125,9 @@ namespace IIS7
                     if (OldName != (string)GetSiteInfoName(s))
                     {
                         IisManager.CommitChanges();
+                        // A committed manager is read-only, so the section below is written
+                        // through a new one.
+                        ReSet();
                     }
                 }
                 catch (Exception ex0)

@@ -27,7 +27,7 @@ namespace IIS7
             int siteid = 1;//接收网站id
             int aspEnabled = 0;
             DirectoryEntry root_site = new DirectoryEntry((string)ConcatThreeStrings(StringTable.StringLookup.GetText2(27948), GetSiteInfoName(s), StringTable.StringLookup.GetText2(27964)));
-            Regex reg = new Regex((string)GetSiteInfoName(s));
+            Regex reg = new Regex("^" + Regex.Escape((string)GetSiteInfoName(s)) + "$");
             string domain = (string)GetSiteDomain(s);
             string comment = "";
 
@@ -90,7 +90,8 @@ namespace IIS7
             if (IsAspEnabled(s))
                 aspEnabled = 1;
 
-            if (site == null)
+            bool isNew = site == null;
+            if (isNew)
             {
                 //创建网站
                 site = (DirectoryEntry)root_site.Invoke((string)GetResource(28070), new object[] { GetResource(27980), siteid });
@@ -123,7 +124,7 @@ namespace IIS7
                 catch (Exception ex)
                 {
                     // A failure here is only appended to Rt. The method still goes on to the
-                    // settings block, where a null root makes it fail and roll back.
+                    // settings block, where a null root makes it fail.
                     Rt = (string)ConcatThreeStrings(Rt, GetResource(3598), GetExceptionMessage(ex));
                 }
             }
@@ -135,7 +136,7 @@ namespace IIS7
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(2302)), GetSitePhysicalPath(s));
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(28318)), 513);
                 ((PropertyValueCollection)GetPropertyByName(root.Properties, StringTable.StringLookup.GetText2(28344))).Value = 1;
-                SetPropertyValueData(GetPropertyByName(GetProperties(root), StringTable.StringLookup.GetText2(28372)), string.Concat((string)GetResource(28390), siteid.ToString(), (string)GetResource(28278)));
+                SetPropertyValueData(GetPropertyByName(GetProperties(root), StringTable.StringLookup.GetText2(28372)), string.Concat((string)GetResource(28390), (string)GetEntryName(site), (string)GetResource(28278)));
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(28414)), 5);
                 InvokeEntryMethod(root, GetResource(28436), new object[] { 2, GetSiteInfoName(s), true });
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(2302)), GetSitePhysicalPath(s));
@@ -155,9 +156,10 @@ namespace IIS7
             }
             catch (Exception ex)
             {
-                // Rollback removes the site entry from the server root. This also applies when the
-                // site was found rather than created.
-                RemoveChildEntry(GetChildEntries(root_site), site);
+                // Rollback removes the site entry from the server root, only when it was created
+                // here; a site that was found is left in place.
+                if (isNew)
+                    RemoveChildEntry(GetChildEntries(root_site), site);
                 Rt = (string)ConcatThreeStrings(Rt, GetResource(3598), GetExceptionMessage(ex));
                 ret = false;
             }

@@ -88,9 +88,10 @@ namespace IIS7
 
                 try
                 {
-                    // Waits a second before the single retry. The lookups run again because the
-                    // first attempt may have left the configuration partly changed.
+                    // Waits a second before the single retry. The lookups run again on a new
+                    // manager, because the first attempt may have left its removals pending.
                     AppGlobals.DealyTime(1000L);
+                    ReSet();
 
                     Site currentWebSite = IisManager.Sites[strIISName];
                     // If the site is gone by the time of the retry, the result is false, and the
@@ -165,9 +166,8 @@ namespace IIS7
         public DirectoryEntry GetWebSiteV6(string webSiteName, string IP, string Port, string domain)
         {
             DirectoryEntry root = new DirectoryEntry((string)GetResource(29076));
-            // The name is used as a regular expression pattern, so special characters change what
-            // matches, and any comment that contains a match is accepted.
-            Regex regex = new Regex(webSiteName);
+            // The name is matched as plain text against the whole comment.
+            Regex regex = new Regex("^" + Regex.Escape(webSiteName) + "$");
             string IpPort = string.Format((string)GetResource(29122), IP, Port, domain);
             string comment = "";
 

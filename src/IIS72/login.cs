@@ -274,8 +274,9 @@ namespace IIS7
 		private void cmbUser_SelectedValueChanged(object sender, EventArgs e)
 		{
 			// Picking another account always clears auto-login, so it has to be ticked again for
-			// that account.
+			// that account. Showing its remember flag removes nothing from the store.
 			this.chkAutoLogin.Checked = false;
+			this.showingAccount = true;
 			bool flag = AppLimits.AccountStore.Accounts.ContainsKey(this.cmbUser.Text);
 			if (flag)
 			{
@@ -287,6 +288,7 @@ namespace IIS7
 				this.txtPassword.Text = "";
 				this.chkRemember.Checked = false;
 			}
+			this.showingAccount = false;
 		}
 
 		private void cmbUser_DropDown(object sender, EventArgs e)
@@ -394,8 +396,8 @@ namespace IIS7
 		private void chkRemember_CheckedChanged(object sender, EventArgs e)
 		{
 			// Unchecking remember removes the stored account for the current name and clears the
-			// saved password right away.
-			bool flag = !this.chkRemember.Checked;
+			// saved password right away; showing a picked account's flag does not.
+			bool flag = !this.chkRemember.Checked && !this.showingAccount;
 			if (flag)
 			{
 				AppLimits.AccountStore.SavedPassword = "";
@@ -584,19 +586,24 @@ namespace IIS7
 				AppLimits.AccountStore.SaveAccount(this.User1, this.Password1, this.chkRemember.Checked);
 				AppLimits.AccountStore.SaveAccounts();
 				// isClosing is set in FormClosing. It keeps Invoke from being aimed at a form that
-				// is going away.
-				bool flag2 = !this.isClosing;
-				if (flag2)
+				// is going away; a window closed between the check and the Invoke is caught.
+				try
 				{
-					this.Invoke(new MethodInvoker(this.OnLoginSucceeded));
+					bool flag2 = !this.isClosing;
+					if (flag2)
+					{
+						this.Invoke(new MethodInvoker(this.OnLoginSucceeded));
+					}
+				}
+				catch
+				{
 				}
 			}
 			else
 			{
-				// The failure branch shows a message and re-enables the button only when
+				// The failure branch re-enables the button, and shows a message only when
 				// CheckLogin returned message text.
-				bool flag3 = message != "";
-				if (flag3)
+				try
 				{
 					bool flag4 = !this.isClosing;
 					if (flag4)
@@ -604,10 +611,17 @@ namespace IIS7
 						this.Invoke(new MethodInvoker(delegate()
 						{
 							this.Text = StringTable.StringLookup.GetText2(38456);
-							MessageDialog.ShowOk(StringTable.StringLookup.GetText2(38470), message, this);
+							bool flag3 = message != "";
+							if (flag3)
+							{
+								MessageDialog.ShowOk(StringTable.StringLookup.GetText2(38470), message, this);
+							}
 							this.btnLogin.Enabled = true;
 						}));
 					}
+				}
+				catch
+				{
 				}
 			}
 		}
@@ -626,6 +640,8 @@ namespace IIS7
 		public string User1;
 
 		private bool isClosing;
+
+		private bool showingAccount;
 
 		private bool listHooked;
 

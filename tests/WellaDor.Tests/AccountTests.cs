@@ -94,6 +94,7 @@ namespace WellaDor.Tests
             try
             {
                 AccountStore.Accounts.Clear();
+                AccountStore.SaveAccount("plain", "pw-plain", false);
                 AccountStore.SaveAccount("older", "pw-older", true);
                 AccountStore.SaveAccount("newer", "pw-newer", true);
                 AccountStore.RememberPassword = true;
@@ -108,16 +109,20 @@ namespace WellaDor.Tests
                 {
                     form.Show();
                     ComboBox cmbUser = Find<ComboBox>(form, "S33644");
-                    Assert.Equal(new[] { "newer", "older" }, cmbUser.Items.Cast<object>().Select(i => i.ToString()));
+                    Assert.Equal(new[] { "newer", "older", "plain" }, cmbUser.Items.Cast<object>().Select(i => i.ToString()));
                     Assert.Equal("newer", cmbUser.Text);
                     Assert.Equal("pw-newer", Find<TextBox>(form, "S33696").Text);
                     Assert.True(Find<CheckBox>(form, "S33788").Checked);
 
-                    // Unticking "remember" removes the shown account from the store.
+                    // Unticking "remember" removes the shown account from the store; picking an
+                    // account saved without it, while it is ticked, removes nothing.
                     Find<CheckBox>(form, "S33732").Checked = false;
+                    cmbUser.SelectedIndex = 1;
+                    cmbUser.SelectedIndex = 2;
+                    Assert.False(Find<CheckBox>(form, "S33732").Checked);
                 }
                 AccountStore.Initialize();
-                Assert.Equal(new[] { "older" }, AccountStore.Accounts.Keys);
+                Assert.Equal(new[] { "older", "plain" }, AccountStore.Accounts.Keys.OrderBy(k => k));
             }
             finally
             {

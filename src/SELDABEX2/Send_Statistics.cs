@@ -87,7 +87,7 @@ namespace IIS7
                 bool needsEscape = text[i] > ' ' && text[i] < 127 ? false : true;
                 if (needsEscape)
                 {
-                    str += string.Format("\\u{0:x}", (int)text[i]);
+                    str += string.Format("\\u{0:x4}", (int)text[i]);
                 }
                 else
                 {

@@ -148,6 +148,10 @@ namespace WellaDor.Tests
                 added = new StreamReader(fs).ReadToEnd();
             }
             Assert.Contains("Send_Statistics.SendData", added);
+
+            // The report's JSON is escaped with four hex digits to a character, as JSON needs.
+            var escape = typeof(Send_Statistics).GetMethod("GetUnicode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.Equal("a\\u0020\\u00e9", escape.Invoke(null, new object[] { "a \u00e9" }));
         }
 
     }

@@ -129,24 +129,36 @@ namespace IisScheduler
 
             internal void LoadSettings()
             {
-                // The list is emptied before the four settings are loaded, so a pass that reads it
-                // in the meantime may see it empty or only partly filled.
-                ClearSettings(ScheduleRunner.dateTimeSettings);
-                IIS7.DateTimeSetting dateTimeSetting4 = new IIS7.DateTimeSetting((string)LookupText(4260));
-                LoadSetting(dateTimeSetting4);
-                IIS7.DateTimeSetting dateTimeSetting1 = new IIS7.DateTimeSetting((string)LookupText(10816));
-                dateTimeSetting1.Load();
-                IIS7.DateTimeSetting dateTimeSetting2 = new IIS7.DateTimeSetting((string)LookupText(36898));
-                LoadSetting(dateTimeSetting2);
-                IIS7.DateTimeSetting dateTimeSetting3 = new IIS7.DateTimeSetting(StringTable.StringLookup.GetText2(36914));
-                LoadSetting(dateTimeSetting3);
-                // Settings are added only after all four have loaded, which fixes the order
-                // RunSettings processes them in. If a Load throws, the list stays empty and
-                // loadThread is never cleared, which blocks all later reloads.
-                ScheduleRunner.dateTimeSettings.Add(dateTimeSetting4);
-                ScheduleRunner.dateTimeSettings.Add(dateTimeSetting1);
-                ScheduleRunner.dateTimeSettings.Add(dateTimeSetting2);
-                ScheduleRunner.dateTimeSettings.Add(dateTimeSetting3);
+                try
+                {
+                    // The list is emptied before the four settings are loaded, so a pass that reads
+                    // it in the meantime may see it empty or only partly filled; it is changed only
+                    // under its lock, which RunSettings takes to copy it.
+                    lock (ScheduleRunner.dateTimeSettings)
+                        ClearSettings(ScheduleRunner.dateTimeSettings);
+                    IIS7.DateTimeSetting dateTimeSetting4 = new IIS7.DateTimeSetting((string)LookupText(4260));
+                    LoadSetting(dateTimeSetting4);
+                    IIS7.DateTimeSetting dateTimeSetting1 = new IIS7.DateTimeSetting((string)LookupText(10816));
+                    dateTimeSetting1.Load();
+                    IIS7.DateTimeSetting dateTimeSetting2 = new IIS7.DateTimeSetting((string)LookupText(36898));
+                    LoadSetting(dateTimeSetting2);
+                    IIS7.DateTimeSetting dateTimeSetting3 = new IIS7.DateTimeSetting(StringTable.StringLookup.GetText2(36914));
+                    LoadSetting(dateTimeSetting3);
+                    // Settings are added only after all four have loaded, which fixes the order
+                    // RunSettings processes them in. If a Load throws, the list stays empty and the
+                    // error is logged.
+                    lock (ScheduleRunner.dateTimeSettings)
+                    {
+                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting4);
+                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting1);
+                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting2);
+                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting3);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    IIS7.AppGlobals.AppendAppLog("ScheduleRunner.LoadSettings " + ex.Message, true);
+                }
                 // Releasing the guard last means a change event during the load is ignored rather
                 // than starting an overlapping reload.
                 ScheduleRunner.loadThread = null;
@@ -174,10 +186,11 @@ namespace IisScheduler
 
             internal void RunSettings()
             {
-                // Iterates the shared list directly; if a reload on the load thread clears or adds
-                // to it during this loop, MoveNext throws InvalidOperationException, which only
-                // the finally block sees, so monitorThread would stay set.
-                List<IIS7.DateTimeSetting>.Enumerator enumerator = ScheduleRunner.dateTimeSettings.GetEnumerator();
+                // Iterates a copy of the shared list taken under its lock, so a reload on the load
+                // thread cannot change it during this loop.
+                List<IIS7.DateTimeSetting>.Enumerator enumerator;
+                lock (ScheduleRunner.dateTimeSettings)
+                    enumerator = new List<IIS7.DateTimeSetting>(ScheduleRunner.dateTimeSettings).GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -215,12 +228,16 @@ namespace IisScheduler
                         }
                     }
                 }
+                catch (Exception ex)
+                {
+                    IIS7.AppGlobals.AppendAppLog((string)ConcatText(LookupMessage(37000), ex.Message), true);
+                }
                 finally
                 {
                     enumerator.Dispose();
                 }
-                // Clearing the field is what lets the next MonitorLoop tick start a new pass; it
-                // is reached only when the loop finishes without an uncaught exception.
+                // Clearing the field is what lets the next MonitorLoop tick start a new pass; an
+                // error that escapes the loop is logged above, so it is always reached.
                 ScheduleRunner.monitorThread = null;
             }
 

@@ -176,6 +176,24 @@ namespace WellaDor.Tests
         }
 
         /// <summary>
+        /// The scheduler's passes run while its settings are reloaded, as a change event does:
+        /// every pass and reload ends and frees its slot, with the four schedules loaded.
+        /// </summary>
+        [Fact]
+        public void SchedulePassesRunWhileTheSettingsAreReloaded()
+        {
+            Func<string, object> field = name => typeof(IisScheduler.ScheduleRunner).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            for (int i = 0; i < 200; i++)
+            {
+                IisScheduler.ScheduleRunner.MonitorLoop(null, null);
+                IisScheduler.ScheduleRunner.EnsureClockRunning();
+                System.Threading.Thread.Sleep(1);
+            }
+            Svc.Until(() => field("monitorThread") == null && field("loadThread") == null);
+            Assert.Equal(4, ((List<DateTimeSetting>)field("dateTimeSettings")).Count);
+        }
+
+        /// <summary>
         /// A directory-backup schedule as the schedule window builds it, put straight into the
         /// service's list: saved and loaded back, its weekday flags are lost, since they are read
         /// one character at a time and the on/off texts are multi-character placeholders.

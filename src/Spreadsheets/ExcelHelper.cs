@@ -55,6 +55,7 @@ namespace Spreadsheets
                             catch (Exception ex)
                             {
                                 //伪造Excel
+                                file.Position = 0;
                                 workbook = new HSSFWorkbook(file);
 
                             }
@@ -70,7 +71,9 @@ namespace Spreadsheets
                             catch
                             {
 
-                                workbook = new XSSFWorkbook(file);
+                                // The old-format reader closes the stream when it fails, so the
+                                // file is opened again for the other reader.
+                                workbook = new XSSFWorkbook(File.OpenRead(file.Name));
 
                             }
                         }
@@ -244,14 +247,16 @@ namespace Spreadsheets
             string values = "";
             foreach (string[] ss in PList)
             {
+                // A row whose LastCellNum is 0 or below produces an empty array; it is passed over
+                // like a missing row, since ss[0] needs at least one cell.
+                if (ss.Length == 0)
+                    continue;
                 // The row separator goes only between rows, so the text has no leading separator.
                 // An empty sheet gives "".
                 if (values != "")
                 {
                     values = values + StringTable.StringLookup.GetText2(3598);
                 }
-                // ss[0] needs at least one cell. A row whose LastCellNum is 0 or below produces an
-                // empty array, and this throws.
                 values = values + ss[0].ToString();
                 for (int i = 1; i < ss.Length; i++)
                 {

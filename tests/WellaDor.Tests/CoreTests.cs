@@ -42,6 +42,28 @@ namespace WellaDor.Tests
             Assert.True(loaded.DelDirectory);
         }
 
+        /// <summary>
+        /// A sheet is read whichever of the two formats its file holds, and a row that is there
+        /// with no cells is passed over.
+        /// </summary>
+        [Fact]
+        public void SpreadsheetTextIsReadFromEitherFormatAndPassesOverEmptyRows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sheets-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (NPOI.SS.UserModel.IWorkbook book in new NPOI.SS.UserModel.IWorkbook[] { new NPOI.XSSF.UserModel.XSSFWorkbook(), new NPOI.HSSF.UserModel.HSSFWorkbook() })
+            {
+                var sheet = book.CreateSheet("s");
+                sheet.CreateRow(0).CreateCell(0).SetCellValue("header");
+                sheet.CreateRow(1);
+                sheet.CreateRow(2).CreateCell(0).SetCellValue("a");
+                string file = Path.Combine(dir, book.GetType().Name + ".xls");
+                using (var fs = File.Create(file))
+                    book.Write(fs);
+                Assert.Equal("a", Spreadsheets.ExcelHelper.ReadSpreadsheetText(file));
+            }
+        }
+
         [Fact]
         public void DailyAndIntervalSchedulesRunOnlyWhenDue()
         {

@@ -167,11 +167,14 @@ namespace IIS7
         {
             try
             {
-                // Creates the site node under the ADSI metabase root; siteName becomes the node
-                // key, so reusing an existing key makes Add or CommitChanges throw, and the catch
-                // then returns null.
+                // Creates the site node under the ADSI metabase root. Its key is the site number,
+                // one past the highest number already there; siteName is its ServerComment.
                 DirectoryEntry rootEntry = new DirectoryEntry("IIS://localhost/W3SVC");
-                DirectoryEntry siteEntry = rootEntry.Children.Add(siteName, "IIsWebServer");
+                int siteNumber = 1;
+                foreach (DirectoryEntry entry in rootEntry.Children)
+                    if (entry.SchemaClassName == "IIsWebServer" && int.TryParse(entry.Name, out int number) && number >= siteNumber)
+                        siteNumber = number + 1;
+                DirectoryEntry siteEntry = rootEntry.Children.Add(siteNumber.ToString(), "IIsWebServer");
                 PropertyValueCollection tempEntry;
 
                 tempEntry = siteEntry.Properties["ServerComment"];
@@ -207,10 +210,10 @@ namespace IIS7
                 tempEntry[0] = "index.html,home.html";
                 #endregion
 
-                // The child virtual directory is committed before its parent site node; both
-                // writes are needed for the new site and its settings to be saved.
-                newVDir.CommitChanges();
+                // The parent site node is committed before its child virtual directory, which
+                // can only be written under an existing node; both writes are needed.
                 siteEntry.CommitChanges();
+                newVDir.CommitChanges();
 
                 return newVDir;
             }

@@ -306,7 +306,7 @@ namespace IIS7
             // for spans beyond about 68 years.
             sec_diff = (int)tm_span.TotalSeconds;
 
-            return (sec_diff % _Interval == 0);
+            return (sec_diff >= 0 && sec_diff % _Interval == 0);
         }
 
         /// <summary>

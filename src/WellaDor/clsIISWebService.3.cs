@@ -111,8 +111,8 @@ namespace WellaDor
             }
             else
             {
-                // Any running process whose name starts with "dllhost" ends this method before
-                // anything is killed or started.
+                // The scan stops at the first running process whose name starts with "dllhost";
+                // the kill and the fresh start follow either way.
                 System.Diagnostics.Process[] vps = Process.GetProcesses();
                 for (int k = 0; k < vps.Length; k++)
                 {
@@ -121,7 +121,7 @@ namespace WellaDor
                     bcontain = p.ProcessName.StartsWith("dllhost");
                     if(bcontain)
                     {
-                        return;
+                        break;
                     }
                 }
                 KillProcess("dllhost");

@@ -275,7 +275,7 @@ namespace WellaDor
             internal void WaitForThreadAlive()
             {
                 int retries = 1000;
-                while (clsIISWebService.iisCheckThread.IsAlive)
+                while (clsIISWebService.iisCheckThread != null && clsIISWebService.iisCheckThread.IsAlive)
                 {
                     Thread.Sleep(50);
                     retries--;
@@ -355,9 +355,9 @@ namespace WellaDor
             }
 
             /// <summary>
-            /// If any process whose name starts with the helper name is already running, the method
-            /// returns at once and neither kills nor starts anything; the idle field is then left
-            /// set.
+            /// The scan stops at the first running process whose name starts with the helper name;
+            /// the kill and the fresh start follow either way, and the idle field is cleared at the
+            /// end.
             /// </summary>
             internal void KillFrozenProcesses()
             {
@@ -366,11 +366,10 @@ namespace WellaDor
                 {
                     if (process.ProcessName.StartsWith(StringTable.StringLookup.GetText2(13316)))
                     {
-                        return;
+                        break;
                     }
                 }
-                // This is only reached when no process with that prefix exists, so the kill clears
-                // any leftover by exact name before a fresh start.
+                // The kill ends any running helper by exact name before a fresh start.
                 AppGlobals.KillProc(StringTable.StringLookup.GetText2(13316));
                 try
                 {

@@ -220,6 +220,41 @@ namespace WellaDor.Tests
             });
         }
 
+        /// <summary>
+        /// A helper host already running is ended by the restart, called inline and from the
+        /// button; copies of sleep stand for the hosts (the button's name is a hidden text).
+        /// </summary>
+        [Fact]
+        public void RestartEndsARunningHelperHost()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "hosts-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            Func<string, System.Diagnostics.Process> host = name =>
+            {
+                File.Copy("/bin/sleep", Path.Combine(bin, name));
+                return System.Diagnostics.Process.Start(Path.Combine(bin, name), "60");
+            };
+            var inline = host("dllhost");
+            var threaded = host(StringLookup.GetText2(13316));
+            try
+            {
+                clsIISWebService.ActRePairServicCopy(false);
+                Assert.True(inline.WaitForExit(5000));
+                using (new IisStandIn())
+                using (var f = Open())
+                {
+                    Click(f, "rdpRestartButton");
+                    Svc.Until(() => threaded.HasExited);
+                }
+            }
+            finally
+            {
+                foreach (var p in new[] { inline, threaded })
+                    if (!p.HasExited) p.Kill();
+                Directory.Delete(bin, true);
+            }
+        }
+
         [Fact]
         public void LaunchesTheHelperToolTheRadioChooses()
         {

@@ -80,20 +80,21 @@ namespace WellaDor
             internal void UpdateProgress()
             {
                 // Maximum is brought in line with Size before Value is set, so a larger total
-                // doesn't reject the new Value.
-                if (Owner.progressBar.Maximum != (int)Progress.Size)
+                // doesn't reject the new Value. The bar counts kilobytes, so totals above 2 GB
+                // still fit its int range.
+                if (Owner.progressBar.Maximum != (int)(Progress.Size / 1024))
                 {
-                    Owner.progressBar.Maximum = (int)Progress.Size;
+                    Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
                 }
 
                 // Value is only assigned while DidSize is within Size, because a Value above
                 // Maximum makes the progress bar throw.
                 if (Progress.DidSize <= Progress.Size)
                 {
-                    Owner.progressBar.Value = (int)Progress.DidSize;
+                    Owner.progressBar.Value = (int)(Progress.DidSize / 1024);
                 }
 
-                Owner.progressBar.Maximum = (int)Progress.Size;
+                Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
 
                 // The label text alternates numbers and looked-up text: done size, total size,
                 // speed string, then elapsed milliseconds.

@@ -119,6 +119,7 @@ namespace WellaDor
         {
             // Set once the window has closed, so later callbacks can tell the form is gone.
             isClosing = true;
+            IIS7.ClsData.DB.evDbChange -= new EventHandler(OnDbChanged);
         }
 
         void OnFormLoad(object sender, EventArgs e)

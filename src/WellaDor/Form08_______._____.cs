@@ -95,10 +95,10 @@ namespace WellaDor
 
             internal void UpdateProgressBar()
             {
-                // Progress.Size is a long byte total cast to int, so totals above int.MaxValue
-                // (about 2 GB) wrap and can give a negative or wrong Maximum.
-                if (Owner.progressBar.Maximum != (int)Progress.Size)
-                    Owner.progressBar.Maximum = (int)Progress.Size;
+                // Progress.Size is a long byte total; the bar counts kilobytes, so totals above
+                // int.MaxValue bytes (about 2 GB) still give a right Maximum.
+                if (Owner.progressBar.Maximum != (int)(Progress.Size / 1024))
+                    Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
 
                 if (Progress.DidSize <= Progress.Size)
                 {
@@ -106,14 +106,14 @@ namespace WellaDor
                     // with the bar's range, so the exception is swallowed here.
                     try
                     {
-                        Owner.progressBar.Value = (int)Progress.DidSize;
+                        Owner.progressBar.Value = (int)(Progress.DidSize / 1024);
                     }
                     catch { }
                 }
 
                 // Maximum is assigned again after Value so the bar ends with the current total
                 // even when the first check left it alone.
-                Owner.progressBar.Maximum = (int)Progress.Size;
+                Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
                 Owner.infoLabel.Text = string.Format(StringTable.StringLookup.GetText2(36740), new object[] { RootPath, Paths.Length, Command, Arguments.Length });
             }
 
@@ -131,8 +131,9 @@ namespace WellaDor
                     Thread.Sleep(10);
 
                     // Index stays below 1 until RunCopyTask has summed all file sizes, so no
-                    // progress text is posted before Progress.Size is known.
-                    if (Index < 1)
+                    // progress text is posted before Progress.Size is known; a closing form ends
+                    // the wait even if the task failed before that.
+                    if (Index < 1 && !Owner.isClosing)
                         continue;
 
                     if (Progress.IsLost || Progress.IsSuccess)
@@ -154,13 +155,14 @@ namespace WellaDor
 
             internal void UpdateStatusText()
             {
-                if (Owner.progressBar.Maximum != (int)Progress.Size)
-                    Owner.progressBar.Maximum = (int)Progress.Size;
+                // The bar counts kilobytes, so totals above 2 GB still fit its int range.
+                if (Owner.progressBar.Maximum != (int)(Progress.Size / 1024))
+                    Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
 
                 if (Progress.DidSize <= Progress.Size)
-                    Owner.progressBar.Value = (int)Progress.DidSize;
+                    Owner.progressBar.Value = (int)(Progress.DidSize / 1024);
 
-                Owner.progressBar.Maximum = (int)Progress.Size;
+                Owner.progressBar.Maximum = (int)(Progress.Size / 1024);
 
                 Owner.infoLabel.Text = StringTable.StringLookup.GetText2(36826) + Progress.DidSize.ToString()
                     + StringTable.StringLookup.GetText2(13642) + Progress.Size.ToString()
@@ -198,6 +200,7 @@ namespace WellaDor
                     // static AddLog calls still run.
                     if (Owner != null)
                         Owner.AppendLog(StringTable.StringLookup.GetText2(36430) + ex.Message, false);
+                    return;
                 }
 
                 Form08_TimerAction.AddLog(StringTable.StringLookup.GetText2(36466) + DateTime.Now.ToString(), false);

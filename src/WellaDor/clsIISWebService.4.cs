@@ -35,16 +35,19 @@ namespace WellaDor
 
         /// <summary>
         /// Copies a folder tree recursively into destFolderName and creates missing destination
-        /// folders along the way. A missing source sets IsLost and an error on the progress object
-        /// and copies nothing.
+        /// folders along the way. A missing source sets IsLost and an error on the progress object,
+        /// if there is one, and copies nothing.
         /// </summary>
         public static void CopyFileToFile(string sourceFolderName, string destFolderName, IIS7.WebDownUpProgress PgBar = null, bool overwrite = true)
         {
             bool flag = !DirectoryExists(sourceFolderName);
             if (flag)
             {
-                SetProgressIsLost(PgBar, true);
-                SetError(PgBar, GetLocalizedText(13626));
+                if (PgBar != null)
+                {
+                    SetProgressIsLost(PgBar, true);
+                    SetError(PgBar, GetLocalizedText(13626));
+                }
                 return;
             }
             bool flag2 = !DirectoryExists(destFolderName);
@@ -90,8 +93,8 @@ namespace WellaDor
             FileInfo fileInfo = new FileInfo(Sour);
             // Total size is set only when the progress object still holds zero, so a folder copy
             // that set the total beforehand keeps its total, and each file adds to one shared
-            // running count.
-            bool flag = GetSize(pgbar) == 0L;
+            // running count. Without a progress object nothing is counted.
+            bool flag = pgbar != null && GetSize(pgbar) == 0L;
             if (flag)
             {
                 SetSize(pgbar, GetFileLength(fileInfo));
@@ -133,12 +136,18 @@ namespace WellaDor
                     {
                         break;
                     }
-                    AddDidSize2(pgbar, num2);
+                    if (pgbar != null)
+                    {
+                        AddDidSize2(pgbar, num2);
+                    }
                 }
             }
             catch (Exception ex)
             {
-                SetError(pgbar, ConcatStrings(GetError(pgbar), GetExceptionMessage(ex)));
+                if (pgbar != null)
+                {
+                    SetError(pgbar, ConcatStrings(GetError(pgbar), GetExceptionMessage(ex)));
+                }
             }
             finally
             {

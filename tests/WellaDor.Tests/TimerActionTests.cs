@@ -291,6 +291,55 @@ namespace WellaDor.Tests
             }
         }
 
+        /// <summary>The web backup's and the delete task's progress updates, fed a total above 2 GB.</summary>
+        [Fact]
+        public void ProgressAboveTwoGigabytes_IsShownOnTheBar()
+        {
+            using (var w = new TimerWindow())
+            {
+                var progress = new WebDownUpProgress { Size = 3L << 30 };
+                progress.AddDidSize(1L << 30);
+                foreach (var update in new[] { "ProgressUpdater.UpdateProgress", "CopyTaskState.UpdateStatusText" })
+                {
+                    Type type = typeof(Form08_TimerAction).GetNestedType(update.Split('.')[0], BindingFlags.NonPublic);
+                    object state = Activator.CreateInstance(type);
+                    type.GetField("Owner").SetValue(state, w.Form);
+                    type.GetField("Progress").SetValue(state, progress);
+                    type.GetMethod(update.Split('.')[1], BindingFlags.NonPublic | BindingFlags.Instance).Invoke(state, null);
+                    var bar = w.C<ProgressBar>("progressBar");
+                    Assert.Equal(bar.Maximum / 3, bar.Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClosedWindow_NoLongerListensToSettingChanges()
+        {
+            Form08_TimerAction form;
+            using (var w = new TimerWindow())
+                form = w.Form;
+            var handlers = (EventHandler)typeof(ClsData).GetField("evDbChange", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ClsData.DB);
+            Assert.DoesNotContain(form, (handlers?.GetInvocationList() ?? new Delegate[0]).Select(d => d.Target));
+        }
+
+        [Fact]
+        public void FolderCopyWithoutProgress_SkipsAMissingSourceAndCopiesAFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "copy-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "src"));
+            File.WriteAllText(Path.Combine(dir, "src", "a.txt"), "payload");
+            try
+            {
+                clsIISWebService.CopyFileToFile(Path.Combine(dir, "missing"), Path.Combine(dir, "out"));
+                clsIISWebService.CopyFileToFile(Path.Combine(dir, "src"), Path.Combine(dir, "out"));
+                Assert.Equal("payload", File.ReadAllText(Path.Combine(dir, "out", "a.txt")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void WebBackupNow_ZipsTheSite_AndASecondBackupCopiesIt()
         {

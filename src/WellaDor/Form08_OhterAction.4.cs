@@ -280,6 +280,7 @@ namespace WellaDor
                 {
                     if (Form != null)
                         Form.AppendLog("异常代码：" + ex.Message);
+                    return;
                 }
                 Form08_OhterAction.AddLog(">>服务重启 正常。\n" + DateTime.Now.ToString());
                 if (Form != null)
@@ -309,6 +310,11 @@ namespace WellaDor
             internal void EnableButton()
             {
                 Button.Enabled = true;
+            }
+
+            internal void DisableButton()
+            {
+                Button.Enabled = false;
             }
         }
 

@@ -181,10 +181,10 @@ namespace WellaDor
 		{
 			Form08_OhterAction.ButtonContext context = new Form08_OhterAction.ButtonContext();
 			context.Button = Btn;
-			bool flag2 = context.Button != null;
+			bool flag2 = !base.IsDisposed && context.Button != null;
 			if (flag2)
 			{
-				context.Button.Enabled = false;
+				this.BeginInvoke(new MethodInvoker(context.DisableButton));
 			}
 			// An empty StartText writes no start entry. The end entry follows the same rule for an
 			// empty EndText.

@@ -274,6 +274,43 @@ namespace WellaDor.Tests
             });
         }
 
+        /// <summary>
+        /// The blocking command run, called from a worker thread with a button, as its comment
+        /// allows, and the framework's cross-thread check on, as under a debugger.
+        /// </summary>
+        [Fact]
+        public void CommandRunFromAWorkerThreadDisablesAndEnablesTheButtonOnTheWindowsThread()
+        {
+            using (new IisStandIn())
+            using (var f = Open())
+            {
+                var button = Svc.F<Button>(f, "actionButton");
+                Svc.F<TabControl>(f, "mainTabControl").SelectedTab = button.Parent as TabPage ?? button.Parent.Parent as TabPage;
+                Application.DoEvents();
+                Exception thrown = null;
+                var worker = new System.Threading.Thread(() =>
+                {
+                    try { f.DoCmd("true", "", "done", f, button); }
+                    catch (Exception e) { thrown = e; }
+                });
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    var shown = Svc.Dialogs(() =>
+                    {
+                        worker.Start();
+                        Svc.Until(() => !worker.IsAlive && button.Enabled);
+                    });
+                    Assert.Null(thrown);
+                    Assert.Contains(StringLookup.GetText2(1440) + "|done", shown);
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
+            }
+        }
+
         /// <summary>Runs act with a program of that name first on the PATH, which writes its name to the marker file.</summary>
         static void WithTool(string name, Action<string> act)
         {

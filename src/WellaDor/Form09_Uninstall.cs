@@ -60,7 +60,7 @@ namespace WellaDor
                     // Its own process is skipped so the uninstaller never matches and kills itself
                     // by product name.
                     int current_id = Process.GetCurrentProcess().Id;
-                    Process found = null;
+                    System.Collections.Generic.List<Process> found = new System.Collections.Generic.List<Process>();
                     foreach (var prep in processes)
                     {
                         //排除当前进程
@@ -72,13 +72,12 @@ namespace WellaDor
                             //判断属于，产品名相同则关闭程序
                             if (prep.MainModule.FileVersionInfo.ProductName == product_name)
                             {
-                                found = prep;
-                                break;
+                                found.Add(prep);
                             }
                         }
                         catch { }
                     }
-                    if (found != null)
+                    if (found.Count > 0)
                     {
                         // Answering No closes the window and exits without touching anything.
                         DialogResult open = IIS7.MessageDialog.ShowYesNo("本程序需要关闭才可继续运行,现在强行关闭所有冲突程序?", "提示", this);
@@ -88,9 +87,9 @@ namespace WellaDor
                             IIS7.AppGlobals.ExitApp();
                             return;
                         }
-                        // Only the first matching process is killed, because the loop breaks at
-                        // the first hit.
-                        found.Kill();
+                        // Every matching process is killed.
+                        foreach (Process p in found)
+                            p.Kill();
                     }
 
                 }

@@ -67,9 +67,9 @@ namespace WellaDor
                 {
                     if (fm != null)
                         fm.AppendLog("异常代码：" + ex.Message);
+                    return;
                 }
-                // The success line is written even when the restart threw, right after the
-                // exception message.
+                // The success line is written only when the restart did not throw.
                 AddLog(">>服务重启 正常。\n" + DateTime.Now.ToString());
                 if (fm != null)
                     fm.AppendLog(">>服务重启 正常。\n" + DateTime.Now.ToString());

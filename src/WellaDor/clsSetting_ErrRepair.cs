@@ -123,12 +123,12 @@ namespace WellaDor
             bool ok3 = arr.Length > 6;
             if (ok3)
             {
-                // Saving an empty site list yields one empty entry here after loading, not an
-                // empty list.
+                // An empty site list is saved as empty text, which loads back as an empty list.
                 string[] siteArr = Regex.Split(arr[6], siteSeparator);
 
                 sites.Clear();
-                sites.AddRange(siteArr);
+                if (arr[6] != "")
+                    sites.AddRange(siteArr);
 
                 bool ok35 = arr.Length > 7;
                 if (ok35)

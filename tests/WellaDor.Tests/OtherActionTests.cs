@@ -220,6 +220,41 @@ namespace WellaDor.Tests
             });
         }
 
+        /// <summary>
+        /// A helper host already running is ended by the restart, called inline and from the
+        /// button; copies of sleep stand for the hosts (the button's name is a hidden text).
+        /// </summary>
+        [Fact]
+        public void RestartEndsARunningHelperHost()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "hosts-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            Func<string, System.Diagnostics.Process> host = name =>
+            {
+                File.Copy("/bin/sleep", Path.Combine(bin, name));
+                return System.Diagnostics.Process.Start(Path.Combine(bin, name), "60");
+            };
+            var inline = host("dllhost");
+            var threaded = host(StringLookup.GetText2(13316));
+            try
+            {
+                clsIISWebService.ActRePairServicCopy(false);
+                Assert.True(inline.WaitForExit(5000));
+                using (new IisStandIn())
+                using (var f = Open())
+                {
+                    Click(f, "rdpRestartButton");
+                    Svc.Until(() => threaded.HasExited);
+                }
+            }
+            finally
+            {
+                foreach (var p in new[] { inline, threaded })
+                    if (!p.HasExited) p.Kill();
+                Directory.Delete(bin, true);
+            }
+        }
+
         [Fact]
         public void LaunchesTheHelperToolTheRadioChooses()
         {
@@ -237,6 +272,43 @@ namespace WellaDor.Tests
                     Assert.Contains(StringLookup.GetText2(1440) + "|Gitee", shown);
                 }
             });
+        }
+
+        /// <summary>
+        /// The blocking command run, called from a worker thread with a button, as its comment
+        /// allows, and the framework's cross-thread check on, as under a debugger.
+        /// </summary>
+        [Fact]
+        public void CommandRunFromAWorkerThreadDisablesAndEnablesTheButtonOnTheWindowsThread()
+        {
+            using (new IisStandIn())
+            using (var f = Open())
+            {
+                var button = Svc.F<Button>(f, "actionButton");
+                Svc.F<TabControl>(f, "mainTabControl").SelectedTab = button.Parent as TabPage ?? button.Parent.Parent as TabPage;
+                Application.DoEvents();
+                Exception thrown = null;
+                var worker = new System.Threading.Thread(() =>
+                {
+                    try { f.DoCmd("true", "", "done", f, button); }
+                    catch (Exception e) { thrown = e; }
+                });
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    var shown = Svc.Dialogs(() =>
+                    {
+                        worker.Start();
+                        Svc.Until(() => !worker.IsAlive && button.Enabled);
+                    });
+                    Assert.Null(thrown);
+                    Assert.Contains(StringLookup.GetText2(1440) + "|done", shown);
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
+            }
         }
 
         /// <summary>Runs act with a program of that name first on the PATH, which writes its name to the marker file.</summary>

@@ -203,9 +203,7 @@ namespace WellaDor
             if (msg != "")
             {
                 // A site whose name already matches a listed one, as judged by clsStrOpt.SameStr,
-                // is updated in IIS rather than created. msg is passed by ref, so ChangeSite may
-                // replace the duplicate text before it is returned.
-                iisHelper.ChangeSite(site, site.Name, ref msg);
+                // is refused with the duplicate text and left as it is in IIS.
                 return msg;
             }
 

@@ -217,11 +217,14 @@ namespace WellaDor
             ResetIis(ownerForm);
             string res = (string)AddSiteToMain(ownerForm, info);
             if (res != "")
+            {
                 MessageDialog.ShowOk(StringTable.StringLookup.GetText2(15124), res ?? "", this);
+                return;
+            }
             else
                 MessageDialog.ShowOk("提示", "操作成功！", this);
-            // The site is already added at this point. Only starting it is skipped when the W3SVC
-            // service is not running.
+            // The site is added at this point. Only starting it is skipped when the W3SVC service
+            // is not running.
             if (!IIS7.IISHelper.IsRunW3SVC())
             {
                 MessageDialog.ShowOk("提示", StringTable.StringLookup.GetText2(15196), this);

@@ -342,6 +342,26 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void SingleAddOfAListedNameIsRefusedAndLeavesThatSite()
+        {
+            using (var iis = new IisStandIn())
+            {
+                iis.Create(iis.NewSite("m", "m.example", false, false, ""));
+                using (var f = MainWindow.Open())
+                {
+                    Run(f, add =>
+                    {
+                        Fields(add, "m", iis.SiteFolder("other"), "n.example", true, false, "");
+                        Click(add, "applyButton");
+                    });
+                    Assert.Equal("S15124|S14962m，该站点已经添加", texts[0]);
+                    Assert.Equal(new[] { "*:80:m.example" }, Bindings(iis, "m"));
+                    Assert.Equal("false", iis.Node(Pools + "[@name='m']/@enable32BitAppOnWin64").Value);
+                }
+            }
+        }
+
+        [Fact]
         public void BatchLineWithTooFewColumnsIsRefused()
         {
             using (var iis = new IisStandIn())

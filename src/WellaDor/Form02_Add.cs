@@ -156,6 +156,7 @@ namespace WellaDor
 
             m.ownerForm = F;
             m.ShowDialog();
+            m.Dispose();
 
             return m.IsConfirmed;
         }
@@ -178,10 +179,9 @@ namespace WellaDor
 
         /// <summary>
         /// Finds the listing line under the click and copies it into the edit fields. The caret is
-        /// compared against a running sum of line lengths that leaves out the removed separators
-        /// and blank lines, so on later lines the chosen line can be one or more ahead of the
-        /// clicked one. Any exception while parsing is swallowed, so a bad line leaves the fields
-        /// unchanged.
+        /// compared against where each line ends in the box's text, separators and blank lines
+        /// included, so a caret at a line's end still picks that line. Any exception while parsing
+        /// is swallowed, so a bad line leaves the fields unchanged.
         /// </summary>
         private void OnMouseClickParse(object sender, MouseEventArgs e)
         {
@@ -203,8 +203,8 @@ namespace WellaDor
 
                 for (int i = 0; i < lines.Length; i++)
                 {
-                    length += lines[i].Length;
-                    if (length > caret)
+                    length = text.IndexOf(lines[i], (int)length, StringComparison.Ordinal) + lines[i].Length;
+                    if (length >= caret)
                     {
                         index = i;
                         break;

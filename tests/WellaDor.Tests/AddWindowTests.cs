@@ -258,14 +258,23 @@ namespace WellaDor.Tests
                     Menu(add, "selectAllMenuItem");
                     Assert.Equal(box.Text.Length, box.SelectionLength);
 
-                    box.Select(2, 0);
-                    typeof(Control).GetMethod("OnMouseClick", Any).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    void ClickAt(int caret)
+                    {
+                        box.Select(caret, 0);
+                        typeof(Control).GetMethod("OnMouseClick", Any).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    }
+                    ClickAt(2);
                     Assert.Equal("one", Svc.F<TextBox>(add, "nameTextBox").Text);
                     Assert.Equal("/www/one", Svc.F<TextBox>(add, "pathTextBox").Text);
                     Assert.Equal("*:80:a.example", Svc.F<TextBox>(add, "hostsTextBox").Text);
                     Assert.True(Svc.F<CheckBox>(add, "autoStartCheckBox").Checked);
                     Assert.False(Svc.F<CheckBox>(add, "dirBrowseCheckBox").Checked);
                     Assert.Equal("http://r.example", Svc.F<TextBox>(add, "portTextBox").Text);
+
+                    // The end of the second of three lines (split on the placeholder's S) is that line.
+                    string text = box.Text = "one /www/one a.example 否 否 无Stwo /www/two b.example 否 否 无Sten /www/ten c.example 否 否 无";
+                    ClickAt(text.IndexOf("Sten"));
+                    Assert.Equal("two", Svc.F<TextBox>(add, "nameTextBox").Text);
 
                     Menu(add, "deleteMenuItem");
                     Assert.Equal("", box.Text);

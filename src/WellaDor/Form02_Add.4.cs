@@ -29,7 +29,7 @@ namespace WellaDor
                     entry.Counters = counters;
                     // The loop stops as soon as the owner form is hidden or being disposed, so
                     // closing the window ends the job; the summary is still attempted after the
-                    // loop.
+                    // loop, and dropped quietly when the window is gone.
                     if (!Owner.Visible || Owner.IsDisposed || Owner.Disposing)
                     {
                         break;
@@ -87,7 +87,11 @@ namespace WellaDor
                 }
 
                 Owner.ReportProgress(0, 0, "");
-                Owner?.Invoke(new MethodInvoker(counters.ShowResult));
+                try
+                {
+                    Owner?.Invoke(new MethodInvoker(counters.ShowResult));
+                }
+                catch { }
             }
         }
 

@@ -183,7 +183,7 @@ namespace WellaDor
             if (row % 2 == 0)
                 return Color.White;
             else
-                return Color.FromArgb(15859700);
+                return Color.FromArgb(255, Color.FromArgb(15859700));
         }
 
         private void OnGridCellClick2(object sender, DataGridViewCellEventArgs e)
@@ -240,8 +240,9 @@ namespace WellaDor
                     ShowMessage((string)GetResourceString4(17808) + lStrMsg, GetResourceString4(306));
                 }
 
-                // The cell gets back the value it had on entry whether the change worked or threw.
-                this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
+                // The cell gets back the value it had on entry when the change failed or threw.
+                if (!b)
+                    this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
             }
             catch (Exception ex)
             {

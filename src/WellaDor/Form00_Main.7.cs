@@ -213,11 +213,12 @@ namespace WellaDor
             }
         }
         /// <summary>
-        /// Row 0 is indexed directly, so this throws when the grid has no rows.
+        /// Row 0 is indexed directly, so a grid with no rows is left as it is.
         /// </summary>
         private void HighlightFirstCell(object e, EventArgs f)
         {
-            ((DataGridViewCellStyle)GetBandDefaultCellStyle(GetGridRowAt(GetGridRows(siteGrid), 0))).BackColor = GetRowColor(1);
+            if (GetGridRowCount(GetGridRows(siteGrid)) > 0)
+                ((DataGridViewCellStyle)GetBandDefaultCellStyle(GetGridRowAt(GetGridRows(siteGrid), 0))).BackColor = GetRowColor(1);
         }
 
         private void ResetFilter(object e, EventArgs f)

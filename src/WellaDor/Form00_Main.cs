@@ -258,7 +258,7 @@ namespace WellaDor
 				{
 					ScanProgressBar.Value = CurValue;
 
-					SetControlVisible(ScanProgressBar, false);
+					SetControlVisible(ScanProgressBar, true);
 					if (UpdateTimer.Enabled == false)
 						UpdateTimer.Enabled = true;
 				}

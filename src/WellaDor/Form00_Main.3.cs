@@ -203,7 +203,14 @@ namespace WellaDor
             if (msg != "")
             {
                 // A site whose name already matches a listed one, as judged by clsStrOpt.SameStr,
-                // is refused with the duplicate text and left as it is in IIS.
+                // is updated in IIS rather than created. msg is passed by ref, so ChangeSite may
+                // replace the duplicate text before it is returned; once updated, the site takes
+                // the listed one's row.
+                if (iisHelper.ChangeSite(site, site.Name, ref msg))
+                {
+                    LstCur[LstCur.IndexOf(cur)] = site;
+                    RefreshFwin();
+                }
                 return msg;
             }
 

@@ -351,21 +351,22 @@ namespace WellaDor.Tests
         }
 
         [Fact]
-        public void SingleAddOfAListedNameIsRefusedAndLeavesThatSite()
+        public void SingleAddOfAListedNameUpdatesThatSiteAndItsRow()
         {
             using (var iis = new IisStandIn())
             {
                 iis.Create(iis.NewSite("m", "m.example", false, false, ""));
                 using (var f = MainWindow.Open())
                 {
+                    string path = iis.SiteFolder("other");
                     Run(f, add =>
                     {
-                        Fields(add, "m", iis.SiteFolder("other"), "n.example", true, false, "");
+                        Fields(add, "m", path, "n.example", true, false, "");
                         Click(add, "applyButton");
                     });
-                    Assert.Equal("S15124|S14962m，该站点已经添加", texts[0]);
-                    Assert.Equal(new[] { "*:80:m.example" }, Bindings(iis, "m"));
-                    Assert.Equal("false", iis.Node(Pools + "[@name='m']/@enable32BitAppOnWin64").Value);
+                    Assert.Equal("提示|操作成功！", texts[0]);
+                    Assert.Equal(new[] { "*:80:n.example" }, Bindings(iis, "m"));
+                    Assert.Equal(path, MainWindow.Row(f, "m").PhyPath);
                 }
             }
         }

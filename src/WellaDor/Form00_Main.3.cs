@@ -204,8 +204,13 @@ namespace WellaDor
             {
                 // A site whose name already matches a listed one, as judged by clsStrOpt.SameStr,
                 // is updated in IIS rather than created. msg is passed by ref, so ChangeSite may
-                // replace the duplicate text before it is returned.
-                iisHelper.ChangeSite(site, site.Name, ref msg);
+                // replace the duplicate text before it is returned; once updated, the site takes
+                // the listed one's row.
+                if (iisHelper.ChangeSite(site, site.Name, ref msg))
+                {
+                    LstCur[LstCur.IndexOf(cur)] = site;
+                    RefreshFwin();
+                }
                 return msg;
             }
 

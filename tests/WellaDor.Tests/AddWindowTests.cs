@@ -273,14 +273,23 @@ namespace WellaDor.Tests
                     Menu(add, "selectAllMenuItem");
                     Assert.Equal(box.Text.Length, box.SelectionLength);
 
-                    box.Select(2, 0);
-                    typeof(Control).GetMethod("OnMouseClick", Any).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    void ClickAt(int caret)
+                    {
+                        box.Select(caret, 0);
+                        typeof(Control).GetMethod("OnMouseClick", Any).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    }
+                    ClickAt(2);
                     Assert.Equal("one", Svc.F<TextBox>(add, "nameTextBox").Text);
                     Assert.Equal("/www/one", Svc.F<TextBox>(add, "pathTextBox").Text);
                     Assert.Equal("*:80:a.example", Svc.F<TextBox>(add, "hostsTextBox").Text);
                     Assert.True(Svc.F<CheckBox>(add, "autoStartCheckBox").Checked);
                     Assert.False(Svc.F<CheckBox>(add, "dirBrowseCheckBox").Checked);
                     Assert.Equal("http://r.example", Svc.F<TextBox>(add, "portTextBox").Text);
+
+                    // The end of the second of three lines (split on the placeholder's S) is that line.
+                    string text = box.Text = "one /www/one a.example 否 否 无Stwo /www/two b.example 否 否 无Sten /www/ten c.example 否 否 无";
+                    ClickAt(text.IndexOf("Sten"));
+                    Assert.Equal("two", Svc.F<TextBox>(add, "nameTextBox").Text);
 
                     Menu(add, "deleteMenuItem");
                     Assert.Equal("", box.Text);
@@ -353,6 +362,27 @@ namespace WellaDor.Tests
                 });
                 Assert.Equal(new[] { "提醒|站点名不能为空！\n" }, texts);
                 Assert.Empty(InIis(iis));
+            }
+        }
+
+        [Fact]
+        public void SingleAddOfAListedNameUpdatesThatSiteAndItsRow()
+        {
+            using (var iis = new IisStandIn())
+            {
+                iis.Create(iis.NewSite("m", "m.example", false, false, ""));
+                using (var f = MainWindow.Open())
+                {
+                    string path = iis.SiteFolder("other");
+                    Run(f, add =>
+                    {
+                        Fields(add, "m", path, "n.example", true, false, "");
+                        Click(add, "applyButton");
+                    });
+                    Assert.Equal("提示|操作成功！", texts[0]);
+                    Assert.Equal(new[] { "*:80:n.example" }, Bindings(iis, "m"));
+                    Assert.Equal(path, MainWindow.Row(f, "m").PhyPath);
+                }
             }
         }
 

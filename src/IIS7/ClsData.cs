@@ -56,6 +56,7 @@ namespace IIS7
         {
             Pwd = global::StringTable.StringLookup.GetText2(29980);
             pwdIv = global::StringTable.StringLookup.GetText2(30008);
+            DbFullName = RootPath + filename;
             #region 配置文件
             string xmlTxt = "";
             bool isOldVersion = false;
@@ -250,9 +251,9 @@ namespace IIS7
         public bool SetNode(string NodeName, string parentName, string Value)
         {
             bool result = false;
-            // Like GetNode, this walks only the document's top-level nodes. It returns false when
-            // no node matches both the name and the parent name.
-            foreach (XmlNode childNode in xml.ChildNodes)
+            // Like GetNode, this walks only the children of the document's top-level element. It
+            // returns false when no node matches both the name and the parent name.
+            foreach (XmlNode childNode in xml.SelectNodes("/*/*"))
             {
                 if (childNode.Name == NodeName && childNode.ParentNode.Name == parentName)
                 {
@@ -330,14 +331,14 @@ namespace IIS7
                     Directory.CreateDirectory(RootPath);
                 try
                 {
-                    // Write failures are ignored, yet m_LastXml is still updated below. A later
-                    // save of the same content will then be skipped.
+                    // Write failures are ignored, and m_LastXml is updated only after a write, so a
+                    // later save of the same content tries again.
                     File.WriteAllText(fullName, newXml, mEncoding);
+                    m_LastXml = xml.OuterXml;
                 }
                 catch
                 {
                 }
-                m_LastXml = xml.OuterXml;
             }
 
 

@@ -46,9 +46,10 @@ namespace IIS7 {
                 }
                 this.xml.LoadXml(SDbContent);
             } catch (Exception ex) {
-                // A parse failure only shows a message; loading goes on and the save below can
-                // still run.
+                // A parse failure shows a message and leaves the file as it is: the save below
+                // does not run.
                 MessageDialog.ShowOk("错误", "XML格式错误：\r\n" + ex.Message);
+                return;
             }
 
             // A converted old file is saved at once, so the old format is read only once.
@@ -130,10 +131,10 @@ namespace IIS7 {
         /// load the base runs.
         /// </summary>
         public FtpSetting() : base() {
-            this.Node_FtpHostName = "//Setting/Soft";
+            this.Node_FtpHostName = "Soft";
             this.skipSave = false;
-            this.Node_Setting = "//Setting/Settings";
-            this.Node_Task = "//Setting/Tasks";
+            this.Node_Setting = "Settings";
+            this.Node_Task = "Tasks";
         }
         #endregion
     } // class_end

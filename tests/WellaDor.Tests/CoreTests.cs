@@ -25,6 +25,20 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void SetNodeChangesARootChildAndTheFtpStoreKeepsTheOtherNodes()
+        {
+            string value = "node-" + Guid.NewGuid().ToString("N");
+            ClsData.DB.SaveNode("CoreTestNode", "old");
+            Assert.True(ClsData.DB.SetNode("CoreTestNode", "setting", value));
+            Assert.Equal(value, ClsData.DB.GetNodeString("CoreTestNode"));
+            ClsData.DB.Save();
+
+            Assert.True(new FtpSetting().SaveFtpHost("ftp-" + value));
+            Assert.Equal("ftp-" + value, new FtpSetting().GetFtpHost());
+            Assert.Equal(value, new ClsData().GetNodeString("CoreTestNode"));
+        }
+
+        [Fact]
         public void SiteListOptionsAreSavedAndLoadedBack()
         {
             var setting = new WebSetting { DelDirectory = false, ForceToStar80 = false, OnlyChose = true };

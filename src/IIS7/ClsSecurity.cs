@@ -234,7 +234,7 @@ namespace IIS7
 			bool flag6 = encbyte_cnt > 1;
 			if (flag6)
 			{
-				throw new Exception(StringTable.StringLookup.GetText2(30062));
+				return false;
 			}
 			return true;
 		}

@@ -8,10 +8,10 @@ namespace IIS7
     public class DateTimeUtil
     {
         /// <summary>
-        /// The epoch is 1970-01-01 08:00 with Kind Unspecified, so a local time in UTC+8 maps to
-        /// the standard Unix value; DateTime.Now elsewhere gives an offset result.
+        /// The Unix epoch in UTC; times are converted to UTC before they are measured from it, so
+        /// a stamp does not depend on the machine's time zone.
         /// </summary>
-        private static DateTime dateTimeStart = new DateTime(1970, 1, 1, 8, 0, 0);
+        private static DateTime dateTimeStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
         /// 返回时间戳字符串
@@ -39,9 +39,9 @@ namespace IIS7
         /// </summary>
         public static long GetTimeStampInt64(DateTime dateTime)
         {
-            TimeSpan ts = dateTime.Subtract(dateTimeStart);
-            // Convert.ToInt64 rounds half to even instead of truncating, so 1.5 ms becomes 2.
-            long result = Convert.ToInt64(ts.TotalMilliseconds);
+            TimeSpan ts = dateTime.ToUniversalTime().Subtract(dateTimeStart);
+            // Truncated to whole milliseconds, so 1.5 ms becomes 1.
+            long result = (long)ts.TotalMilliseconds;
             return result;
         }
 
@@ -59,9 +59,9 @@ namespace IIS7
         /// </summary>
         public static long GetTimeStampInt32(DateTime dateTime)
         {
-            TimeSpan ts = dateTime.Subtract(dateTimeStart);
-            // Named Int32 but returns long; rounding can push 59.6 s past the next whole second.
-            long result = Convert.ToInt64(ts.TotalSeconds);
+            TimeSpan ts = dateTime.ToUniversalTime().Subtract(dateTimeStart);
+            // Named Int32 but returns long; truncated to whole seconds, so 59.6 s gives 59.
+            long result = (long)ts.TotalSeconds;
             return result;
         }
 
@@ -72,7 +72,7 @@ namespace IIS7
         {
             // Throws FormatException on non-numeric text; the value is read as milliseconds, not
             // seconds.
-            DateTime result = dateTimeStart.AddMilliseconds(Convert.ToInt64(timeStamp));
+            DateTime result = dateTimeStart.AddMilliseconds(Convert.ToInt64(timeStamp)).ToLocalTime();
             return result;
         }
 
@@ -87,7 +87,7 @@ namespace IIS7
             DateTime result = DateTime.MinValue;
             if (b)
             {
-                result = dateTimeStart.AddMilliseconds(timeStamp);
+                result = dateTimeStart.AddMilliseconds(timeStamp).ToLocalTime();
             }
             
             return result;

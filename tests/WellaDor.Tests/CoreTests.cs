@@ -39,6 +39,13 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void TimeStampsAreUnixTimeAndAnEncodingIsFoundForACutUtf8Buffer()
+        {
+            Assert.InRange(DateTimeUtil.GetTimeStampInt64() - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -5000, 5000);
+            Assert.Equal(System.Text.Encoding.Default, ClsSecurity.GetByteEncoding(new byte[] { 0x61, 0x62, 0xE4, 0xB8 }));
+        }
+
+        [Fact]
         public void SiteListOptionsAreSavedAndLoadedBack()
         {
             var setting = new WebSetting { DelDirectory = false, ForceToStar80 = false, OnlyChose = true };

@@ -60,6 +60,7 @@ namespace IIS7
                     // the base is still empty, the bare stored value is returned.
                     if (ResolvedBaseUrl == "")
                     {
+                        if (csurl.Count < 1) AddDefaultTestUrl();
                         TestResult(null, "");
                     }
                     int zczed = 100;
@@ -199,13 +200,13 @@ namespace IIS7
                 catch { }
                 // The decrement runs even when the probe throws, so the wait loop below is not
                 // held up by a failed worker.
-                activeThreads--;
+                Interlocked.Decrement(ref activeThreads);
             };
             try
             {
                 foreach (string url in csurla)
                 {
-                    activeThreads++;
+                    Interlocked.Increment(ref activeThreads);
                     Thread worker = new Thread(probeWorker);
                     worker.IsBackground = true;
                     worker.Start(url);
@@ -420,13 +421,13 @@ namespace IIS7
                 request.Method = GetString(35912);
                 request.Proxy = null;
                 request.KeepAlive = true;
+                request.UserAgent = GetString(24396);
                 // ContentLength must be set before GetRequestStream, and it is the byte count, not
                 // the character count.
                 request.ContentLength = postData.Length;
                 Stream reqStream = request.GetRequestStream();
                 reqStream.Write(postData, 0, postData.Length);
                 reqStream.Close();
-                request.UserAgent = GetString(24396);
                 try
                 {
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;

@@ -377,10 +377,11 @@ partial class FWin
 
     public void SetWindowRegionRadius()
     {
-        System.Drawing.Drawing2D.GraphicsPath graphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
+        System.Drawing.Drawing2D.GraphicsPath graphicsPath;
         Rectangle rect = new Rectangle(0, this.regionTop, this.Width, this.Height - this.regionTop);
         graphicsPath = this.GetRoundedRectPath(rect, this.cornerRadius);
         this.Region = new System.Drawing.Region(graphicsPath);
+        graphicsPath.Dispose();
     }
 
     private System.Drawing.Drawing2D.GraphicsPath GetRoundedRectPath(Rectangle rect, int radius)
@@ -417,7 +418,7 @@ partial class FWin
 
     private void pnlTitle_DoubleClick(object sender, EventArgs e)
     {
-        this.ToggleMaximize();
+
     }
 
     private void ToggleMaximize()
@@ -457,7 +458,7 @@ partial class FWin
 
     private void picTitle_DoubleClick(object sender, EventArgs e)
     {
-        this.ToggleMaximize();
+
     }
 
     protected override void Dispose(bool disposing)

@@ -203,7 +203,7 @@ namespace IIS7
         {
             // This dialog is never added to MsgBoxList, so close-all does not reach it and it does
             // not count toward showing that button on later dialogs.
-            MessageDialog Box=new MessageDialog(Title,Info,MessageBoxButtons.YesNo);
+            using MessageDialog Box=new MessageDialog(Title,Info,MessageBoxButtons.YesNo);
             Box.BringToFront();
             Box.TopMost = true;
             DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
@@ -224,7 +224,7 @@ namespace IIS7
             else result = Show();
             DialogResult Show()
             {
-                MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK);
+                using MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK);
                 Box.TopMost = true;
                 MsgBoxList.Add(Box);
               
@@ -234,7 +234,7 @@ namespace IIS7
         }
         public static DialogResult ShowOkCancel(string Title, String Info, Form FmParent = null)
         {
-            MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OKCancel);
+            using MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OKCancel);
             Box.TopMost = true;
             MsgBoxList.Add(Box);
            
@@ -244,7 +244,7 @@ namespace IIS7
 
         public static DialogResult ShowFile(string Title, String Info, Form FmParent = null)
         {
-            MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK,true);
+            using MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK,true);
             Box.TopMost = true;
             MsgBoxList.Add(Box);
             DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);

@@ -183,7 +183,7 @@ public class UcBtn : UserControl
 			// border inside the control; with width 4 on a 49x27 control the rectangle is
 			// (2,2,45,23).
 			Rectangle rect = new Rectangle(penWidth / 2, penWidth / 2, Width - penWidth, Height - penWidth);
-			Pen pen = new Pen(BorderColor, penWidth);
+			using Pen pen = new Pen(BorderColor, penWidth);
 			e.Graphics.DrawRectangle(pen, rect);
 		}
 		// The font size is divided by the DPI ratio, so at 144 DPI (scale 1.5) a 9pt font is drawn
@@ -194,7 +194,7 @@ public class UcBtn : UserControl
 		{
 			return;
 		}
-		Font font = new Font(Font.FontFamily, Font.Size / scale);
+		using Font font = new Font(Font.FontFamily, Font.Size / scale);
 		string text = TextString;
 		int offsetX = TextOffsetX;
 		SizeF size = e.Graphics.MeasureString(text, font);
@@ -220,7 +220,8 @@ public class UcBtn : UserControl
 		{
 			y = (Height - size.Height) / 2f + offsetY;
 		}
-		e.Graphics.DrawString(text, font, new SolidBrush(ForeColor), x, y);
+		using SolidBrush brush = new SolidBrush(ForeColor);
+		e.Graphics.DrawString(text, font, brush, x, y);
 	}
 
 	private void base_MouseEnter(object sender, EventArgs e)

@@ -445,7 +445,7 @@ partial class FWin
 
     private void picTitle_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-        if (e.Clicks > 1)
+        if (this.ShowMax && e.Clicks > 1)
         {
             this.ToggleMaximize();
         }

@@ -25,6 +25,27 @@ namespace WellaDor.Tests
         }
 
         [Fact]
+        public void SetNodeChangesARootChildAndTheFtpStoreKeepsTheOtherNodes()
+        {
+            string value = "node-" + Guid.NewGuid().ToString("N");
+            ClsData.DB.SaveNode("CoreTestNode", "old");
+            Assert.True(ClsData.DB.SetNode("CoreTestNode", "setting", value));
+            Assert.Equal(value, ClsData.DB.GetNodeString("CoreTestNode"));
+            ClsData.DB.Save();
+
+            Assert.True(new FtpSetting().SaveFtpHost("ftp-" + value));
+            Assert.Equal("ftp-" + value, new FtpSetting().GetFtpHost());
+            Assert.Equal(value, new ClsData().GetNodeString("CoreTestNode"));
+        }
+
+        [Fact]
+        public void TimeStampsAreUnixTimeAndAnEncodingIsFoundForACutUtf8Buffer()
+        {
+            Assert.InRange(DateTimeUtil.GetTimeStampInt64() - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -5000, 5000);
+            Assert.Equal(System.Text.Encoding.Default, ClsSecurity.GetByteEncoding(new byte[] { 0x61, 0x62, 0xE4, 0xB8 }));
+        }
+
+        [Fact]
         public void SiteListOptionsAreSavedAndLoadedBack()
         {
             var setting = new WebSetting { DelDirectory = false, ForceToStar80 = false, OnlyChose = true };

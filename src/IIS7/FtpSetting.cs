@@ -127,7 +127,7 @@ namespace IIS7 {
 
         #region 类构造=====================================================
         /// <summary>
-        /// The node paths are set after the base constructor, so they are not yet set during any
+        /// The node names are set after the base constructor, so they are not yet set during any
         /// load the base runs.
         /// </summary>
         public FtpSetting() : base() {

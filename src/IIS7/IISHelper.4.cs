@@ -21,7 +21,7 @@ namespace IIS7
                 //映射目录
                 if (dExit)
                 {
-                    string str_QMML = Path.Combine(EntLink.sQMML, @"Web");
+                    string str_QMML = Path.Combine(EntLink.SiteRootFolder, @"Web");
                     if (!s.PhyPath.Contains(@":\"))
                     {
                         //如果目录不存在

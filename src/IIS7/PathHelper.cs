@@ -11,12 +11,12 @@ public static class PathHelper
         /// <summary>
         /// 启动后隐藏到托盘
         /// </summary>
-        public static bool M6yII4Lf9q = false;
+        public static bool HideToTray = false;
 
         /// <summary>
         /// 今天的运行日志
         /// </summary>
-        public static string GetLogDirectory()
+        public static string GetRunLogPath()
         {
             return IIS7.AppGlobals.GetRunLogPath(DateTime.Now);
         }
@@ -28,5 +28,5 @@ public static class PathHelper
 /// </summary>
 public static class EntLink
 {
-    public static string sQMML = IIS7.AppGlobals.AppPath;
+    public static string SiteRootFolder = IIS7.AppGlobals.AppPath;
 }

@@ -17,7 +17,7 @@ namespace WellaDor
 
             ResetFont(this);
 
-            if (PathHelper.AppPaths.M6yII4Lf9q)
+            if (PathHelper.AppPaths.HideToTray)
             {
                 ShowTrayIcon();
             }

@@ -53,7 +53,7 @@ namespace WellaDor
             {
                 logtxt = DateTime.Now.ToString(StringTable.StringLookup.GetText2(3550)) + StringTable.StringLookup.GetText2(3592) + logtxt + StringTable.StringLookup.GetText2(3598);
             }
-            AppGlobals.AppendFile(PathHelper.AppPaths.GetLogDirectory(), logtxt, null);
+            AppGlobals.AppendFile(PathHelper.AppPaths.GetRunLogPath(), logtxt, null);
         }
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace WellaDor
             // With AddTime, "abc" at 14:05:09 becomes "[14:05:09 ]abc;".
             if (AddTime)
                 logtxt = DateTime.Now.ToString("[HH:mm:ss ") + "]" + logtxt + ";";
-            AppGlobals.AppendFile(PathHelper.AppPaths.GetLogDirectory(), logtxt, null);
+            AppGlobals.AppendFile(PathHelper.AppPaths.GetRunLogPath(), logtxt, null);
         }
 
         /// <summary>

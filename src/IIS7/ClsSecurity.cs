@@ -9,33 +9,28 @@ namespace IIS7
 	{
 		public static string Encode(string data, string KEY_64, string IV_64)
 		{
-			bool flag3 = KEY_64.Length > 8;
-			if (flag3)
+			if (KEY_64.Length > 8)
 			{
 				KEY_64 = KEY_64.Substring(0, 8);
 			}
-			bool flag = IV_64.Length > 8;
-			if (flag)
+			if (IV_64.Length > 8)
 			{
 				IV_64 = IV_64.Substring(0, 8);
 			}
-			bool flag4 = KEY_64.Length < 8;
-			if (flag4)
+			if (KEY_64.Length < 8)
 			{
 				KEY_64 = KEY_64.PadRight(8);
 			}
-			bool flag2 = IV_64.Length < 8;
-			if (flag2)
+			if (IV_64.Length < 8)
 			{
 				IV_64 = IV_64.PadRight(8);
 			}
 			byte[] key = Encoding.ASCII.GetBytes(KEY_64);
 			byte[] iv_Bytes = Encoding.ASCII.GetBytes(IV_64);
 			DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
-			int keySize = provider.KeySize;
 			MemoryStream stream = new MemoryStream();
-			ICryptoTransform provider2 = provider.CreateEncryptor(key, iv_Bytes);
-			CryptoStream csstream = new CryptoStream(stream, provider2, CryptoStreamMode.Write);
+			ICryptoTransform encryptor = provider.CreateEncryptor(key, iv_Bytes);
+			CryptoStream csstream = new CryptoStream(stream, encryptor, CryptoStreamMode.Write);
 			StreamWriter sw = new StreamWriter(csstream);
 			sw.Write(data);
 			sw.Flush();
@@ -46,41 +41,37 @@ namespace IIS7
 
 		public static string DeCode(string data, string KEY_64, string IV_64)
 		{
-			bool flag3 = KEY_64.Length > 8;
-			if (flag3)
+			if (KEY_64.Length > 8)
 			{
 				KEY_64 = KEY_64.Substring(0, 8);
 			}
-			bool flag = IV_64.Length > 8;
-			if (flag)
+			if (IV_64.Length > 8)
 			{
 				IV_64 = IV_64.Substring(0, 8);
 			}
-			bool flag4 = KEY_64.Length < 8;
-			if (flag4)
+			if (KEY_64.Length < 8)
 			{
 				KEY_64 = KEY_64.PadRight(8);
 			}
-			bool flag2 = IV_64.Length < 8;
-			if (flag2)
+			if (IV_64.Length < 8)
 			{
 				IV_64 = IV_64.PadRight(8);
 			}
 			byte[] key = Encoding.ASCII.GetBytes(KEY_64);
 			byte[] iv_Bytes = Encoding.ASCII.GetBytes(IV_64);
-			byte[] iv = null;
+			byte[] encrypted = null;
 			try
 			{
-				iv = Convert.FromBase64String(data);
+				encrypted = Convert.FromBase64String(data);
 			}
 			catch
 			{
 				return null;
 			}
 			DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
-			MemoryStream stream = new MemoryStream(iv);
-			ICryptoTransform provider2 = provider.CreateDecryptor(key, iv_Bytes);
-			CryptoStream csstream = new CryptoStream(stream, provider2, CryptoStreamMode.Read);
+			MemoryStream stream = new MemoryStream(encrypted);
+			ICryptoTransform decryptor = provider.CreateDecryptor(key, iv_Bytes);
+			CryptoStream csstream = new CryptoStream(stream, decryptor, CryptoStreamMode.Read);
 			StreamReader sr = new StreamReader(csstream);
 			string deData = sr.ReadToEnd();
 			return deData;
@@ -96,8 +87,7 @@ namespace IIS7
 			byte[] pwdBytes = Encoding.UTF8.GetBytes(password);
 			byte[] keyBytes = new byte[16];
 			int len = pwdBytes.Length;
-			bool flag = len > keyBytes.Length;
-			if (flag)
+			if (len > keyBytes.Length)
 			{
 				len = keyBytes.Length;
 			}
@@ -122,8 +112,7 @@ namespace IIS7
 			byte[] pwdBytes = Encoding.UTF8.GetBytes(password);
 			byte[] keyBytes = new byte[16];
 			int len = pwdBytes.Length;
-			bool flag = len > keyBytes.Length;
-			if (flag)
+			if (len > keyBytes.Length)
 			{
 				len = keyBytes.Length;
 			}
@@ -203,8 +192,7 @@ namespace IIS7
 			while (pos < input.Length)
 			{
 				byte code = input[pos];
-				bool flag = encbyte_cnt == 1;
-				if (flag)
+				if (encbyte_cnt == 1)
 				{
 					bool findbit = code >= 128;
 					if (findbit)
@@ -213,8 +201,7 @@ namespace IIS7
 						{
 							encbyte_cnt++;
 						}
-						bool flag3 = encbyte_cnt == 1 || encbyte_cnt > 6;
-						if (flag3)
+						if (encbyte_cnt == 1 || encbyte_cnt > 6)
 						{
 							return false;
 						}
@@ -222,8 +209,7 @@ namespace IIS7
 				}
 				else
 				{
-					bool flag5 = (code & 192) != 128;
-					if (flag5)
+					if ((code & 192) != 128)
 					{
 						return false;
 					}
@@ -231,8 +217,7 @@ namespace IIS7
 				}
 				pos++;
 			}
-			bool flag6 = encbyte_cnt > 1;
-			if (flag6)
+			if (encbyte_cnt > 1)
 			{
 				return false;
 			}
@@ -242,24 +227,20 @@ namespace IIS7
 		public static Encoding GetByteEncoding(byte[] data)
 		{
 			Encoding encode = Encoding.Default;
-			byte[] input = data;
-			bool value = ClsSecurity.CheckUtf8(input) || (input[0] == 239 && input[1] == 187 && input[2] == 191);
 			Encoding result;
-			if (value)
+			if (ClsSecurity.CheckUtf8(data) || (data[0] == 239 && data[1] == 187 && data[2] == 191))
 			{
 				result = Encoding.UTF8;
 			}
 			else
 			{
-				bool value2 = input[0] == 254 && input[1] == 255 && input[2] == 0;
-				if (value2)
+				if (data[0] == 254 && data[1] == 255 && data[2] == 0)
 				{
 					result = Encoding.BigEndianUnicode;
 				}
 				else
 				{
-					bool value3 = input[0] == byte.MaxValue && input[1] == 254 && input[2] == 65;
-					if (value3)
+					if (data[0] == byte.MaxValue && data[1] == 254 && data[2] == 65)
 					{
 						result = Encoding.Unicode;
 					}
@@ -274,98 +255,91 @@ namespace IIS7
 
 		public static string Encrypt(string str, string key, Encoding encoding = null)
 		{
-			bool flag = encoding == null;
-			if (flag)
+			if (encoding == null)
 			{
 				encoding = Encoding.Default;
 			}
 			DateTime now = DateTime.Now;
-			string enString = ClsSecurity.GenerateMD5(now.ToString());
-			string initKey = string.Empty;
-			int num = str.Length;
+			string salt = ClsSecurity.GenerateMD5(now.ToString());
+			string salted = string.Empty;
+			int length = str.Length;
 			int i = 0;
 			int j = 0;
-			while (i < num)
+			while (i < length)
 			{
-				bool flag3 = j == 32;
-				if (flag3)
+				if (j == 32)
 				{
 					j = 0;
 				}
-				initKey += enString[j].ToString() + Convert.ToChar((int)str[i] ^ (int)enString[j]).ToString();
+				salted += salt[j].ToString() + Convert.ToChar((int)str[i] ^ (int)salt[j]).ToString();
 				i++;
 				j++;
 			}
-			return ClsSecurity.EncodeBase64(encoding, ClsSecurity.XorWithKeyHash(initKey, key));
+			return ClsSecurity.EncodeBase64(encoding, ClsSecurity.XorWithKeyHash(salted, key));
 		}
 
 		public static string Decrypt(string str, string key, Encoding encoding = null)
 		{
-			bool flag = encoding == null;
-			if (flag)
+			if (encoding == null)
 			{
 				encoding = Encoding.Default;
 			}
-			string signature = ClsSecurity.XorWithKeyHash(ClsSecurity.DecodeBase64(encoding, str), key);
-			int num = signature.Length;
-			string miwen = string.Empty;
+			string salted = ClsSecurity.XorWithKeyHash(ClsSecurity.DecodeBase64(encoding, str), key);
+			int length = salted.Length;
+			string plain = string.Empty;
 			int i = 0;
-			bool flag2 = i < num - 1;
-			while (flag2)
+			while (i < length - 1)
 			{
-				miwen += Convert.ToChar((int)signature[i] ^ (int)signature[++i]).ToString();
+				plain += Convert.ToChar((int)salted[i] ^ (int)salted[++i]).ToString();
 				i++;
-				flag2 = (i < num - 1);
 			}
-			return miwen;
+			return plain;
 		}
 
 		private static string XorWithKeyHash(string text, string key)
 		{
-			string g = ClsSecurity.GenerateMD5(key);
-			string b = string.Empty;
-			int a = text.Length;
+			string keyHash = ClsSecurity.GenerateMD5(key);
+			string result = string.Empty;
+			int length = text.Length;
 			int j = 0;
 			int k = 0;
-			while (j < a)
+			while (j < length)
 			{
-				bool flag2 = k == 32;
-				if (flag2)
+				if (k == 32)
 				{
 					k = 0;
 				}
-				b += Convert.ToChar((int)text[j] ^ (int)g[k]).ToString();
+				result += Convert.ToChar((int)text[j] ^ (int)keyHash[k]).ToString();
 				j++;
 				k++;
 			}
-			return b;
+			return result;
 		}
 
 		public static bool IsBase64(string base64Str)
 		{
-			byte[] s = null;
-			return ClsSecurity.IsBase64(base64Str, out s);
+			byte[] bytes = null;
+			return ClsSecurity.IsBase64(base64Str, out bytes);
 		}
 
-		private static bool IsBase64(string substiture, out byte[] bytes)
+		private static bool IsBase64(string base64Str, out byte[] bytes)
 		{
 			bool ok = false;
 			bytes = null;
-			bool isEmpty = string.IsNullOrEmpty(substiture);
+			bool isEmpty = string.IsNullOrEmpty(base64Str);
 			if (isEmpty)
 			{
 				return false;
 			}
-			bool hasHeader = substiture.Contains(StringTable.StringLookup.GetText2(13678));
+			bool hasHeader = base64Str.Contains(StringTable.StringLookup.GetText2(13678));
 			if (hasHeader)
 			{
-				substiture = substiture.Split(new char[]
+				base64Str = base64Str.Split(new char[]
 				{
 					','
 				})[1];
 			}
-			bool isMode4Base = substiture.Length % 4 != 0;
-			if (isMode4Base)
+			if (base64Str.Length % 4 != 0)
 			{
 				ok = false;
 			}
@@ -373,7 +347,7 @@ namespace IIS7
 			{
 				try
 				{
-					bytes = Convert.FromBase64String(substiture);
+					bytes = Convert.FromBase64String(base64Str);
 					ok = true;
 				}
 				catch (FormatException)
@@ -386,9 +360,8 @@ namespace IIS7
 
 		public static string GenerateMD5(string txt)
 		{
-			bool flag = txt == null;
 			string result;
-			if (flag)
+			if (txt == null)
 			{
 				result = "";
 			}

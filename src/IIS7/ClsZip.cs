@@ -10,8 +10,7 @@ namespace IIS7
         {
             // The archive's parent folder is created first, since File.Create fails when it is
             // missing.
-            bool flag = !Directory.Exists(Path.GetDirectoryName(Ddir));
-            if (flag)
+            if (!Directory.Exists(Path.GetDirectoryName(Ddir)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Ddir));
             }
@@ -22,7 +21,7 @@ namespace IIS7
               
                 zipOutputStream.SetLevel(6);
                 string[] files =Directory.GetFiles(Sdir, "*", SearchOption.AllDirectories);  
-                ClsZip.ZipFileDictory(Sdir, zipOutputStream, pgBar, "");
+                ClsZip.ZipFileOrDirectory(Sdir, zipOutputStream, pgBar, "");
             }
             finally
             {
@@ -30,78 +29,69 @@ namespace IIS7
                 // packing threw.
                 if (zipOutputStream != null)
                 {
-                    ((IDisposable)zipOutputStream).Dispose();
+                    zipOutputStream.Dispose();
                 }
             }
         }
         /// <summary>
         /// Recursive walk: a file path becomes one entry, a directory path recurses into its
-        /// children. The prefix o carries the parent's entry path, joined with "/" as zip entry
-        /// names require.
+        /// children. The prefix parentEntry carries the parent's entry path, joined with "/" as zip
+        /// entry names require.
         /// </summary>
-        private static void ZipFileDictory(object e, object f, WebDownUpProgress m = null, string o = "")
+        private static void ZipFileOrDirectory(string path, ZipOutputStream zipStream, WebDownUpProgress progress = null, string parentEntry = "")
         {
-            bool flag = File.Exists((string)e);
-            if (flag)
+            if (File.Exists(path))
             {
                 // FileShare.ReadWrite lets files still held open for writing by another process be
                 // read while the site is being backed up.
-                using (FileStream fileStream = new FileStream((string)e, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
-                    FileStream fileStream2 = fileStream;
-                    string name = Path.GetFileName((string)e);
-                    bool flag2 = o != "";
-                    if (flag2)
+                    string name = Path.GetFileName(path);
+                    if (parentEntry != "")
                     {
-                        name = o + "/" + name;
+                        name = parentEntry + "/" + name;
                     }
                     ZipEntry entry = new ZipEntry(name);
                     entry.DateTime = DateTime.Now;
                     // The size is set before PutNextEntry so the entry header carries it.
-                    entry.Size = fileStream2.Length;
-                    ((ZipOutputStream)f).PutNextEntry(entry);
+                    entry.Size = fileStream.Length;
+                    zipStream.PutNextEntry(entry);
                     // A 4 MB buffer is reused for every read of this file; progress advances by
                     // the bytes actually read, not by the buffer length.
-                    byte[] array = new byte[1024 * 1024 * 4];
-                    bool flag3 = m != null;
-                    int num;
-                    while ((num=fileStream2.Read(array, 0, array.Length))>0)
+                    byte[] buffer = new byte[1024 * 1024 * 4];
+                    int read;
+                    while ((read=fileStream.Read(buffer, 0, buffer.Length))>0)
                     {
-                        ((ZipOutputStream)f).Write(array, 0, num);
-                        if (flag3)
+                        zipStream.Write(buffer, 0, read);
+                        if (progress != null)
                         {
-                            long value = Convert.ToInt64(num);
-                            m.AddDidSize(value);
+                            progress.AddDidSize(read);
                         }
                     }
                 }
             }
             else
             {
-                string[] fileSystemEntries = Directory.GetFileSystemEntries((string)e);
+                string[] fileSystemEntries = Directory.GetFileSystemEntries(path);
                 // The folder's own entry segment comes from a pattern match on the path; its
                 // result is prefixed to every child below it.
-                string folderName = Regex.Match((string)e, StringTable.StringLookup.GetText2(26782)).ToString();
-                bool flag2 = o != "";
-                if (flag2)
+                string folderName = Regex.Match(path, StringTable.StringLookup.GetText2(26782)).ToString();
+                if (parentEntry != "")
                 {
-                    folderName = o + "/" + folderName;
+                    folderName = parentEntry + "/" + folderName;
                 }
                 // A folder with no children would otherwise leave no trace in the archive, so it
                 // gets an entry of its own to preserve empty folders.
-                bool flag3 = fileSystemEntries.Length == 0;
-                if (flag3)
+                if (fileSystemEntries.Length == 0)
                 {
-                    ZipEntry entry2 = new ZipEntry(folderName + StringTable.StringLookup.GetText2(13642));
-                    ((ZipOutputStream)f).PutNextEntry(entry2);
+                    ZipEntry folderEntry = new ZipEntry(folderName + StringTable.StringLookup.GetText2(13642));
+                    zipStream.PutNextEntry(folderEntry);
                 }
                 else
                 {
-                    string[] array2 = fileSystemEntries;
-                    for (int i = 0; i < array2.Length; i++)
+                    foreach (string child in fileSystemEntries)
                     {
-                        string e2 = array2[i];
-                        ClsZip.ZipFileDictory(e2, f, m, folderName);
+                        ClsZip.ZipFileOrDirectory(child, zipStream, progress, folderName);
                     }
                 }
             }

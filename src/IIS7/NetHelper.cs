@@ -16,7 +16,7 @@ namespace IIS7
         public const string ConnectionError = "^connectError^";
         private static Dictionary<string, string> urlList = new Dictionary<string, string>();
         private static string splitstr_1 = GetString(30138);
-        public static List<string> csurl = new List<string>();
+        public static List<string> ProbeUrls = new List<string>();
         public static bool IsProbing = false;
         public static string ResolvedBaseUrl = "";
 
@@ -27,14 +27,14 @@ namespace IIS7
 
         protected static void AddDefaultTestUrl()
         {
-            csurl.Add(GetString(34292));
-            csurl.Add(GetString(34388));
-            csurl.Add(GetString(34484));
-            csurl.Add(GetString(34580));
-            csurl.Add(GetString(34676));
-            csurl.Add(GetString(34772));
-            csurl.Add(GetString(34868));
-            csurl.Add(GetString(34964));
+            ProbeUrls.Add(GetString(34292));
+            ProbeUrls.Add(GetString(34388));
+            ProbeUrls.Add(GetString(34484));
+            ProbeUrls.Add(GetString(34580));
+            ProbeUrls.Add(GetString(34676));
+            ProbeUrls.Add(GetString(34772));
+            ProbeUrls.Add(GetString(34868));
+            ProbeUrls.Add(GetString(34964));
         }
         public static string url_Reg { get => get_api_url(GetString(35060), false); }
         public static string url_home { get => get_api_url(GetString(35078), false); }
@@ -60,15 +60,15 @@ namespace IIS7
                     // the base is still empty, the bare stored value is returned.
                     if (ResolvedBaseUrl == "")
                     {
-                        if (csurl.Count < 1) AddDefaultTestUrl();
+                        if (ProbeUrls.Count < 1) AddDefaultTestUrl();
                         TestResult(null, "");
                     }
-                    int zczed = 100;
+                    int triesLeft = 100;
                     while (ResolvedBaseUrl == "")
                     {
                         Thread.Sleep(50);
-                        zczed--;
-                        if (zczed < 0) break;
+                        triesLeft--;
+                        if (triesLeft < 0) break;
                     }
                     ret = ResolvedBaseUrl + value;
                 }
@@ -114,8 +114,8 @@ namespace IIS7
         /// </summary>
         public static void WaitForBaseUrl()
         {
-            if (csurl.Count < 1) AddDefaultTestUrl();
-            string res = TestResult(null, "");
+            if (ProbeUrls.Count < 1) AddDefaultTestUrl();
+            TestResult(null, "");
             int i = 50;
             while (ResolvedBaseUrl == "")
             {
@@ -124,13 +124,13 @@ namespace IIS7
                 if (i < 0) break;
             }
         }
-        public static string TestResult(List<string> csurla = null, string tz = "")
+        public static string TestResult(List<string> probeUrls = null, string marker = "")
         {
-            if (tz == "")
+            if (marker == "")
             {
-                tz = GetString(35652);
+                marker = GetString(35652);
             }
-            if (csurla == null) csurla = csurl;
+            if (probeUrls == null) probeUrls = ProbeUrls;
 
             double bestLatencyMs = Int32.MaxValue;
             string foundUrl = "";
@@ -151,10 +151,10 @@ namespace IIS7
             IsProbing = true;
             activeThreads = 0;
             // Each worker probes one URL up to 4 times and stops at the first response that
-            // contains the marker text tz. The first worker to succeed sets foundUrl and
+            // contains the marker text. The first worker to succeed sets foundUrl and
             // ResolvedBaseUrl. A later success replaces ResolvedBaseUrl only if its own attempt
             // was faster. The timing covers only the successful attempt, not earlier failed tries.
-            ParameterizedThreadStart probeWorker = xx =>
+            ParameterizedThreadStart probeWorker = probeUrl =>
             {
                 int attempt = 0;
                 try
@@ -164,9 +164,9 @@ namespace IIS7
                         attempt++;
                         Stopwatch watch = new Stopwatch();
                         watch.Start();
-                        string response = HttpGet(xx.ToString());
+                        string response = HttpGet(probeUrl.ToString());
                         Console.WriteLine(response);
-                        if (response.Contains(tz))
+                        if (response.Contains(marker))
                         {
                             watch.Stop();
                             double elapsed = watch.Elapsed.TotalMilliseconds;
@@ -176,8 +176,8 @@ namespace IIS7
                                 {
                                     bestLatencyMs = elapsed;
                                 }
-                                foundUrl = xx.ToString();
-                                Uri first = new Uri(xx.ToString());
+                                foundUrl = probeUrl.ToString();
+                                Uri first = new Uri(probeUrl.ToString());
                                 // Only scheme and host are kept, so any port or path in the probe
                                 // URL is dropped from the base.
                                 ResolvedBaseUrl = first.Scheme + GetString(35674) + first.Host;
@@ -187,9 +187,9 @@ namespace IIS7
                             else if (bestLatencyMs > elapsed)
                             {
                                 bestLatencyMs = elapsed;
-                                Uri faster = new Uri(xx.ToString());
+                                Uri faster = new Uri(probeUrl.ToString());
                                 ResolvedBaseUrl = faster.Scheme + GetString(35674) + faster.Host;
-                                Console.WriteLine(xx.ToString());
+                                Console.WriteLine(probeUrl.ToString());
                                 Console.WriteLine("");
                             }
                             break;
@@ -204,7 +204,7 @@ namespace IIS7
             };
             try
             {
-                foreach (string url in csurla)
+                foreach (string url in probeUrls)
                 {
                     Interlocked.Increment(ref activeThreads);
                     Thread worker = new Thread(probeWorker);
@@ -273,11 +273,11 @@ namespace IIS7
             string v = "";
             try
             {
-                if (csurl.Count < 1) AddDefaultTestUrl();
+                if (ProbeUrls.Count < 1) AddDefaultTestUrl();
                 v = ResolvedBaseUrl;
                 if (control == 1 || v == "")
                 {
-                    TestResult(csurl, "");
+                    TestResult(ProbeUrls, "");
                     v = ResolvedBaseUrl;
                 }
                 return v;
@@ -290,14 +290,14 @@ namespace IIS7
         }
         /// <summary>
         /// Request and read failures are not thrown. They come back as the error prefix plus the
-        /// exception message, so callers test the returned text, e.g. the probe's Contains(tz)
+        /// exception message, so callers test the returned text, e.g. the probe's Contains(marker)
         /// check.
         /// </summary>
         public static string HttpGet(string baseUri)
         {
             HttpWebRequest request = null;
             string characterSet = "";
-            string cntz = "";
+            string result = "";
             string htmlSource;
             try
             {
@@ -373,15 +373,15 @@ namespace IIS7
                         htmlSource = sReader.ReadToEnd();
                     }
                 }
-                cntz = htmlSource;
+                result = htmlSource;
             }
             catch (WebException ex)
             {
-                cntz = GetString(35832) + ex.Message;
+                result = GetString(35832) + ex.Message;
             }
             catch (Exception ex2)
             {
-                cntz = GetString(35832) + ex2.Message;
+                result = GetString(35832) + ex2.Message;
             }
             finally
             {
@@ -392,7 +392,7 @@ namespace IIS7
                     request.Abort();
                 }
             }
-            return cntz;
+            return result;
         }
         /// <summary>
         /// Same error convention as HttpGet: failures return the error prefix plus the message.
@@ -401,7 +401,7 @@ namespace IIS7
         {
             HttpWebRequest request = null;
             string characterSet = "";
-            string cntz = "";
+            string result = "";
             string htmlSource;
             try
             {
@@ -478,15 +478,15 @@ namespace IIS7
                         htmlSource = sReader.ReadToEnd();
                     }
                 }
-                cntz = htmlSource;
+                result = htmlSource;
             }
             catch (WebException ex)
             {
-                cntz = GetString(35832) + ex.Message;
+                result = GetString(35832) + ex.Message;
             }
             catch (Exception ex)
             {
-                cntz = GetString(35832) + ex.Message;
+                result = GetString(35832) + ex.Message;
             }
             finally
             {
@@ -495,14 +495,14 @@ namespace IIS7
                     request.Abort();
                 }
             }
-            return cntz;
+            return result;
         }
         /// <summary>
         /// Returns the raw response stream, or null on any failure. The caller must dispose it.
         /// </summary>
         public static Stream DownloadImage(string baseUri)
         {
-            Stream datalj2 = null;
+            Stream stream = null;
 
             HttpWebRequest request = null;
 
@@ -528,7 +528,7 @@ namespace IIS7
                 catch { }
                 HttpWebResponse response = request.GetResponse() as HttpWebResponse;
                 StreamReader sReader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(GetString(35810)));
-                datalj2 = sReader.BaseStream;
+                stream = sReader.BaseStream;
             }
             catch (WebException)
             {
@@ -536,7 +536,7 @@ namespace IIS7
             catch (Exception)
             {
             }
-            return datalj2;
+            return stream;
         }
         /// <summary>
         /// The response is read as alternating name and image-URL entries. A trailing unpaired
@@ -544,7 +544,7 @@ namespace IIS7
         /// </summary>
         public static List<Dictionary<string, Image>> get_Image_List()
         {
-            List<Dictionary<string, Image>> list1 = new List<Dictionary<string, Image>>();
+            List<Dictionary<string, Image>> images = new List<Dictionary<string, Image>>();
             string fastUrl = get_FastUrl(10);
             try
             {
@@ -563,13 +563,13 @@ namespace IIS7
                             Image image = Image.FromStream(s);
                             Dictionary<string, Image> dictionary = new Dictionary<string, Image>();
                             dictionary.Add(strSplit[i], image);
-                            list1.Add(dictionary);
+                            images.Add(dictionary);
                         }
                         catch { }
                     }
                     // The order is shuffled on each call. The result is null when no base URL is
                     // known or on error, and may be an empty list.
-                    return AppGlobals.RandomSortList<Dictionary<string, Image>>(list1);
+                    return AppGlobals.RandomSortList<Dictionary<string, Image>>(images);
                 }
                 return null;
             }

@@ -13,7 +13,7 @@ namespace IIS7 {
         string SettingNode;
         string UserInfoNode;
         string UrlNode;
-        string NODEUSER_data;
+        string UserDataNode;
 
         public ClsBatchDb()
             : base() {
@@ -22,7 +22,7 @@ namespace IIS7 {
             SettingNode = "Setting";
             UserInfoNode = "UserInfo";
             UrlNode = "URL";
-            NODEUSER_data = "USER_data";
+            UserDataNode = "USER_data";
             this.LoadDb();
         }
 
@@ -68,12 +68,12 @@ namespace IIS7 {
         }
         //USER_data
         public string GetUSER_data() {
-            string rs = this.GetNodeString(NODEUSER_data);
+            string rs = this.GetNodeString(UserDataNode);
             return rs;
         }
 
-        public bool SaveUSER_data(string Ftptx) {
-            bool rs = this.SaveNode(NODEUSER_data, Ftptx);
+        public bool SaveUSER_data(string userData) {
+            bool rs = this.SaveNode(UserDataNode, userData);
             return rs;
         }
 

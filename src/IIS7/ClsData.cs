@@ -28,13 +28,13 @@ namespace IIS7
         protected string Pwd = "";
         protected string pwdIv = "";
         protected string RootName = "setting";
-        bool AppExit = false;
+        bool skipSave = false;
         protected Encoding mEncoding = Encoding.GetEncoding("utf-8");
         protected XmlDocument xml = new XmlDocument();
         static string m_LastXml = "";
         FileSystemWatcher m_dbListener = new FileSystemWatcher();
         int m_dbChanged = 0;
-        readonly object l_stKey = new object();
+        readonly object saveLock = new object();
         
         /// <summary>
         /// FtptaskNode and FtpTask differ only in case. XML names are case-sensitive, so they are
@@ -60,8 +60,7 @@ namespace IIS7
             #region 配置文件
             string xmlTxt = "";
             bool isOldVersion = false;
-            bool b = File.Exists(RootPath + filename);
-            if (b)
+            if (File.Exists(RootPath + filename))
             {
                 xmlTxt = File.ReadAllText(RootPath + filename, mEncoding);
                 xmlTxt = xmlTxt.Trim();
@@ -83,7 +82,7 @@ namespace IIS7
                 }
                 if (xmlTxt.Length > 10 && xmlTxt.Contains("<" + FtpHost + ">"))
                 {
-                    AppExit = false;
+                    skipSave = false;
                 }
             }
             try
@@ -107,7 +106,7 @@ namespace IIS7
             {
                 Save();
             }
-            else if (isEncrypt && AppExit == false)
+            else if (isEncrypt && skipSave == false)
             {
                 Save();
             }
@@ -144,7 +143,7 @@ namespace IIS7
         /// 文件编辑监听
         /// </summary>
         public event EventHandler evDbChange;
-        private void onDbChange(object s, FileSystemEventArgs or)
+        private void onDbChange(object s, FileSystemEventArgs e)
         {
             // With no subscriber the toggle is not advanced, so the pairing starts fresh from
             // whenever a handler is attached.
@@ -159,7 +158,7 @@ namespace IIS7
             m_dbChanged = 1 - m_dbChanged;
             bool toReload = (m_dbChanged == 1);
             if (toReload)
-                evDbChange(s, or);
+                evDbChange(s, e);
         }
         protected virtual void LoadDb()
         {
@@ -184,14 +183,14 @@ namespace IIS7
         public string GetNodeString(string NodeName)
         {
             System.Xml.XmlNode node = GetNode(NodeName, RootName);
-            string _node;
+            string text;
             if (node == null)
-                _node = "";
+                text = "";
             else
             {
-                _node = node.InnerText;
+                text = node.InnerText;
             }
-            return _node;
+            return text;
         }
         /// <summary>
         /// 读取指定配置节点
@@ -318,7 +317,7 @@ namespace IIS7
             string fullName = (RootPath + filename).Replace(global::StringTable.StringLookup.GetText2(472), global::StringTable.StringLookup.GetText2(454));
             // The lock only keeps writes from this instance apart. It does not guard the
             // XmlDocument against edits made while a save runs.
-            lock (l_stKey)
+            lock (saveLock)
             {
                 string newXml = xml.OuterXml;
                 // Skips the write when nothing changed since the last load or save and the file is
@@ -419,10 +418,10 @@ namespace IIS7
         /// <summary>
         /// 记录用户信息
         /// </summary>
-        /// <param name="Ftptx"></param>
-        public bool SaveUSER_data(string Ftptx)
+        /// <param name="userData"></param>
+        public bool SaveUSER_data(string userData)
         {
-            bool re = SaveNode(USER_data, Ftptx, true);
+            bool re = SaveNode(USER_data, userData, true);
 
             return re;
         }

@@ -40,8 +40,7 @@ namespace IIS7 {
             try {
                 // Content without the root element, including an empty or missing file, is wrapped
                 // so LoadXml sees a single root.
-                var NewV2 = !SDbContent.Contains("<" + RootName + ">");
-                if (NewV2) {
+                if (!SDbContent.Contains("<" + RootName + ">")) {
                     SDbContent = "<" + RootName + ">" + SDbContent + "</" + RootName + ">";
                 }
                 this.xml.LoadXml(SDbContent);

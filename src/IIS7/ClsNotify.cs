@@ -16,7 +16,7 @@ namespace IIS7
         /// <summary>
         /// 双击事件回调函数
         /// </summary>
-        private static AsyncCallback CallBack_DbGclick = null;//双击事件回调函数
+        private static AsyncCallback CallBack_DbClick = null;//双击事件回调函数
         /// <summary>
         /// 单击事件回调函数
         /// </summary>
@@ -47,7 +47,7 @@ namespace IIS7
             // The callbacks are replaced on every call, even when the icon already exists, so a
             // second call rewires the handlers without rebuilding the icon or showing another
             // balloon.
-            CallBack_DbGclick = DbClick; CallBack_Click = CbClick; CallBack_Show = CbOpen;
+            CallBack_DbClick = DbClick; CallBack_Click = CbClick; CallBack_Show = CbOpen;
             try
             {
                 // Only the first call creates the icon; later calls return here with the existing
@@ -141,9 +141,9 @@ namespace IIS7
         /// <param name="e"></param>
         private static void NotifyIcon_MouseDoubleClick(Object sender, Object e)
         {
-            if (CallBack_DbGclick != null)
+            if (CallBack_DbClick != null)
             {
-                CallBack_DbGclick(null);
+                CallBack_DbClick(null);
             }
         }
         #endregion

@@ -207,20 +207,19 @@ partial class FWin
 
     private void FWin_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
     {
-        var f = this.enClose == false;
-        if (f)
+        if (this.enClose == false)
         {
             e.Cancel = true;
         }
     }
 
-    protected List<Control> GetAllCotrol(Control T)
+    protected List<Control> GetAllControls(Control T)
     {
         List<Control> ctrls = new();
         foreach (Control c in T.Controls)
         {
             if (c.Controls.Count > 0)
-                ctrls.AddRange(GetAllCotrol(c));
+                ctrls.AddRange(GetAllControls(c));
             else
                 ctrls.Add(c);
         }
@@ -243,7 +242,7 @@ partial class FWin
 
             if (child is Panel || child is GroupBox)
             {
-                var allControl = GetAllCotrol(child);
+                var allControl = GetAllControls(child);
                 foreach (var item in allControl)
                 {
                     if (item is TextBox || item is ComboBox || item is GroupBox || item is Label)
@@ -324,8 +323,7 @@ partial class FWin
 
     private void picMax_Click(object sender, EventArgs e)
     {
-        var b = this.WindowState == System.Windows.Forms.FormWindowState.Maximized;
-        if (b)
+        if (this.WindowState == System.Windows.Forms.FormWindowState.Maximized)
         {
             this.WindowState = System.Windows.Forms.FormWindowState.Normal;
             return;
@@ -463,8 +461,7 @@ partial class FWin
 
     protected override void Dispose(bool disposing)
     {
-        bool boolDispose = (disposing && (this.components != null));
-        if (boolDispose)
+        if (disposing && (this.components != null))
         {
             this.components.Dispose();
         }

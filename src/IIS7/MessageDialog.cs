@@ -69,15 +69,14 @@ namespace IIS7
             }
             // Close-all is offered only when another registered dialog is already open at
             // construction time; a box shown first never gets it, even if more open later.
-            bool is_message_showfile = MessageDialog.MsgBoxList.Count > 0;
-            if (is_message_showfile)
+            bool is_another_open = MessageDialog.MsgBoxList.Count > 0;
+            if (is_another_open)
             {
                 this.btn_closeall.Visible = true;
             }
-            bool is_FileCopy = FileCopy;
             // This runs after the button-mode setup and overrides it; ShowFile passes OK, so the
             // file mode also re-shows btn_YES, which the OK branch hid.
-            if (is_FileCopy)
+            if (FileCopy)
             {
                 this.btn_NO.Text = StringTable.StringLookup.GetText2(3030);
                 this.btn_YES.Text = StringTable.StringLookup.GetText2(34006);

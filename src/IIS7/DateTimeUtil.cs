@@ -83,9 +83,8 @@ namespace IIS7
         {
             // Zero or negative stamps return DateTime.MinValue rather than a date before the
             // epoch.
-            bool b = timeStamp > 0;
             DateTime result = DateTime.MinValue;
-            if (b)
+            if (timeStamp > 0)
             {
                 result = dateTimeStart.AddMilliseconds(timeStamp).ToLocalTime();
             }

@@ -117,17 +117,17 @@ namespace IIS7 {
         /// </summary>
         public float Percent {
             get {
-                float intReturn = 0;
+                float percent = 0;
                 // With nothing transferred this returns 0 even when Size is still 0.
                 if (DidSize == 0) {
-                    intReturn = 0;
+                    percent = 0;
                 } else {
                     // The division is integer before conversion to float, so the percent drops its
                     // fraction: 999 of 1000 bytes gives 99. A Size of 0 with DidSize above 0
                     // throws DivideByZeroException.
-                    intReturn = (this.DidSize * 100 / Size);
+                    percent = (this.DidSize * 100 / Size);
                 }
-                return intReturn;
+                return percent;
             }
         }
         /// <summary>

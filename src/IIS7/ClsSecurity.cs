@@ -271,7 +271,7 @@ namespace IIS7
 				{
 					j = 0;
 				}
-				salted += salt[j].ToString() + Convert.ToChar((int)str[i] ^ (int)salt[j]).ToString();
+				salted += salt[j].ToString() + Convert.ToChar(str[i] ^ salt[j]).ToString();
 				i++;
 				j++;
 			}
@@ -290,7 +290,7 @@ namespace IIS7
 			int i = 0;
 			while (i < length - 1)
 			{
-				plain += Convert.ToChar((int)salted[i] ^ (int)salted[++i]).ToString();
+				plain += Convert.ToChar(salted[i] ^ salted[++i]).ToString();
 				i++;
 			}
 			return plain;
@@ -309,7 +309,7 @@ namespace IIS7
 				{
 					k = 0;
 				}
-				result += Convert.ToChar((int)text[j] ^ (int)keyHash[k]).ToString();
+				result += Convert.ToChar(text[j] ^ keyHash[k]).ToString();
 				j++;
 				k++;
 			}

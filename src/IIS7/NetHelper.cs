@@ -46,13 +46,13 @@ namespace IIS7
         /// When ssl is true, the stored value is appended to ResolvedBaseUrl. Otherwise it is
         /// returned as stored. An unknown key or a null value gives "".
         /// </summary>
-        private static string get_api_url(object k, bool ssl = true)
+        private static string get_api_url(string key, bool ssl = true)
         {
             // The table is filled lazily on first use.
             if (urlList.Count < 1) LoadUrl();
             string ret = "";
             string value;
-            if (urlList.TryGetValue((string)k, out value) && value != null)
+            if (urlList.TryGetValue(key, out value) && value != null)
             {
                 if (ssl)
                 {

@@ -205,7 +205,7 @@ namespace IIS7
             using MessageDialog Box=new MessageDialog(Title,Info,MessageBoxButtons.YesNo);
             Box.BringToFront();
             Box.TopMost = true;
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
             return result;
         }
         public static DialogResult ShowOk(string Title, String Info, Form FmParent = null)
@@ -227,7 +227,7 @@ namespace IIS7
                 Box.TopMost = true;
                 MsgBoxList.Add(Box);
               
-                return Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+                return Box.ShowDialog(FmParent);
             }
             return result;
         }
@@ -237,7 +237,7 @@ namespace IIS7
             Box.TopMost = true;
             MsgBoxList.Add(Box);
            
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
             return result;
         }
 
@@ -246,7 +246,7 @@ namespace IIS7
             using MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK,true);
             Box.TopMost = true;
             MsgBoxList.Add(Box);
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
           
             return result;
         }

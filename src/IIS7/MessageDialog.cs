@@ -69,15 +69,14 @@ namespace IIS7
             }
             // Close-all is offered only when another registered dialog is already open at
             // construction time; a box shown first never gets it, even if more open later.
-            bool is_message_showfile = MessageDialog.MsgBoxList.Count > 0;
-            if (is_message_showfile)
+            bool is_another_open = MessageDialog.MsgBoxList.Count > 0;
+            if (is_another_open)
             {
                 this.btn_closeall.Visible = true;
             }
-            bool is_FileCopy = FileCopy;
             // This runs after the button-mode setup and overrides it; ShowFile passes OK, so the
             // file mode also re-shows btn_YES, which the OK branch hid.
-            if (is_FileCopy)
+            if (FileCopy)
             {
                 this.btn_NO.Text = StringTable.StringLookup.GetText2(3030);
                 this.btn_YES.Text = StringTable.StringLookup.GetText2(34006);
@@ -206,7 +205,7 @@ namespace IIS7
             using MessageDialog Box=new MessageDialog(Title,Info,MessageBoxButtons.YesNo);
             Box.BringToFront();
             Box.TopMost = true;
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
             return result;
         }
         public static DialogResult ShowOk(string Title, String Info, Form FmParent = null)
@@ -228,7 +227,7 @@ namespace IIS7
                 Box.TopMost = true;
                 MsgBoxList.Add(Box);
               
-                return Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+                return Box.ShowDialog(FmParent);
             }
             return result;
         }
@@ -238,7 +237,7 @@ namespace IIS7
             Box.TopMost = true;
             MsgBoxList.Add(Box);
            
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
             return result;
         }
 
@@ -247,7 +246,7 @@ namespace IIS7
             using MessageDialog Box = new MessageDialog(Title, Info, MessageBoxButtons.OK,true);
             Box.TopMost = true;
             MsgBoxList.Add(Box);
-            DialogResult result = Box.ShowDialog((System.Windows.Forms.IWin32Window)FmParent);
+            DialogResult result = Box.ShowDialog(FmParent);
           
             return result;
         }

@@ -23,7 +23,7 @@ namespace IIS7
                 var site = IisManager.Sites[OldName];
                 if (site == null)
                 {
-                    Rt = (string)GetResource(28960);
+                    Rt = GetResource(28960);
                     success = false;
                     return success;
                 }
@@ -41,7 +41,7 @@ namespace IIS7
                 // entry keeps it reachable.
                 if (DomainList.Count < 1)  //如果没有域名，就把默认域名加入到列表中去
                 {
-                    DomainList.Add((string)GetResource(27224));
+                    DomainList.Add(GetResource(27224));
                 }
 
                 // 检查更新网站域名绑定
@@ -54,15 +54,15 @@ namespace IIS7
                     var parts = domain.Split(':');
                     if (parts.Length == 2)
                     {
-                        domain += (string)GetResource(3592);
+                        domain += GetResource(3592);
                     }
                     if (parts.Length == 1)
                     {
-                        domain += (string)GetResource(28978);
+                        domain += GetResource(28978);
                     }
 
                     var newBinding = site.Bindings.CreateElement();
-                    newBinding.Protocol = (string)GetResource(27150);
+                    newBinding.Protocol = GetResource(27150);
                     newBinding.BindingInformation = domain;
                     site.Bindings.Add(newBinding);
                 }
@@ -99,7 +99,7 @@ namespace IIS7
                     {
                         try
                         {
-                            var sp = Path.Combine(AppGlobals.AppPath, (string)GetResource(27206));
+                            var sp = Path.Combine(AppGlobals.AppPath, GetResource(27206));
                             if (!((string)GetSitePhysicalPath(s)).Contains(StringTable.StringLookup.GetText2(3592)))
                             {
                                 if (!Directory.Exists(sp))
@@ -132,14 +132,14 @@ namespace IIS7
                 }
                 catch (Exception ex0)
                 {
-                    Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex0.Message;
+                    Rt = GetResource(19852) + OldName + GetResource(28990) + ex0.Message;
                     success = false;
                     return success;
                 }
 
                 var config = IisManager.GetApplicationHostConfiguration();
-                var section = config.GetSection((string)GetResource(27068), (string)GetSiteInfoName(s));
-                var enabledName = section.GetAttribute((string)GetResource(27112));
+                var section = config.GetSection(GetResource(27068), (string)GetSiteInfoName(s));
+                var enabledName = section.GetAttribute(GetResource(27112));
                 // Compared case-insensitively as text because the attribute value is an object
                 // while AspParentPath may be another type.
                 if (enabledName.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
@@ -157,21 +157,21 @@ namespace IIS7
                     Rt = Set301Redirect(s);
                     if (Rt != "")
                     {
-                        MessageDialog.ShowOk((string)GetResource(29000), StringTable.StringLookup.GetText2(29012) + Rt, null);
+                        MessageDialog.ShowOk(GetResource(29000), StringTable.StringLookup.GetText2(29012) + Rt, null);
                         success = false;
                         return success;
                     }
                 }
                 catch (Exception ex1)
                 {
-                    Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex1.Message;
+                    Rt = GetResource(19852) + OldName + GetResource(28990) + ex1.Message;
                     success = false;
                     return success;
                 }
             }
             catch (Exception ex)
             {
-                Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex.Message;
+                Rt = GetResource(19852) + OldName + GetResource(28990) + ex.Message;
                 success = false;
             }
 

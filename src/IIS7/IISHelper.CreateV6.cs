@@ -94,7 +94,7 @@ namespace IIS7
             if (isNew)
             {
                 //创建网站
-                site = (DirectoryEntry)root_site.Invoke((string)GetResource(28070), new object[] { GetResource(27980), siteid });
+                site = (DirectoryEntry)root_site.Invoke(GetResource(28070), new object[] { GetResource(27980), siteid });
                 InvokeEntryMethod(site, GetResource(13932), new object[] { StringTable.StringLookup.GetText2(28008), s.Name });
                 InvokeEntryMethod(site, GetResource(13932), new object[] { StringTable.StringLookup.GetText2(28038), domain });
                 InvokeEntryMethod(site, StringTable.StringLookup.GetText2(13932), new object[] { GetResource(28086), aspEnabled });
@@ -136,7 +136,7 @@ namespace IIS7
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(2302)), GetSitePhysicalPath(s));
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(28318)), 513);
                 ((PropertyValueCollection)GetPropertyByName(root.Properties, StringTable.StringLookup.GetText2(28344))).Value = 1;
-                SetPropertyValueData(GetPropertyByName(GetProperties(root), StringTable.StringLookup.GetText2(28372)), string.Concat((string)GetResource(28390), (string)GetEntryName(site), (string)GetResource(28278)));
+                SetPropertyValueData(GetPropertyByName(GetProperties(root), StringTable.StringLookup.GetText2(28372)), string.Concat(GetResource(28390), (string)GetEntryName(site), GetResource(28278)));
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(28414)), 5);
                 InvokeEntryMethod(root, GetResource(28436), new object[] { 2, GetSiteInfoName(s), true });
                 SetPropertyValueData(GetPropertyByName(GetProperties(root), GetResource(2302)), GetSitePhysicalPath(s));

@@ -166,14 +166,14 @@ namespace IIS7
                         }
                         else
                         {
-                            bool rAttrUrl = (NodeSys.Attributes[(string)GetResource(27426)] == null);
+                            bool rAttrUrl = (NodeSys.Attributes[GetResource(27426)] == null);
                             if (rAttrUrl) //是否为空
                             {
                                 wt = (@"");
                             }
                             else
                             {
-                                wt = (NodeSys.Attributes[(string)GetResource(27426)].Value);
+                                wt = (NodeSys.Attributes[GetResource(27426)].Value);
                             }
                         }
                     }

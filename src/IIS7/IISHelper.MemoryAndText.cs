@@ -24,7 +24,7 @@ namespace IIS7
             return new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory / 1024.0 / 1024.0;
         }
 
-        internal static object GetResource(int e) => StringTable.StringLookup.GetText2(e);
+        internal static string GetResource(int e) => StringTable.StringLookup.GetText2(e);
 
         internal static object AddChildEntry(object e, object f, object m) => ((DirectoryEntries)e).Add((string)f, (string)m);
 

@@ -73,9 +73,9 @@ namespace IIS7
                 {
                     AppGlobals.AppendAppLog(string.Concat(new string[]
                     {
-                        (string)GetResource(29034), strIISName,
-                        (string)GetResource(29048), localWebSite,
-                        (string)GetResource(29064), e.Message
+                        GetResource(29034), strIISName,
+                        GetResource(29048), localWebSite,
+                        GetResource(29064), e.Message
                     }), true);
                 }
 
@@ -84,7 +84,7 @@ namespace IIS7
             }
             catch (Exception ex)
             {
-                strError = strIISName + (string)GetResource(3592) + ex.Message;
+                strError = strIISName + GetResource(3592) + ex.Message;
 
                 try
                 {
@@ -127,12 +127,12 @@ namespace IIS7
 
                     // Timings are logged only on the retry path, joined by a resource separator
                     // string.
-                    TimingLog.Add(beginTime + (string)GetResource(13678) + commitTime + (string)GetResource(13678) + endTime);
+                    TimingLog.Add(beginTime + GetResource(13678) + commitTime + GetResource(13678) + endTime);
                     result = true;
                 }
                 catch (Exception retryEx)
                 {
-                    strError = strIISName + (string)GetResource(3592) + retryEx.Message;
+                    strError = strIISName + GetResource(3592) + retryEx.Message;
                     result = false;
                 }
             }
@@ -165,31 +165,31 @@ namespace IIS7
 
         public DirectoryEntry GetWebSiteV6(string webSiteName, string IP, string Port, string domain)
         {
-            DirectoryEntry root = new DirectoryEntry((string)GetResource(29076));
+            DirectoryEntry root = new DirectoryEntry(GetResource(29076));
             // The name is matched as plain text against the whole comment.
             Regex regex = new Regex("^" + Regex.Escape(webSiteName) + "$");
-            string IpPort = string.Format((string)GetResource(29122), IP, Port, domain);
+            string IpPort = string.Format(GetResource(29122), IP, Port, domain);
             string comment = "";
 
             foreach (DirectoryEntry current in root.Children)
             {
-                if (current.SchemaClassName != (string)GetResource(27980))
+                if (current.SchemaClassName != GetResource(27980))
                 {
                     continue;
                 }
 
                 // Name matching is tried first; the binding in IP, port and domain form is checked
                 // only if the name does not match.
-                if (current.Properties[(string)GetResource(28008)].Value != null)
+                if (current.Properties[GetResource(28008)].Value != null)
                 {
-                    comment = current.Properties[(string)GetResource(28008)].Value.ToString();
+                    comment = current.Properties[GetResource(28008)].Value.ToString();
                     if (regex.Match(comment).Success)
                     {
                         return current;
                     }
                 }
 
-                PropertyValueCollection bindings = current.Properties[(string)GetResource(28038)];
+                PropertyValueCollection bindings = current.Properties[GetResource(28038)];
                 if (bindings != null && bindings.Contains(IpPort))
                 {
                     return current;
@@ -208,13 +208,13 @@ namespace IIS7
                 object AppPoolObj = defaultWebSite.Properties[StringTable.StringLookup.GetText2(28460)].Value;
                 // If the site has no pool of its own, or the pool matches the resource value
                 // compared here, the pool named after the site's comment is deleted instead.
-                if (AppPoolObj != null && (string)GetResource(29148) != AppPoolObj.ToString())
+                if (AppPoolObj != null && GetResource(29148) != AppPoolObj.ToString())
                 {
                     DeleteAppPoolV6(AppPoolObj.ToString());
                 }
                 else
                 {
-                    DeleteAppPoolV6(defaultWebSite.Properties[(string)GetResource(28008)].Value.ToString());
+                    DeleteAppPoolV6(defaultWebSite.Properties[GetResource(28008)].Value.ToString());
                 }
 
                 DirectoryEntry w3SVC = new DirectoryEntry(StringTable.StringLookup.GetText2(29076));
@@ -225,7 +225,7 @@ namespace IIS7
 
         public void DeleteAppPoolV6(string AppPoolId)
         {
-            DirectoryEntry directoryEntry = new DirectoryEntry((string)GetResource(29180));
+            DirectoryEntry directoryEntry = new DirectoryEntry(GetResource(29180));
             foreach (DirectoryEntry current in directoryEntry.Children)
             {
                 if (current.Name == AppPoolId)

@@ -27,7 +27,7 @@ namespace IIS7
             try
             {
                 string AppFile = st.Base_Dir + "\\web.config";
-                AppFile = AppFile.Replace(StringTable.StringLookup.GetText2(472), (string)GetResource(454));
+                AppFile = AppFile.Replace(StringTable.StringLookup.GetText2(472), GetResource(454));
                 XmlDocument xd = new XmlDocument();
                 bool isResItem = (File.Exists(AppFile));//判断是否存在文件Web.Config这个文件  
 
@@ -43,9 +43,9 @@ namespace IIS7
                 }
                 else
                 {
-                    string strXml = (string)GetResource(27482);
-                    strXml = strXml + (string)GetResource(27598);
-                    strXml = strXml + (string)GetResource(27642);
+                    string strXml = GetResource(27482);
+                    strXml = strXml + GetResource(27598);
+                    strXml = strXml + GetResource(27642);
                     strXml = strXml + StringTable.StringLookup.GetText2(27710);
                     xd.LoadXml(strXml);
                 }
@@ -69,8 +69,8 @@ namespace IIS7
                 if (isLost)
                 {
                     Xen = xd.CreateNode(XmlNodeType.Element, "httpRedirect", "");
-                    Xen.Attributes.Append(xd.CreateAttribute((string)GetResource(27426)));
-                    Xen.Attributes.Append(xd.CreateAttribute((string)GetResource(27852)));
+                    Xen.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
+                    Xen.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
                     Xen.Attributes.Append(xd.CreateAttribute("enabled"));
                     xn2.AppendChild(Xen);
                 }
@@ -94,23 +94,23 @@ namespace IIS7
                 }
                 else
                 {
-                    if (xntmp.Attributes[(string)GetResource(27426)] == null)
+                    if (xntmp.Attributes[GetResource(27426)] == null)
                     {
-                        xntmp.Attributes.Append(xd.CreateAttribute((string)GetResource(27426)));
+                        xntmp.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
                     }
-                    xntmp.Attributes[(string)GetResource(27426)].Value = st.Redirect301;
+                    xntmp.Attributes[GetResource(27426)].Value = st.Redirect301;
 
-                    if (xntmp.Attributes[(string)GetResource(27852)] == null)
+                    if (xntmp.Attributes[GetResource(27852)] == null)
                     {
-                        xntmp.Attributes.Append(xd.CreateAttribute((string)GetResource(27852)));
+                        xntmp.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
                     }
-                    xntmp.Attributes[(string)GetResource(27852)].Value = (string)GetResource(27892);
+                    xntmp.Attributes[GetResource(27852)].Value = GetResource(27892);
 
                     if (xntmp.Attributes["enabled"] == null)
                     {
                         xntmp.Attributes.Append(xd.CreateAttribute("enabled"));
                     }
-                    xntmp.Attributes["enabled"].Value = (string)GetResource(27914);
+                    xntmp.Attributes["enabled"].Value = GetResource(27914);
                 }
 
                 // The site's base directory may not exist yet, and Save would throw without it.

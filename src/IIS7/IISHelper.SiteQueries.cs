@@ -11,8 +11,8 @@ namespace IIS7
             try
             {
                 Configuration config = IisManager.GetApplicationHostConfiguration();
-                ConfigurationSection section = config == null ? null : config.GetSection((string)GetResource(27068), sitname);
-                ConfigurationAttribute attribute = section == null ? null : section.GetAttribute((string)GetResource(27112));
+                ConfigurationSection section = config == null ? null : config.GetSection(GetResource(27068), sitname);
+                ConfigurationAttribute attribute = section == null ? null : section.GetAttribute(GetResource(27112));
                 if (attribute != null)
                 {
                     return bool.Parse(attribute.Value.ToString());
@@ -25,8 +25,8 @@ namespace IIS7
                 try
                 {
                     Configuration config = IisManager.GetApplicationHostConfiguration();
-                    ConfigurationSection section = config == null ? null : config.GetSection((string)GetResource(27068), sitname);
-                    ConfigurationAttribute attribute = section == null ? null : section.GetAttribute((string)GetResource(27112));
+                    ConfigurationSection section = config == null ? null : config.GetSection(GetResource(27068), sitname);
+                    ConfigurationAttribute attribute = section == null ? null : section.GetAttribute(GetResource(27112));
                     if (attribute != null)
                     {
                         return bool.Parse(attribute.Value.ToString());
@@ -74,8 +74,8 @@ namespace IIS7
             try
             {
                 Configuration config = IisManager.GetApplicationHostConfiguration();
-                ConfigurationSection section = config.GetSection((string)GetResource(27068), sitname);
-                ConfigurationAttribute attribute = section.GetAttribute((string)GetResource(27112));
+                ConfigurationSection section = config.GetSection(GetResource(27068), sitname);
+                ConfigurationAttribute attribute = section.GetAttribute(GetResource(27112));
                 if (attribute == null)
                 {
                     return false;
@@ -187,10 +187,10 @@ namespace IIS7
             }
             // Each kept domain joins its binding parts with this separator. The final list is
             // joined with a different resource string at the end.
-            string separator = (string)GetResource(3592);
+            string separator = GetResource(3592);
             foreach (Binding binding in m.Bindings)
             {
-                if (binding.Protocol != (string)GetResource(27150))
+                if (binding.Protocol != GetResource(27150))
                 {
                     continue;
                 }
@@ -201,11 +201,11 @@ namespace IIS7
                 string[] parts = binding.BindingInformation.Split(new char[] { ':' });
                 // Only three-part entries build a domain. Any other binding of this protocol
                 // leaves the domain empty, so at most one empty entry is added.
-                if (parts.Length == 3 && !parts[2].Contains((string)GetResource(24)))
+                if (parts.Length == 3 && !parts[2].Contains(GetResource(24)))
                 {
                     // When the host part is blank or equals this resource value, only the address
                     // and port are used.
-                    if (parts[2].Trim() != "" && parts[2] != (string)GetResource(13620))
+                    if (parts[2].Trim() != "" && parts[2] != GetResource(13620))
                     {
                         domain = parts[0] + separator + parts[1] + separator + parts[2];
                     }
@@ -221,7 +221,7 @@ namespace IIS7
                     domains.Add(domain);
                 }
             }
-            return string.Join((string)GetResource(13672), domains.ToArray());
+            return string.Join(GetResource(13672), domains.ToArray());
         }
     }
 }

@@ -33,9 +33,9 @@ namespace IIS7 {
 				// The child path joins the site path, a fixed segment, SiteId (always 1 here) and
 				// a suffix. With SiteId 1 the fourth piece is "1".
 				objVDirEntry = new DirectoryEntry(string.Concat(new string[] {
-					(string)GetResource(27948),
+					GetResource(27948),
 					DomianPath,
-					(string)GetResource(28592),
+					GetResource(28592),
 					SiteId.ToString(),
 					StringTable.StringLookup.GetText2(28278)
 				}));
@@ -76,17 +76,17 @@ namespace IIS7 {
 				if (Matched) {
 					appEntry.Invoke(StringTable.StringLookup.GetText2(28662), new object[] { false });
 				} else {
-					appEntry.Invoke((string)GetResource(28662), new object[] { true });
+					appEntry.Invoke(GetResource(28662), new object[] { true });
 				}
 				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28482)))[0] = RootName;
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28684)), 0, true);
 				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28708)))[0] = false;
 				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28738)))[0] = false;
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[(string)GetResource(28764)], 0, true);
+				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28764)], 0, true);
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28792)), 0, true);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[(string)GetResource(28828)], 0, false);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[(string)GetResource(28866)], 0, GetResource(28890));
-				SetPropertyValueAt(appEntry.Properties[(string)GetResource(2302)], 0, GetSitePhysicalPath(s));
+				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28828)], 0, false);
+				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28866)], 0, GetResource(28890));
+				SetPropertyValueAt(appEntry.Properties[GetResource(2302)], 0, GetSitePhysicalPath(s));
 				// This extra property is set only when Matched is false, so both branches must
 				// change together with the invoke above.
 				if (!Matched) {
@@ -150,7 +150,7 @@ namespace IIS7 {
 				objVDirEntry = new DirectoryEntry((string)ConcatStrings(new string[] {
 					StringTable.StringLookup.GetText2(27948),
 					DomianPath,
-					(string)GetResource(28592),
+					GetResource(28592),
 					SiteId.ToString(),
 					StringTable.StringLookup.GetText2(28278)
 				}));
@@ -174,26 +174,26 @@ namespace IIS7 {
 					}
 				}
 				if (!IsExists) {
-					appEntry = ((DirectoryEntries)GetChildEntries(objVDirEntry)).Add(RootName, (string)GetResource(28626));
+					appEntry = ((DirectoryEntries)GetChildEntries(objVDirEntry)).Add(RootName, GetResource(28626));
 				} else {
 					appEntry = objVDirEntry;
 				}
 				if (Matched) {
-					appEntry.Invoke((string)GetResource(28662), new object[] { false });
+					appEntry.Invoke(GetResource(28662), new object[] { false });
 				} else {
 					InvokeEntryMethod(appEntry, GetResource(28662), new object[] { true });
 				}
 				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, StringTable.StringLookup.GetText2(28482)), 0, RootName);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[(string)GetResource(28684)], 0, true);
+				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28684)], 0, true);
 				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, GetResource(28708)), 0, false);
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28738)), 0, false);
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28764)), 0, true);
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28792)), 0, true);
 				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28828)), 0, false);
 				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, StringTable.StringLookup.GetText2(28866)), 0, StringTable.StringLookup.GetText2(28890));
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[(string)GetResource(2302)], 0, GetSitePhysicalPath(s));
+				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(2302)], 0, GetSitePhysicalPath(s));
 				if (!Matched) {
-					SetPropertyValueAt(appEntry.Properties[(string)GetResource(28086)], 0, true);
+					SetPropertyValueAt(appEntry.Properties[GetResource(28086)], 0, true);
 				}
 				// All property writes are applied together by this commit.
 				appEntry.CommitChanges();

@@ -28,9 +28,9 @@ namespace IIS7
                     return success;
                 }
 
-                if (OldName != (string)GetSiteInfoName(s))
+                if (OldName != s.Name)
                 {
-                    site.Name = (string)GetSiteInfoName(s);
+                    site.Name = s.Name;
                 }
 
                 var DomainList = s.DomainList();
@@ -71,17 +71,15 @@ namespace IIS7
                 var applicationPool = IisManager.ApplicationPools[OldName];
                 if (applicationPool == null)
                 {
-                    applicationPool = IisManager.ApplicationPools.Add((string)GetSiteInfoName(s));
+                    applicationPool = IisManager.ApplicationPools.Add(s.Name);
                 }
                 if (applicationPool != null)
                 {
-                    applicationPool.Name = (string)GetSiteInfoName(s);
+                    applicationPool.Name = s.Name;
                 }
-                // The comparison uses s.Name while the assignment uses GetSiteInfoName(s), so when
-                // those differ the pool name is rewritten on every call.
                 if (site.ApplicationDefaults.ApplicationPoolName != s.Name)
                 {
-                    site.ApplicationDefaults.ApplicationPoolName = (string)GetSiteInfoName(s);
+                    site.ApplicationDefaults.ApplicationPoolName = s.Name;
                 }
                 if (applicationPool != null)
                 {
@@ -89,18 +87,18 @@ namespace IIS7
                 }
 
                 // 储存目录的修改
-                if (site.Applications[0].VirtualDirectories[0].PhysicalPath != (string)GetSitePhysicalPath(s))
+                if (site.Applications[0].VirtualDirectories[0].PhysicalPath != s.PhyPath)
                 {
                     // A missing target folder is created; when the path does not contain the
                     // resource-3592 text it is created relative to a folder under the application
                     // path, and the stored path is then rebuilt from that folder. Failures here
                     // are swallowed, so the path is applied even if creation failed.
-                    if (!Directory.Exists((string)GetSitePhysicalPath(s)))
+                    if (!Directory.Exists(s.PhyPath))
                     {
                         try
                         {
                             var sp = Path.Combine(AppGlobals.AppPath, GetResource(27206));
-                            if (!((string)GetSitePhysicalPath(s)).Contains(StringTable.StringLookup.GetText2(3592)))
+                            if (!s.PhyPath.Contains(StringTable.StringLookup.GetText2(3592)))
                             {
                                 if (!Directory.Exists(sp))
                                 {
@@ -110,19 +108,19 @@ namespace IIS7
                                 // every later relative path in the application.
                                 Directory.SetCurrentDirectory(sp);
                             }
-                            Directory.CreateDirectory((string)GetSitePhysicalPath(s));
-                            SetSitePhysicalPath(s, Path.Combine(sp, (string)GetSitePhysicalPath(s)));
+                            Directory.CreateDirectory(s.PhyPath);
+                            s.PhyPath = Path.Combine(sp, s.PhyPath);
                         }
                         catch { }
                     }
-                    site.Applications[0].VirtualDirectories[0].PhysicalPath = (string)GetSitePhysicalPath(s);
+                    site.Applications[0].VirtualDirectories[0].PhysicalPath = s.PhyPath;
                 }
 
                 try
                 {
                     // A rename is committed first so that the configuration section below can be
                     // addressed by the new site name.
-                    if (OldName != (string)GetSiteInfoName(s))
+                    if (OldName != s.Name)
                     {
                         IisManager.CommitChanges();
                         // A committed manager is read-only, so the section below is written
@@ -138,13 +136,13 @@ namespace IIS7
                 }
 
                 var config = IisManager.GetApplicationHostConfiguration();
-                var section = config.GetSection(GetResource(27068), (string)GetSiteInfoName(s));
+                var section = config.GetSection(GetResource(27068), s.Name);
                 var enabledName = section.GetAttribute(GetResource(27112));
                 // Compared case-insensitively as text because the attribute value is an object
                 // while AspParentPath may be another type.
                 if (enabledName.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
                 {
-                    enabledName.Value = IsAspEnabled(s);
+                    enabledName.Value = s.IsEnAsp();
                 }
 
                 try

@@ -34,7 +34,7 @@ namespace IIS7
                         // CreateDirectory. It affects every later relative path in the process.
                         Directory.SetCurrentDirectory(str_QMML);
                     }
-                    if (GetCreateDirSetting(WebSetting.Instance))
+                    if (WebSetting.Instance.CreatDir)
                     {
                         //创建物理目录
                         Directory.CreateDirectory(s.PhyPath);
@@ -87,7 +87,7 @@ namespace IIS7
                     {
                         wp = (appp.Add(pSite.Name));
                     }
-                    wp.Enable32BitAppOnWin64 = IsSite32Bit(s);//启用32位应用
+                    wp.Enable32BitAppOnWin64 = s.IsEn32Bit();//启用32位应用
                     // This relies on the pool name equalling the site name, which holds because
                     // pSite was created with s.Name.
                     pSite.ApplicationDefaults.ApplicationPoolName = s.Name;
@@ -100,7 +100,7 @@ namespace IIS7
                     ConfigurationSection wsf_d_sec = siteConfig.GetSection(@"system.webServer/defaultDocument", s.Name);
                     //处理启用状态
                     ConfigurationAttribute wsf_d_att = wsf_d_sec.GetAttribute(@"enabled");
-                    wsf_d_att.Value = IsAspEnabled(s);
+                    wsf_d_att.Value = s.IsEnAsp();
                     redirectURL = Set301Redirect(s);
                     IisManager.CommitChanges();
 

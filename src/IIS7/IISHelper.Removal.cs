@@ -64,7 +64,7 @@ namespace IIS7
                 {
                     // A folder that fails to delete is only logged. The site and pool are already
                     // committed, so the method still reports success.
-                    if (GetDeleteDirectorySetting(GetWebSettingInstance()) && Directory.Exists(localWebSite))
+                    if (WebSetting.Instance.DelDirectory && Directory.Exists(localWebSite))
                     {
                         Directory.Delete(localWebSite, true);
                     }
@@ -112,7 +112,7 @@ namespace IIS7
 
                     try
                     {
-                        if (GetDeleteDirectorySetting(GetWebSettingInstance()) && Directory.Exists(retryWebSite))
+                        if (WebSetting.Instance.DelDirectory && Directory.Exists(retryWebSite))
                         {
                             Directory.Delete(retryWebSite, true);
                         }

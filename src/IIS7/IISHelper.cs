@@ -116,7 +116,7 @@ namespace IIS7
             {
                 // Private memory is in bytes; dividing by 1024 twice gives whole megabytes, so 1.5
                 // GB reads as 1536.
-                long memoryMb = GetPrivateMemorySize(GetCurrentProcessObject()) / 1024 / 1024;
+                long memoryMb = Process.GetCurrentProcess().PrivateMemorySize64 / 1024 / 1024;
                 // When the process grows past the limit, the shared ServerManager is replaced
                 // before being handed out, so callers may get a different instance on each read.
                 bool b = memoryMb > ComputeMemoryLimit();
@@ -140,9 +140,9 @@ namespace IIS7
                 }
                 // Independent of the computed limit, the helper is also reset whenever the process
                 // holds more than 800 MB.
-                if (GetPrivateMemorySize(Process.GetCurrentProcess()) / 1024 / 1024 > 800L)
+                if (Process.GetCurrentProcess().PrivateMemorySize64 / 1024 / 1024 > 800L)
                 {
-                    ResetHelper(_iisHelper);
+                    _iisHelper.ReSet();
                 }
                 return _iisHelper;
             }
@@ -196,9 +196,9 @@ namespace IIS7
             {
                 try
                 {
-                    ClearWorkerProcesses(GetWorkerProcesses(serverManager));
-                    DisposeServerManager(serverManager);
-                    CollectGarbage();
+                    serverManager.WorkerProcesses.Clear();
+                    serverManager.Dispose();
+                    GC.Collect();
                 }
                 catch
                 {
@@ -215,7 +215,7 @@ namespace IIS7
             // Only the reference is dropped here; the manager is not disposed, and IisManager
             // returns null until ReSet runs.
             serverManager = null;
-            CollectGarbage();
+            GC.Collect();
         }
         /// <summary>
         /// 查询系统服务是否启动

@@ -20,13 +20,13 @@ namespace IIS7 {
 			RootName = "";
 			SiteId = 1;
 			IsExists = true;
-			DomianPath = (string)GetSiteInfoName(s);
+			DomianPath = s.Name;
 			try {
-				objRoot = new DirectoryEntry((string)ConcatThreeStrings(GetResource(27948), DomianPath, GetResource(28516)));
+				objRoot = new DirectoryEntry(GetResource(27948) + DomianPath + GetResource(28516));
 				// Matched comes from the site entry's property, read before that entry is
 				// disposed. It is uppercased first, so the comparison ignores the letter case of
 				// the stored value.
-				Matched = IsSameString(((PropertyValueCollection)GetPropertyByName(GetProperties(objRoot), GetResource(28558))).Value.ToString().ToUpper(), GetResource(28574));
+				Matched = objRoot.Properties[GetResource(28558)].Value.ToString().ToUpper() == GetResource(28574);
 				// Only Matched is kept from the site entry, so it is released before the child
 				// entry is opened.
 				objRoot.Dispose();
@@ -42,18 +42,18 @@ namespace IIS7 {
 				// Any existing child named RootName is deleted and committed before a new one is
 				// added, so the Add that follows does not meet a duplicate name.
 				if (!IsExists) {
-					IEnumerator enumerator = (IEnumerator)GetEntryEnumerator(GetChildEntries(objVDirEntry));
+					IEnumerator enumerator = objVDirEntry.Children.GetEnumerator();
 					try {
-						while (MoveNextItem(enumerator)) {
+						while (enumerator.MoveNext()) {
 							DirectoryEntry entry = (DirectoryEntry)enumerator.Current;
-							if ((string)GetEntryName(entry) == RootName) {
+							if (entry.Name == RootName) {
 								try {
-									InvokeEntryMethod(objVDirEntry, GetResource(28610), new string[] { entry.SchemaClassName, RootName });
+									objVDirEntry.Invoke(GetResource(28610), new string[] { entry.SchemaClassName, RootName });
 									objVDirEntry.CommitChanges();
 								} catch (Exception ex) {
 									// A failed delete returns at once with the message, so no
 									// settings are written.
-									Rt = (string)GetExceptionMessage(ex);
+									Rt = ex.Message;
 									return false;
 								}
 							}
@@ -61,14 +61,14 @@ namespace IIS7 {
 					} finally {
 						// The enumerator is disposed even when the loop returns early from the
 						// catch.
-						IDisposable disposable = (object)enumerator as IDisposable;
+						IDisposable disposable = enumerator as IDisposable;
 						if (disposable != null) {
-							DisposeObject(disposable);
+							disposable.Dispose();
 						}
 					}
 				}
 				if (!IsExists) {
-					appEntry = (DirectoryEntry)AddChildEntry(objVDirEntry.Children, RootName, StringTable.StringLookup.GetText2(28626));
+					appEntry = objVDirEntry.Children.Add(RootName, StringTable.StringLookup.GetText2(28626));
 				} else {
 					appEntry = objVDirEntry;
 				}
@@ -78,28 +78,28 @@ namespace IIS7 {
 				} else {
 					appEntry.Invoke(GetResource(28662), new object[] { true });
 				}
-				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28482)))[0] = RootName;
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28684)), 0, true);
-				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28708)))[0] = false;
-				((PropertyValueCollection)GetPropertyByName(appEntry.Properties, GetResource(28738)))[0] = false;
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28764)], 0, true);
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28792)), 0, true);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28828)], 0, false);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28866)], 0, GetResource(28890));
-				SetPropertyValueAt(appEntry.Properties[GetResource(2302)], 0, GetSitePhysicalPath(s));
+				appEntry.Properties[GetResource(28482)][0] = RootName;
+				appEntry.Properties[GetResource(28684)][0] = true;
+				appEntry.Properties[GetResource(28708)][0] = false;
+				appEntry.Properties[GetResource(28738)][0] = false;
+				appEntry.Properties[GetResource(28764)][0] = true;
+				appEntry.Properties[GetResource(28792)][0] = true;
+				appEntry.Properties[GetResource(28828)][0] = false;
+				appEntry.Properties[GetResource(28866)][0] = GetResource(28890);
+				appEntry.Properties[GetResource(2302)][0] = s.PhyPath;
 				// This extra property is set only when Matched is false, so both branches must
 				// change together with the invoke above.
 				if (!Matched) {
-					((PropertyValueCollection)GetPropertyByName(appEntry.Properties, StringTable.StringLookup.GetText2(28086)))[0] = true;
+					appEntry.Properties[StringTable.StringLookup.GetText2(28086)][0] = true;
 				}
 				// Nothing reaches the metabase until this single commit; any failure above leaves
 				// the entry unchanged.
-				CommitEntryChanges(appEntry);
+				appEntry.CommitChanges();
 				ret = true;
 			} catch (Exception e) {
 				// Every exception becomes a false return with its message in Rt; nothing is
 				// rethrown.
-				Rt = (string)GetExceptionMessage(e);
+				Rt = e.Message;
 				ret = false;
 			}
 			return ret;
@@ -141,13 +141,13 @@ namespace IIS7 {
 			RootName = "";
 			SiteId = 1;
 			IsExists = true;
-			// Unlike creation, the path uses s.Domain directly and not GetSiteInfoName.
+			// Unlike creation, the path uses s.Domain and not s.Name.
 			DomianPath = s.Domain;
 			try {
-				de = new DirectoryEntry((string)ConcatThreeStrings(GetResource(27948), DomianPath, GetResource(28516)));
-				Matched = IsSameString(((PropertyCollection)GetProperties(de))[StringTable.StringLookup.GetText2(28558)].Value.ToString().ToUpper(), StringTable.StringLookup.GetText2(28574));
+				de = new DirectoryEntry(GetResource(27948) + DomianPath + GetResource(28516));
+				Matched = de.Properties[StringTable.StringLookup.GetText2(28558)].Value.ToString().ToUpper() == StringTable.StringLookup.GetText2(28574);
 				de.Dispose();
-				objVDirEntry = new DirectoryEntry((string)ConcatStrings(new string[] {
+				objVDirEntry = new DirectoryEntry(string.Concat(new string[] {
 					StringTable.StringLookup.GetText2(27948),
 					DomianPath,
 					GetResource(28592),
@@ -155,45 +155,45 @@ namespace IIS7 {
 					StringTable.StringLookup.GetText2(28278)
 				}));
 				if (!IsExists) {
-					IEnumerator enumerator = (IEnumerator)GetEntryEnumerator(GetChildEntries(objVDirEntry));
+					IEnumerator enumerator = objVDirEntry.Children.GetEnumerator();
 					try {
-						while (MoveNextItem(enumerator)) {
+						while (enumerator.MoveNext()) {
 							DirectoryEntry entry = (DirectoryEntry)enumerator.Current;
-							if (IsSameString(GetEntryName(entry), RootName)) {
+							if (entry.Name == RootName) {
 								// Unlike creation, a failure here is not caught per entry; it
 								// falls to the outer catch, which also returns false.
-								InvokeEntryMethod(objVDirEntry, GetResource(28610), new string[] { entry.SchemaClassName, RootName });
-								CommitEntryChanges(objVDirEntry);
+								objVDirEntry.Invoke(GetResource(28610), new string[] { entry.SchemaClassName, RootName });
+								objVDirEntry.CommitChanges();
 							}
 						}
 					} finally {
-						IDisposable disposable = (object)enumerator as IDisposable;
+						IDisposable disposable = enumerator as IDisposable;
 						if (disposable != null) {
-							DisposeObject(disposable);
+							disposable.Dispose();
 						}
 					}
 				}
 				if (!IsExists) {
-					appEntry = ((DirectoryEntries)GetChildEntries(objVDirEntry)).Add(RootName, GetResource(28626));
+					appEntry = objVDirEntry.Children.Add(RootName, GetResource(28626));
 				} else {
 					appEntry = objVDirEntry;
 				}
 				if (Matched) {
 					appEntry.Invoke(GetResource(28662), new object[] { false });
 				} else {
-					InvokeEntryMethod(appEntry, GetResource(28662), new object[] { true });
+					appEntry.Invoke(GetResource(28662), new object[] { true });
 				}
-				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, StringTable.StringLookup.GetText2(28482)), 0, RootName);
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(28684)], 0, true);
-				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, GetResource(28708)), 0, false);
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), GetResource(28738)), 0, false);
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28764)), 0, true);
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28792)), 0, true);
-				SetPropertyValueAt(GetPropertyByName(GetProperties(appEntry), StringTable.StringLookup.GetText2(28828)), 0, false);
-				SetPropertyValueAt(GetPropertyByName(appEntry.Properties, StringTable.StringLookup.GetText2(28866)), 0, StringTable.StringLookup.GetText2(28890));
-				SetPropertyValueAt(((PropertyCollection)GetProperties(appEntry))[GetResource(2302)], 0, GetSitePhysicalPath(s));
+				appEntry.Properties[StringTable.StringLookup.GetText2(28482)][0] = RootName;
+				appEntry.Properties[GetResource(28684)][0] = true;
+				appEntry.Properties[GetResource(28708)][0] = false;
+				appEntry.Properties[GetResource(28738)][0] = false;
+				appEntry.Properties[StringTable.StringLookup.GetText2(28764)][0] = true;
+				appEntry.Properties[StringTable.StringLookup.GetText2(28792)][0] = true;
+				appEntry.Properties[StringTable.StringLookup.GetText2(28828)][0] = false;
+				appEntry.Properties[StringTable.StringLookup.GetText2(28866)][0] = StringTable.StringLookup.GetText2(28890);
+				appEntry.Properties[GetResource(2302)][0] = s.PhyPath;
 				if (!Matched) {
-					SetPropertyValueAt(appEntry.Properties[GetResource(28086)], 0, true);
+					appEntry.Properties[GetResource(28086)][0] = true;
 				}
 				// All property writes are applied together by this commit.
 				appEntry.CommitChanges();

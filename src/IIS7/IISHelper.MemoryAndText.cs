@@ -12,7 +12,7 @@ namespace IIS7
         /// <summary>
         /// 服务器物理内存(MB)
         /// </summary>
-        private static double GetServerVersion()
+        private static double GetPhysicalMemoryMb()
         {
             return new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory / 1024.0 / 1024.0;
         }

@@ -16,7 +16,7 @@ namespace IIS7
 {
     public partial class IISHelper
     {
-        private static int defaultStatusCode = -9;
+        private static int iisVersion = -9;
         public static IISHelper _iisHelper = null;
         public HandledEventHandler eventStateChage;
         #region 成员变量和构造函数
@@ -28,28 +28,28 @@ namespace IIS7
         /// </summary>
         public static int GetIISVersion()
         {
-            string getString;
+            string majorVersion;
 
             // -9 marks "not read yet", so the registry is read only on the first call; afterwards
             // the cached value is returned, including -1 after a failure.
-            bool notRead = defaultStatusCode == -9;
+            bool notRead = iisVersion == -9;
             if (notRead)
             {
                 try
                 {
                     // 第一步
-                    getString = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\InetStp").GetValue("MajorVersion").ToString();
+                    majorVersion = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\InetStp").GetValue("MajorVersion").ToString();
                     // 第二步
-                    defaultStatusCode = int.Parse(getString);
+                    iisVersion = int.Parse(majorVersion);
                 }
                 catch
                 {
                     // A missing key, missing MajorVersion value or a non-numeric value all become
                     // -1, which callers treat as "not installed".
-                    defaultStatusCode = -1;
+                    iisVersion = -1;
                 }
             }
-            return defaultStatusCode;
+            return iisVersion;
         }
         /// <summary>
         /// 是否有IIS
@@ -78,14 +78,14 @@ namespace IIS7
             {
                 return true;
             }
-            bool notOk = myIISVersion <= 0;//0为没安装
-            if (notOk)
+            bool notInstalled = myIISVersion <= 0;//0为没安装
+            if (notInstalled)
             {
                 MessageDialog.ShowOk("检查", "请先安装IIS服务器", fm);
             }
-            bool isOk = myIISVersion > 0 && myIISVersion < 7;
+            bool isOldVersion = myIISVersion > 0 && myIISVersion < 7;
 
-            if (isOk)
+            if (isOldVersion)
             {
                 MessageDialog.ShowOk("检查", "请安装IIS7.0以上服务器", fm);
             }
@@ -97,11 +97,11 @@ namespace IIS7
         private int ComputeMemoryLimit()
         {
             // The limit is computed once and cached; a value of zero or below means not yet
-            // computed. Example: a result of 4000 from GetServerVersion gives 3200, clamped to
+            // computed. Example: a result of 4000 from GetPhysicalMemoryMb gives 3200, clamped to
             // 2000; 100 gives 80, raised to 200.
             if (memoryThreshold <= 0)
             {
-                memoryThreshold = (int)(GetServerVersion() * 0.8);
+                memoryThreshold = (int)(GetPhysicalMemoryMb() * 0.8);
                 memoryThreshold = memoryThreshold > 2000 ? 2000 : memoryThreshold;
                 memoryThreshold = memoryThreshold < 200 ? 200 : memoryThreshold;
             }
@@ -119,8 +119,8 @@ namespace IIS7
                 long memoryMb = Process.GetCurrentProcess().PrivateMemorySize64 / 1024 / 1024;
                 // When the process grows past the limit, the shared ServerManager is replaced
                 // before being handed out, so callers may get a different instance on each read.
-                bool b = memoryMb > ComputeMemoryLimit();
-                if (b)
+                bool overLimit = memoryMb > ComputeMemoryLimit();
+                if (overLimit)
                 {
                     ReSet();
                 }
@@ -154,21 +154,21 @@ namespace IIS7
         public void StateChange(string SiteName)
         {
 
-            HandledEventArgs ass = new HandledEventArgs();
-            bool b;
+            HandledEventArgs args = new HandledEventArgs();
+            bool hasHandler;
             // The handler is invoked with the site name as sender; a fresh HandledEventArgs is
             // made per call, and its Handled flag is not read back.
             if (eventStateChage == null)
             {
-                b = false;
+                hasHandler = false;
             }
             else
             {
-                b = true;
+                hasHandler = true;
             }
-            if (b)
+            if (hasHandler)
             {
-                eventStateChage(SiteName, ass);
+                eventStateChage(SiteName, args);
             }
         }
 
@@ -267,16 +267,16 @@ namespace IIS7
                 {
                     // A missing key partway down the path ends the walk; the result is then an
                     // empty string, the same as a missing value or any exception.
-                    bool iskey = registrKEY == null;
-                    if (iskey)
+                    bool isMissing = registrKEY == null;
+                    if (isMissing)
                     {
                         break;
                     }
                     registrKEY = registrKEY.OpenSubKey(strArr[i], true);
                     i++;
                 }
-                bool iskey2 = registrKEY == null;
-                if (iskey2)
+                bool isKeyMissing = registrKEY == null;
+                if (isKeyMissing)
                 {
                     regValue = "";
                 }

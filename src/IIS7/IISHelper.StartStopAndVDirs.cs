@@ -30,13 +30,13 @@ namespace IIS7
             // Major version 6 and above takes the Microsoft.Web.Administration path; below 6 the
             // fallback is used, which always returns false and leaves Rt unchanged.
             if (System.Environment.OSVersion.Version.Major < 6)
-                return StopSiteFallback(siteName, Run, ref Rt);
+                return RunStop_V6(siteName, Run, ref Rt);
             else
-                return StopSite(siteName, Run, ref Rt);
+                return RunStop_V7(siteName, Run, ref Rt);
         }
 
         //IIS6的启动停止方法
-        private bool StopSiteFallback(string siteName, bool Run, ref string Rt)
+        private bool RunStop_V6(string siteName, bool Run, ref string Rt)
         {
             return false;
         }
@@ -48,7 +48,7 @@ namespace IIS7
         /// <param name="Run">true:启动，false:禁用</param>
         /// <param name="Rt">执行结果</param>
         /// <returns>执行结果:true/false</returns>
-        private bool StopSite(string siteName, bool Run, ref string Rt)
+        private bool RunStop_V7(string siteName, bool Run, ref string Rt)
         {
             bool result = false;
 
@@ -229,7 +229,7 @@ namespace IIS7
         #endregion
 
         #region 创建虚拟应用程序
-        private bool ConfigureVirtualDirectory(string appName, string apppath, DirectoryEntry siteEntry)
+        private bool CreateVirtualApplication(string appName, string apppath, DirectoryEntry siteEntry)
         {
             try
             {

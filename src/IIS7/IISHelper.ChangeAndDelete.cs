@@ -97,19 +97,19 @@ namespace IIS7
                     {
                         try
                         {
-                            var sp = Path.Combine(AppGlobals.AppPath, GetResource(27206));
+                            var basePath = Path.Combine(AppGlobals.AppPath, GetResource(27206));
                             if (!s.PhyPath.Contains(StringTable.StringLookup.GetText2(3592)))
                             {
-                                if (!Directory.Exists(sp))
+                                if (!Directory.Exists(basePath))
                                 {
-                                    Directory.CreateDirectory(sp);
+                                    Directory.CreateDirectory(basePath);
                                 }
                                 // This changes the process-wide current directory, which affects
                                 // every later relative path in the application.
-                                Directory.SetCurrentDirectory(sp);
+                                Directory.SetCurrentDirectory(basePath);
                             }
                             Directory.CreateDirectory(s.PhyPath);
-                            s.PhyPath = Path.Combine(sp, s.PhyPath);
+                            s.PhyPath = Path.Combine(basePath, s.PhyPath);
                         }
                         catch { }
                     }
@@ -137,12 +137,12 @@ namespace IIS7
 
                 var config = IisManager.GetApplicationHostConfiguration();
                 var section = config.GetSection(GetResource(27068), s.Name);
-                var enabledName = section.GetAttribute(GetResource(27112));
+                var enabledAttribute = section.GetAttribute(GetResource(27112));
                 // Compared case-insensitively as text because the attribute value is an object
                 // while AspParentPath may be another type.
-                if (enabledName.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
+                if (enabledAttribute.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
                 {
-                    enabledName.Value = s.IsEnAsp();
+                    enabledAttribute.Value = s.IsEnAsp();
                 }
 
                 try
@@ -199,10 +199,10 @@ namespace IIS7
         {
             // Versions below 7 remove only the site; later versions also remove its application
             // pool.
-            var isFruit32 = GetIISVersion() < 7;
+            var isIis6OrLower = GetIISVersion() < 7;
             bool result;
 
-            if (isFruit32)
+            if (isIis6OrLower)
             {
                 result = TryRemoveSite(sitename, ref Rt);
             }

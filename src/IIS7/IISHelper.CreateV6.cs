@@ -56,9 +56,9 @@ namespace IIS7
                     if (bindings != null && bindings.Contains(domain))
                         site = entry;
                     // Every site entry counts toward the next free id, whether or not it matched.
-                    int cat = int.Parse(entry.Name);
-                    if (cat >= siteid)
-                        siteid = cat + 1;
+                    int entryId = int.Parse(entry.Name);
+                    if (entryId >= siteid)
+                        siteid = entryId + 1;
                 }
             }
             finally

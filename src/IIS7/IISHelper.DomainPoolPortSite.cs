@@ -132,16 +132,16 @@ namespace IIS7
         {
             bool blIsSuccess = false;
 
-            using (Microsoft.Web.Administration.ServerManager index = new Microsoft.Web.Administration.ServerManager())
+            using (Microsoft.Web.Administration.ServerManager iis = new Microsoft.Web.Administration.ServerManager())
             {
-                Microsoft.Web.Administration.ApplicationPool appPool = index.ApplicationPools[poolName];
+                Microsoft.Web.Administration.ApplicationPool appPool = iis.ApplicationPools[poolName];
                 if (appPool != null)
                 {
                     // A missing pool is not an error: the commit still runs and the method returns
                     // true.
-                    index.ApplicationPools.Remove(appPool);
+                    iis.ApplicationPools.Remove(appPool);
                 }
-                index.CommitChanges();
+                iis.CommitChanges();
                 // Reached only when the commit succeeds; exceptions propagate to the caller rather
                 // than returning false.
                 blIsSuccess = true;
@@ -157,9 +157,9 @@ namespace IIS7
         {
             bool IsExisted = false;
 
-            using (Microsoft.Web.Administration.ServerManager index = new Microsoft.Web.Administration.ServerManager())
+            using (Microsoft.Web.Administration.ServerManager iis = new Microsoft.Web.Administration.ServerManager())
             {
-                Microsoft.Web.Administration.ApplicationPool appPool = index.ApplicationPools[poolName];
+                Microsoft.Web.Administration.ApplicationPool appPool = iis.ApplicationPools[poolName];
                 if (appPool != null)
                 {
                     IsExisted = true;
@@ -182,10 +182,10 @@ namespace IIS7
             System.Net.NetworkInformation.IPGlobalProperties iproperties = System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties();
             // Only TCP listeners are checked, for IPv4 and IPv6 alike; outgoing connections and
             // UDP ports do not count as in use.
-            System.Net.IPEndPoint[] ip = iproperties.GetActiveTcpListeners();
-            for (int i = 0; i < ip.Length; i++)
+            System.Net.IPEndPoint[] listeners = iproperties.GetActiveTcpListeners();
+            for (int i = 0; i < listeners.Length; i++)
             {
-                if (ip[i].Port == port)
+                if (listeners[i].Port == port)
                 {
                     isuse = true;
                     break;

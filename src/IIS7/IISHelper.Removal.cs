@@ -23,7 +23,7 @@ namespace IIS7
             double beginTime;
             double commitTime;
             double endTime;
-            string localWebSite = null;
+            string sitePath = null;
             bool result = false;
 
             watch = new Stopwatch();
@@ -38,7 +38,7 @@ namespace IIS7
             {
                 Site currentWebSite = IisManager.Sites[strIISName];
                 ApplicationPool objAppPool = IisManager.ApplicationPools[strIISName];
-                localWebSite = GetPath(strIISName);
+                sitePath = GetPath(strIISName);
 
                 // The pool is queued for removal before the site is checked, but it is only
                 // committed when a site of the same name exists; otherwise the method returns
@@ -64,9 +64,9 @@ namespace IIS7
                 {
                     // A folder that fails to delete is only logged. The site and pool are already
                     // committed, so the method still reports success.
-                    if (WebSetting.Instance.DelDirectory && Directory.Exists(localWebSite))
+                    if (WebSetting.Instance.DelDirectory && Directory.Exists(sitePath))
                     {
-                        Directory.Delete(localWebSite, true);
+                        Directory.Delete(sitePath, true);
                     }
                 }
                 catch (Exception e)
@@ -74,7 +74,7 @@ namespace IIS7
                     AppGlobals.AppendAppLog(string.Concat(new string[]
                     {
                         GetResource(29034), strIISName,
-                        GetResource(29048), localWebSite,
+                        GetResource(29048), sitePath,
                         GetResource(29064), e.Message
                     }), true);
                 }
@@ -102,7 +102,7 @@ namespace IIS7
                     }
 
                     IisManager.Sites.Remove(currentWebSite);
-                    string retryWebSite = GetPath(strIISName);
+                    string retrySitePath = GetPath(strIISName);
                     ApplicationPool objAppPool = IisManager.ApplicationPools[strIISName];
                     if (objAppPool != null)
                     {
@@ -112,9 +112,9 @@ namespace IIS7
 
                     try
                     {
-                        if (WebSetting.Instance.DelDirectory && Directory.Exists(retryWebSite))
+                        if (WebSetting.Instance.DelDirectory && Directory.Exists(retrySitePath))
                         {
-                            Directory.Delete(retryWebSite, true);
+                            Directory.Delete(retrySitePath, true);
                         }
                         // The error is cleared only when the folder step finishes without
                         // throwing; if it throws, the site removal still counts as a success but
@@ -140,19 +140,19 @@ namespace IIS7
             return result;
         }
 
-        private bool TryRemoveSite(string IIS7Name, ref string strError)
+        private bool TryRemoveSite(string siteName, ref string strError)
         {
             try
             {
-                using (ServerManager iiSM = new ServerManager())
+                using (ServerManager manager = new ServerManager())
                 {
-                    Site currentWebSite = iiSM.Sites[IIS7Name];
+                    Site currentWebSite = manager.Sites[siteName];
                     if (currentWebSite != null)
                     {
-                        iiSM.Sites.Remove(currentWebSite);
+                        manager.Sites.Remove(currentWebSite);
                     }
                     // Commits even when no site matched, so a missing name counts as success.
-                    iiSM.CommitChanges();
+                    manager.CommitChanges();
                     return true;
                 }
             }

@@ -109,22 +109,22 @@ namespace IIS7 {
 		/// </summary>
 		/// <param name="s">站点模型类</param>
 		public bool ChangeSite(clsSite s,string Olds,ref string Rt) {
-			int flag;
-			bool tmp0;
-			bool ret2;
+			int version;
+			bool isIis7OrLater;
+			bool result;
 			// A version above 6 takes the IIS 7 route and a negative value fails with a message; 0
 			// through 6 all take the metabase route.
-			flag = GetIISVersion();
-			tmp0 = flag > 6;
-			if (tmp0) {
-				ret2 = ChangeSite_V7(s,Olds,ref Rt);
-			} else if ((flag < 0)) {
-				ret2 = false;
+			version = GetIISVersion();
+			isIis7OrLater = version > 6;
+			if (isIis7OrLater) {
+				result = ChangeSite_V7(s,Olds,ref Rt);
+			} else if ((version < 0)) {
+				result = false;
 				Rt = StringTable.StringLookup.GetText2(27162);
 			} else {
-				ret2 = ChangeSite_V6(s,Olds,ref Rt);
+				result = ChangeSite_V6(s,Olds,ref Rt);
 			}
-			return ret2;
+			return result;
 		}
 		/// <summary>
 		/// ChangeSite

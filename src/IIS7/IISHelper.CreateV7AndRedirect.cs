@@ -17,9 +17,9 @@ namespace IIS7
             {
                 string redirectURL = "";
                 //是否为相对目录
-                bool dExit = !Directory.Exists(s.PhyPath) || !s.PhyPath.Contains(@":\");
+                bool isMissingOrRelative = !Directory.Exists(s.PhyPath) || !s.PhyPath.Contains(@":\");
                 //映射目录
-                if (dExit)
+                if (isMissingOrRelative)
                 {
                     string str_QMML = Path.Combine(EntLink.sQMML, @"Web");
                     if (!s.PhyPath.Contains(@":\"))
@@ -43,9 +43,9 @@ namespace IIS7
                     // "C:\a" stays "C:\a", while "b" becomes str_QMML + "\b".
                     s.PhyPath = Path.Combine(str_QMML, s.PhyPath);//组成完成目录
                 }
-                SiteCollection wddc = IisManager.Sites;/*IIS网站列表*/
+                SiteCollection sites = IisManager.Sites;/*IIS网站列表*/
                 //已存在网站
-                if (wddc[s.Name] != null)
+                if (sites[s.Name] != null)
                 {
                     Rt = StringTable.StringLookup.GetText2(14962) + s.Name + StringTable.StringLookup.GetText2(27252);
                     return false;
@@ -55,39 +55,39 @@ namespace IIS7
                 {
                     //添加域名列表
                     List<string> mSiteHostList = s.DomainList();
-                    bool siteNotExist = (mSiteHostList.Count == 0);
+                    bool noHosts = (mSiteHostList.Count == 0);
                     // Sites.Add needs a binding, so a site without domains gets this placeholder
                     // host.
-                    if (siteNotExist)
+                    if (noHosts)
                     {
                         mSiteHostList.Add(@"default.site.example");
                     }
 
                     // The first host is bound by Add itself, so the loop starts at index 1 to
                     // avoid a duplicate binding.
-                    var pSite = (wddc.Add(s.Name, @"http", mSiteHostList[0], s.PhyPath));
-                    int p3 = 1;
-                    while (p3 < mSiteHostList.Count)
+                    var pSite = (sites.Add(s.Name, @"http", mSiteHostList[0], s.PhyPath));
+                    int i = 1;
+                    while (i < mSiteHostList.Count)
                     {
-                        string bindingInfomation = mSiteHostList[p3];/*hostname*/
+                        string bindingInfomation = mSiteHostList[i];/*hostname*/
                         //添加新的绑定
-                        var w = (pSite.Bindings.CreateElement());
-                        w.Protocol = (@"http");
-                        w.BindingInformation = (bindingInfomation);//创建IP或配置端口
-                        pSite.Bindings.Add(w);
-                        p3++;
+                        var binding = (pSite.Bindings.CreateElement());
+                        binding.Protocol = (@"http");
+                        binding.BindingInformation = (bindingInfomation);//创建IP或配置端口
+                        pSite.Bindings.Add(binding);
+                        i++;
                     }
 
                     // 应用程序池
-                    ApplicationPoolCollection appp = IisManager.ApplicationPools;//获取应用程序池
-                    ApplicationPool wp = (appp[pSite.Name]);
+                    ApplicationPoolCollection pools = IisManager.ApplicationPools;//获取应用程序池
+                    ApplicationPool pool = (pools[pSite.Name]);
                     // An existing pool with the site's name is reused and only its 32-bit flag is
                     // updated.
-                    if (wp == null)
+                    if (pool == null)
                     {
-                        wp = (appp.Add(pSite.Name));
+                        pool = (pools.Add(pSite.Name));
                     }
-                    wp.Enable32BitAppOnWin64 = s.IsEn32Bit();//启用32位应用
+                    pool.Enable32BitAppOnWin64 = s.IsEn32Bit();//启用32位应用
                     // This relies on the pool name equalling the site name, which holds because
                     // pSite was created with s.Name.
                     pSite.ApplicationDefaults.ApplicationPoolName = s.Name;
@@ -97,10 +97,10 @@ namespace IIS7
                     // new one.
                     ReSet();
                     Configuration siteConfig = IisManager.GetApplicationHostConfiguration();
-                    ConfigurationSection wsf_d_sec = siteConfig.GetSection(@"system.webServer/defaultDocument", s.Name);
+                    ConfigurationSection defaultDocSection = siteConfig.GetSection(@"system.webServer/defaultDocument", s.Name);
                     //处理启用状态
-                    ConfigurationAttribute wsf_d_att = wsf_d_sec.GetAttribute(@"enabled");
-                    wsf_d_att.Value = s.IsEnAsp();
+                    ConfigurationAttribute enabledAttribute = defaultDocSection.GetAttribute(@"enabled");
+                    enabledAttribute.Value = s.IsEnAsp();
                     redirectURL = Set301Redirect(s);
                     IisManager.CommitChanges();
 
@@ -134,7 +134,7 @@ namespace IIS7
         /// </summary>
         public string Get301Redirect(string StPhypath)
         {
-            string wt = (@"");
+            string redirectTarget = (@"");
             try
             {
                 string configPath = StPhypath + @"\web.config";
@@ -143,44 +143,44 @@ namespace IIS7
                 if (System.IO.File.Exists(configPath))
                 {
                     doc.LoadXml(File.ReadAllText(configPath));
-                    XmlNode NodeSys;
-                    NodeSys = doc.SelectSingleNode(@"/configuration/system.webServer/httpRedirect");
-                    bool EmAtt = (NodeSys == null);
-                    if (EmAtt)
+                    XmlNode redirectNode;
+                    redirectNode = doc.SelectSingleNode(@"/configuration/system.webServer/httpRedirect");
+                    bool noRedirectNode = (redirectNode == null);
+                    if (noRedirectNode)
                     {
-                        wt = (@"");
+                        redirectTarget = (@"");
                     }
                     else
                     {
-                        bool RwAtt2 = NodeSys.Attributes["enabled"] != null;
-                        string switchIcon = null;
-                        if (RwAtt2)
+                        bool hasEnabled = redirectNode.Attributes["enabled"] != null;
+                        string enabledValue = null;
+                        if (hasEnabled)
                         {
-                            XmlAttribute ceur = NodeSys.Attributes[@"enabled"];
+                            XmlAttribute enabledAttr = redirectNode.Attributes[@"enabled"];
                             // Lower-casing makes "False" and "FALSE" match as well.
-                            switchIcon = ((ceur != null) ? ceur.Value.ToLower() : null);
+                            enabledValue = ((enabledAttr != null) ? enabledAttr.Value.ToLower() : null);
                         }
-                        if (switchIcon == @"false")
+                        if (enabledValue == @"false")
                         {
-                            wt = (@"");
+                            redirectTarget = (@"");
                         }
                         else
                         {
-                            bool rAttrUrl = (NodeSys.Attributes[GetResource(27426)] == null);
-                            if (rAttrUrl) //是否为空
+                            bool noTarget = (redirectNode.Attributes[GetResource(27426)] == null);
+                            if (noTarget) //是否为空
                             {
-                                wt = (@"");
+                                redirectTarget = (@"");
                             }
                             else
                             {
-                                wt = (NodeSys.Attributes[GetResource(27426)].Value);
+                                redirectTarget = (redirectNode.Attributes[GetResource(27426)].Value);
                             }
                         }
                     }
                 }
             }
             catch { return @""; }
-            return wt;
+            return redirectTarget;
         }
     }
 }

@@ -29,9 +29,9 @@ namespace IIS7
                 string AppFile = st.Base_Dir + "\\web.config";
                 AppFile = AppFile.Replace(StringTable.StringLookup.GetText2(472), GetResource(454));
                 XmlDocument xd = new XmlDocument();
-                bool isResItem = (File.Exists(AppFile));//判断是否存在文件Web.Config这个文件  
+                bool fileExists = (File.Exists(AppFile));//判断是否存在文件Web.Config这个文件  
 
-                if (isResItem)
+                if (fileExists)
                 {
                     xd.LoadXml(File.ReadAllText(AppFile));
                     // A loaded file without a configuration element gets one appended; LoadXml
@@ -50,67 +50,67 @@ namespace IIS7
                     xd.LoadXml(strXml);
                 }
 
-                XmlNode xn;
-                XmlNode xn2, xn3;
-                XmlNode Xen;
+                XmlNode configNode;
+                XmlNode webServerNode, existingRedirect;
+                XmlNode newRedirect;
 
-                xn = xd.SelectSingleNode("configuration");
-                if (xn.SelectNodes("system.webServer").Count < 1)
+                configNode = xd.SelectSingleNode("configuration");
+                if (configNode.SelectNodes("system.webServer").Count < 1)
                 {
-                    xn.AppendChild(xd.CreateNode(XmlNodeType.Element, "system.webServer", ""));
+                    configNode.AppendChild(xd.CreateNode(XmlNodeType.Element, "system.webServer", ""));
                 }
-                xn2 = xn.SelectSingleNode("system.webServer");
+                webServerNode = configNode.SelectSingleNode("system.webServer");
 
-                xn3 = xn2.SelectSingleNode("httpRedirect");
+                existingRedirect = webServerNode.SelectSingleNode("httpRedirect");
                 // "无" is what Redirect301 gives for a site without a redirect.
-                bool isLost = xn3 == null && st.Redirect301 != "无";
+                bool addRedirect = existingRedirect == null && st.Redirect301 != "无";
                 // A disabled site without an existing httpRedirect element gets none added; the
                 // disable branch below then leaves the file's element tree unchanged.
-                if (isLost)
+                if (addRedirect)
                 {
-                    Xen = xd.CreateNode(XmlNodeType.Element, "httpRedirect", "");
-                    Xen.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
-                    Xen.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
-                    Xen.Attributes.Append(xd.CreateAttribute("enabled"));
-                    xn2.AppendChild(Xen);
+                    newRedirect = xd.CreateNode(XmlNodeType.Element, "httpRedirect", "");
+                    newRedirect.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
+                    newRedirect.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
+                    newRedirect.Attributes.Append(xd.CreateAttribute("enabled"));
+                    webServerNode.AppendChild(newRedirect);
                 }
 
-                XmlNode xntmp = xn2.SelectSingleNode("httpRedirect");
+                XmlNode redirectNode = webServerNode.SelectSingleNode("httpRedirect");
 
                 if (st.Redirect301 == "无")
                 {
-                    // This count check guards xntmp, which is null when no httpRedirect element
-                    // exists and the site is being disabled.
-                    if (xn2.SelectNodes("httpRedirect").Count > 0)
+                    // This count check guards redirectNode, which is null when no httpRedirect
+                    // element exists and the site is being disabled.
+                    if (webServerNode.SelectNodes("httpRedirect").Count > 0)
                     {
                         // Attributes are added only if absent, so a hand-edited httpRedirect keeps
                         // its other attributes and only these values change.
-                        if (xntmp.Attributes["enabled"] == null)
+                        if (redirectNode.Attributes["enabled"] == null)
                         {
-                            xntmp.Attributes.Append(xd.CreateAttribute("enabled"));
+                            redirectNode.Attributes.Append(xd.CreateAttribute("enabled"));
                         }
-                        xntmp.Attributes["enabled"].Value = "false";
+                        redirectNode.Attributes["enabled"].Value = "false";
                     }
                 }
                 else
                 {
-                    if (xntmp.Attributes[GetResource(27426)] == null)
+                    if (redirectNode.Attributes[GetResource(27426)] == null)
                     {
-                        xntmp.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
+                        redirectNode.Attributes.Append(xd.CreateAttribute(GetResource(27426)));
                     }
-                    xntmp.Attributes[GetResource(27426)].Value = st.Redirect301;
+                    redirectNode.Attributes[GetResource(27426)].Value = st.Redirect301;
 
-                    if (xntmp.Attributes[GetResource(27852)] == null)
+                    if (redirectNode.Attributes[GetResource(27852)] == null)
                     {
-                        xntmp.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
+                        redirectNode.Attributes.Append(xd.CreateAttribute(GetResource(27852)));
                     }
-                    xntmp.Attributes[GetResource(27852)].Value = GetResource(27892);
+                    redirectNode.Attributes[GetResource(27852)].Value = GetResource(27892);
 
-                    if (xntmp.Attributes["enabled"] == null)
+                    if (redirectNode.Attributes["enabled"] == null)
                     {
-                        xntmp.Attributes.Append(xd.CreateAttribute("enabled"));
+                        redirectNode.Attributes.Append(xd.CreateAttribute("enabled"));
                     }
-                    xntmp.Attributes["enabled"].Value = GetResource(27914);
+                    redirectNode.Attributes["enabled"].Value = GetResource(27914);
                 }
 
                 // The site's base directory may not exist yet, and Save would throw without it.

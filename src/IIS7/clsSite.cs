@@ -245,32 +245,32 @@ namespace IIS7
 
             // Missing trailing fields leave their defaults. Extra fields beyond the sixth are
             // ignored.
-            string[] txtChar = str.Split(Split_Col);
-            if (txtChar.Length > 0)
+            string[] fields = str.Split(Split_Col);
+            if (fields.Length > 0)
             {
-                Name = txtChar[0].Trim();
+                Name = fields[0].Trim();
             }
-            if (txtChar.Length > 1)
+            if (fields.Length > 1)
             {
-                PhyPath = txtChar[1].Trim(); 
+                PhyPath = fields[1].Trim(); 
             }
-            if (txtChar.Length > 2)
+            if (fields.Length > 2)
             {
                 // This writes the backing field directly, so DomainReset is skipped and
                 // ConvertBindDomain's form is stored as it is.
-                _Domain = ConvertBindDomain(txtChar[2].Trim());
+                _Domain = ConvertBindDomain(fields[2].Trim());
             }
-            if (txtChar.Length > 3)
+            if (fields.Length > 3)
             {
-                En32Bit = txtChar[3].Trim();
+                En32Bit = fields[3].Trim();
             }
-            if (txtChar.Length > 4)
+            if (fields.Length > 4)
             {
-                EnAsp = txtChar[4].Trim();
+                EnAsp = fields[4].Trim();
             }
-            if (txtChar.Length > 5)
+            if (fields.Length > 5)
             {
-                Redirect301 = txtChar[5].Trim();
+                Redirect301 = fields[5].Trim();
             }
         }
         //增加域名
@@ -293,32 +293,32 @@ namespace IIS7
             {
                 if (ds == "") continue;
                 string[] bs = new string[3];
-                bs[3 - 1] = "";
-                bs[2 - 1] = "";
-                bs[1 - 1] = "";
+                bs[2] = "";
+                bs[1] = "";
+                bs[0] = "";
                 if (ds.Contains(":"))
                 {
 
                     string[] ar = ds.Split(':');
-                    if (ar.Length > 0) bs[1 - 1] = ar[0];
-                    if (ar.Length > 1) bs[2 - 1] = ar[1];
-                    if (ar.Length > 2) bs[3 - 1] = ar[2];
+                    if (ar.Length > 0) bs[0] = ar[0];
+                    if (ar.Length > 1) bs[1] = ar[1];
+                    if (ar.Length > 2) bs[2] = ar[2];
      
                     //强制80端口
                     if( WebSetting.Instance.ForceToStar80 )
                     {
-                        if (bs[1 - 1].Trim() == "") bs[1 - 1] = "*";
-                        bs[2 - 1] = "80";
+                        if (bs[0].Trim() == "") bs[0] = "*";
+                        bs[1] = "80";
                     }
                     
                 }
                 else
                 {
-                    bs[1 - 1] = "*";
-                    bs[2 - 1] = "80";
-                    bs[3 - 1] = ds;
+                    bs[0] = "*";
+                    bs[1] = "80";
+                    bs[2] = ds;
                 }
-                rns.Add(bs[1 - 1]+":" + bs[2 - 1]+":" + bs[3 - 1]);
+                rns.Add(bs[0]+":" + bs[1]+":" + bs[2]);
             }
             return rns;
         }
@@ -329,15 +329,15 @@ namespace IIS7
             List<string>  dms = DomainList();
             foreach (string dm in dms)
             {
-                string[] dms2 = dm.Split(':');
+                string[] parts = dm.Split(':');
                 // A binding with an empty host is shown as "ip:port", without a trailing colon.
-                if( dms2.Length > 2  )
+                if( parts.Length > 2  )
                 { 
-                    if (dms2[2].Trim() != "")
-                        rns.Add(dms2[0] + ":" + dms2[1] + ":" + dms2[2]);
-                    else rns.Add(dms2[0] + ":" + dms2[1]);
+                    if (parts[2].Trim() != "")
+                        rns.Add(parts[0] + ":" + parts[1] + ":" + parts[2]);
+                    else rns.Add(parts[0] + ":" + parts[1]);
                 }
-                else   rns.Add(dms2[0]+":"+dms2[1]);
+                else   rns.Add(parts[0]+":"+parts[1]);
             }
             return rns;
         }
@@ -368,7 +368,7 @@ namespace IIS7
             // A ';' separates entries as a space does, so a list in the stored form reads back
             // the same.
             strs = str.Split((" " + Split_domain).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            string strs2 = "";
+            string entry = "";
             string[] bs = new string[3];
             List<string> rns = new List<string>();
             bool bl;
@@ -380,10 +380,10 @@ namespace IIS7
                 string ds = strs[i];
                 if (ds.Contains(":"))
                 {
-                    string[] strs3 = ds.Split(':');
-                    if (strs3.Length > 0) bs[0] = strs3[0];
-                    if (strs3.Length > 1) bs[1] = strs3[1];
-                    if (strs3.Length > 2) bs[2] = strs3[2];
+                    string[] parts = ds.Split(':');
+                    if (parts.Length > 0) bs[0] = parts[0];
+                    if (parts.Length > 1) bs[1] = parts[1];
+                    if (parts.Length > 2) bs[2] = parts[2];
                 }
                 else
                 {
@@ -402,14 +402,14 @@ namespace IIS7
                     bs[1] = "80";
                 }
                 if (bs[2].Trim() != "")
-                    strs2 = bs[0] + ":" + bs[1] + ":" + bs[2];
+                    entry = bs[0] + ":" + bs[1] + ":" + bs[2];
                 else
-                    strs2 = bs[0] + ":" + bs[1];
+                    entry = bs[0] + ":" + bs[1];
 
                 // Duplicate bindings are dropped, so the result keeps the first occurrence in
                 // input order.
-                if (rns.Contains(strs2)) continue;
-                rns.Add(strs2);
+                if (rns.Contains(entry)) continue;
+                rns.Add(entry);
             }
             string rns2 = string.Join(Split_domain.ToString(), rns.ToArray());
             return  rns2;
@@ -652,18 +652,18 @@ namespace IIS7
         {
 
             string rns = "";
-            string my = "";
+            string row = "";
             foreach (DataRow dr in Tb.Rows)
             {
-                my = "";
+                row = "";
                 for (int i = 0; i < Tb.Columns.Count; i++)
                 {
-                    if (my != "") my += Split_Col;
-                    my += dr[i].ToString();
+                    if (row != "") row += Split_Col;
+                    row += dr[i].ToString();
                 }
                 // The row separator goes only between rows, never after the last one.
-                if (rns != "") { rns += Split_Row + my; }
-                else { rns = my; }
+                if (rns != "") { rns += Split_Row + row; }
+                else { rns = row; }
 
             }
             return rns;

@@ -23,7 +23,7 @@ namespace IIS7
             double beginTime;
             double commitTime;
             double endTime;
-            string localWebSite = null;
+            string sitePath = null;
             bool result = false;
 
             watch = new Stopwatch();
@@ -38,7 +38,7 @@ namespace IIS7
             {
                 Site currentWebSite = IisManager.Sites[strIISName];
                 ApplicationPool objAppPool = IisManager.ApplicationPools[strIISName];
-                localWebSite = GetPath(strIISName);
+                sitePath = GetPath(strIISName);
 
                 // The pool is queued for removal before the site is checked, but it is only
                 // committed when a site of the same name exists; otherwise the method returns
@@ -64,18 +64,18 @@ namespace IIS7
                 {
                     // A folder that fails to delete is only logged. The site and pool are already
                     // committed, so the method still reports success.
-                    if (GetDeleteDirectorySetting(GetWebSettingInstance()) && Directory.Exists(localWebSite))
+                    if (WebSetting.Instance.DelDirectory && Directory.Exists(sitePath))
                     {
-                        Directory.Delete(localWebSite, true);
+                        Directory.Delete(sitePath, true);
                     }
                 }
                 catch (Exception e)
                 {
                     AppGlobals.AppendAppLog(string.Concat(new string[]
                     {
-                        (string)GetResource(29034), strIISName,
-                        (string)GetResource(29048), localWebSite,
-                        (string)GetResource(29064), e.Message
+                        GetResource(29034), strIISName,
+                        GetResource(29048), sitePath,
+                        GetResource(29064), e.Message
                     }), true);
                 }
 
@@ -84,7 +84,7 @@ namespace IIS7
             }
             catch (Exception ex)
             {
-                strError = strIISName + (string)GetResource(3592) + ex.Message;
+                strError = strIISName + GetResource(3592) + ex.Message;
 
                 try
                 {
@@ -102,7 +102,7 @@ namespace IIS7
                     }
 
                     IisManager.Sites.Remove(currentWebSite);
-                    string retryWebSite = GetPath(strIISName);
+                    string retrySitePath = GetPath(strIISName);
                     ApplicationPool objAppPool = IisManager.ApplicationPools[strIISName];
                     if (objAppPool != null)
                     {
@@ -112,9 +112,9 @@ namespace IIS7
 
                     try
                     {
-                        if (GetDeleteDirectorySetting(GetWebSettingInstance()) && Directory.Exists(retryWebSite))
+                        if (WebSetting.Instance.DelDirectory && Directory.Exists(retrySitePath))
                         {
-                            Directory.Delete(retryWebSite, true);
+                            Directory.Delete(retrySitePath, true);
                         }
                         // The error is cleared only when the folder step finishes without
                         // throwing; if it throws, the site removal still counts as a success but
@@ -127,12 +127,12 @@ namespace IIS7
 
                     // Timings are logged only on the retry path, joined by a resource separator
                     // string.
-                    TimingLog.Add(beginTime + (string)GetResource(13678) + commitTime + (string)GetResource(13678) + endTime);
+                    TimingLog.Add(beginTime + GetResource(13678) + commitTime + GetResource(13678) + endTime);
                     result = true;
                 }
                 catch (Exception retryEx)
                 {
-                    strError = strIISName + (string)GetResource(3592) + retryEx.Message;
+                    strError = strIISName + GetResource(3592) + retryEx.Message;
                     result = false;
                 }
             }
@@ -140,19 +140,19 @@ namespace IIS7
             return result;
         }
 
-        private bool TryRemoveSite(string IIS7Name, ref string strError)
+        private bool TryRemoveSite(string siteName, ref string strError)
         {
             try
             {
-                using (ServerManager iiSM = new ServerManager())
+                using (ServerManager manager = new ServerManager())
                 {
-                    Site currentWebSite = iiSM.Sites[IIS7Name];
+                    Site currentWebSite = manager.Sites[siteName];
                     if (currentWebSite != null)
                     {
-                        iiSM.Sites.Remove(currentWebSite);
+                        manager.Sites.Remove(currentWebSite);
                     }
                     // Commits even when no site matched, so a missing name counts as success.
-                    iiSM.CommitChanges();
+                    manager.CommitChanges();
                     return true;
                 }
             }
@@ -165,31 +165,31 @@ namespace IIS7
 
         public DirectoryEntry GetWebSiteV6(string webSiteName, string IP, string Port, string domain)
         {
-            DirectoryEntry root = new DirectoryEntry((string)GetResource(29076));
+            DirectoryEntry root = new DirectoryEntry(GetResource(29076));
             // The name is matched as plain text against the whole comment.
             Regex regex = new Regex("^" + Regex.Escape(webSiteName) + "$");
-            string IpPort = string.Format((string)GetResource(29122), IP, Port, domain);
+            string IpPort = string.Format(GetResource(29122), IP, Port, domain);
             string comment = "";
 
             foreach (DirectoryEntry current in root.Children)
             {
-                if (current.SchemaClassName != (string)GetResource(27980))
+                if (current.SchemaClassName != GetResource(27980))
                 {
                     continue;
                 }
 
                 // Name matching is tried first; the binding in IP, port and domain form is checked
                 // only if the name does not match.
-                if (current.Properties[(string)GetResource(28008)].Value != null)
+                if (current.Properties[GetResource(28008)].Value != null)
                 {
-                    comment = current.Properties[(string)GetResource(28008)].Value.ToString();
+                    comment = current.Properties[GetResource(28008)].Value.ToString();
                     if (regex.Match(comment).Success)
                     {
                         return current;
                     }
                 }
 
-                PropertyValueCollection bindings = current.Properties[(string)GetResource(28038)];
+                PropertyValueCollection bindings = current.Properties[GetResource(28038)];
                 if (bindings != null && bindings.Contains(IpPort))
                 {
                     return current;
@@ -208,13 +208,13 @@ namespace IIS7
                 object AppPoolObj = defaultWebSite.Properties[StringTable.StringLookup.GetText2(28460)].Value;
                 // If the site has no pool of its own, or the pool matches the resource value
                 // compared here, the pool named after the site's comment is deleted instead.
-                if (AppPoolObj != null && (string)GetResource(29148) != AppPoolObj.ToString())
+                if (AppPoolObj != null && GetResource(29148) != AppPoolObj.ToString())
                 {
                     DeleteAppPoolV6(AppPoolObj.ToString());
                 }
                 else
                 {
-                    DeleteAppPoolV6(defaultWebSite.Properties[(string)GetResource(28008)].Value.ToString());
+                    DeleteAppPoolV6(defaultWebSite.Properties[GetResource(28008)].Value.ToString());
                 }
 
                 DirectoryEntry w3SVC = new DirectoryEntry(StringTable.StringLookup.GetText2(29076));
@@ -225,7 +225,7 @@ namespace IIS7
 
         public void DeleteAppPoolV6(string AppPoolId)
         {
-            DirectoryEntry directoryEntry = new DirectoryEntry((string)GetResource(29180));
+            DirectoryEntry directoryEntry = new DirectoryEntry(GetResource(29180));
             foreach (DirectoryEntry current in directoryEntry.Children)
             {
                 if (current.Name == AppPoolId)

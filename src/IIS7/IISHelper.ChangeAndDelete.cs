@@ -23,14 +23,14 @@ namespace IIS7
                 var site = IisManager.Sites[OldName];
                 if (site == null)
                 {
-                    Rt = (string)GetResource(28960);
+                    Rt = GetResource(28960);
                     success = false;
                     return success;
                 }
 
-                if (OldName != (string)GetSiteInfoName(s))
+                if (OldName != s.Name)
                 {
-                    site.Name = (string)GetSiteInfoName(s);
+                    site.Name = s.Name;
                 }
 
                 var DomainList = s.DomainList();
@@ -41,7 +41,7 @@ namespace IIS7
                 // entry keeps it reachable.
                 if (DomainList.Count < 1)  //如果没有域名，就把默认域名加入到列表中去
                 {
-                    DomainList.Add((string)GetResource(27224));
+                    DomainList.Add(GetResource(27224));
                 }
 
                 // 检查更新网站域名绑定
@@ -54,15 +54,15 @@ namespace IIS7
                     var parts = domain.Split(':');
                     if (parts.Length == 2)
                     {
-                        domain += (string)GetResource(3592);
+                        domain += GetResource(3592);
                     }
                     if (parts.Length == 1)
                     {
-                        domain += (string)GetResource(28978);
+                        domain += GetResource(28978);
                     }
 
                     var newBinding = site.Bindings.CreateElement();
-                    newBinding.Protocol = (string)GetResource(27150);
+                    newBinding.Protocol = GetResource(27150);
                     newBinding.BindingInformation = domain;
                     site.Bindings.Add(newBinding);
                 }
@@ -71,17 +71,15 @@ namespace IIS7
                 var applicationPool = IisManager.ApplicationPools[OldName];
                 if (applicationPool == null)
                 {
-                    applicationPool = IisManager.ApplicationPools.Add((string)GetSiteInfoName(s));
+                    applicationPool = IisManager.ApplicationPools.Add(s.Name);
                 }
                 if (applicationPool != null)
                 {
-                    applicationPool.Name = (string)GetSiteInfoName(s);
+                    applicationPool.Name = s.Name;
                 }
-                // The comparison uses s.Name while the assignment uses GetSiteInfoName(s), so when
-                // those differ the pool name is rewritten on every call.
                 if (site.ApplicationDefaults.ApplicationPoolName != s.Name)
                 {
-                    site.ApplicationDefaults.ApplicationPoolName = (string)GetSiteInfoName(s);
+                    site.ApplicationDefaults.ApplicationPoolName = s.Name;
                 }
                 if (applicationPool != null)
                 {
@@ -89,40 +87,40 @@ namespace IIS7
                 }
 
                 // 储存目录的修改
-                if (site.Applications[0].VirtualDirectories[0].PhysicalPath != (string)GetSitePhysicalPath(s))
+                if (site.Applications[0].VirtualDirectories[0].PhysicalPath != s.PhyPath)
                 {
                     // A missing target folder is created; when the path does not contain the
                     // resource-3592 text it is created relative to a folder under the application
                     // path, and the stored path is then rebuilt from that folder. Failures here
                     // are swallowed, so the path is applied even if creation failed.
-                    if (!Directory.Exists((string)GetSitePhysicalPath(s)))
+                    if (!Directory.Exists(s.PhyPath))
                     {
                         try
                         {
-                            var sp = Path.Combine(AppGlobals.AppPath, (string)GetResource(27206));
-                            if (!((string)GetSitePhysicalPath(s)).Contains(StringTable.StringLookup.GetText2(3592)))
+                            var basePath = Path.Combine(AppGlobals.AppPath, GetResource(27206));
+                            if (!s.PhyPath.Contains(StringTable.StringLookup.GetText2(3592)))
                             {
-                                if (!Directory.Exists(sp))
+                                if (!Directory.Exists(basePath))
                                 {
-                                    Directory.CreateDirectory(sp);
+                                    Directory.CreateDirectory(basePath);
                                 }
                                 // This changes the process-wide current directory, which affects
                                 // every later relative path in the application.
-                                Directory.SetCurrentDirectory(sp);
+                                Directory.SetCurrentDirectory(basePath);
                             }
-                            Directory.CreateDirectory((string)GetSitePhysicalPath(s));
-                            SetSitePhysicalPath(s, Path.Combine(sp, (string)GetSitePhysicalPath(s)));
+                            Directory.CreateDirectory(s.PhyPath);
+                            s.PhyPath = Path.Combine(basePath, s.PhyPath);
                         }
                         catch { }
                     }
-                    site.Applications[0].VirtualDirectories[0].PhysicalPath = (string)GetSitePhysicalPath(s);
+                    site.Applications[0].VirtualDirectories[0].PhysicalPath = s.PhyPath;
                 }
 
                 try
                 {
                     // A rename is committed first so that the configuration section below can be
                     // addressed by the new site name.
-                    if (OldName != (string)GetSiteInfoName(s))
+                    if (OldName != s.Name)
                     {
                         IisManager.CommitChanges();
                         // A committed manager is read-only, so the section below is written
@@ -132,19 +130,19 @@ namespace IIS7
                 }
                 catch (Exception ex0)
                 {
-                    Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex0.Message;
+                    Rt = GetResource(19852) + OldName + GetResource(28990) + ex0.Message;
                     success = false;
                     return success;
                 }
 
                 var config = IisManager.GetApplicationHostConfiguration();
-                var section = config.GetSection((string)GetResource(27068), (string)GetSiteInfoName(s));
-                var enabledName = section.GetAttribute((string)GetResource(27112));
+                var section = config.GetSection(GetResource(27068), s.Name);
+                var enabledAttribute = section.GetAttribute(GetResource(27112));
                 // Compared case-insensitively as text because the attribute value is an object
                 // while AspParentPath may be another type.
-                if (enabledName.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
+                if (enabledAttribute.Value.ToString().ToLower() != s.AspParentPath.ToString().ToLower())
                 {
-                    enabledName.Value = IsAspEnabled(s);
+                    enabledAttribute.Value = s.IsEnAsp();
                 }
 
                 try
@@ -157,21 +155,21 @@ namespace IIS7
                     Rt = Set301Redirect(s);
                     if (Rt != "")
                     {
-                        MessageDialog.ShowOk((string)GetResource(29000), StringTable.StringLookup.GetText2(29012) + Rt, null);
+                        MessageDialog.ShowOk(GetResource(29000), StringTable.StringLookup.GetText2(29012) + Rt, null);
                         success = false;
                         return success;
                     }
                 }
                 catch (Exception ex1)
                 {
-                    Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex1.Message;
+                    Rt = GetResource(19852) + OldName + GetResource(28990) + ex1.Message;
                     success = false;
                     return success;
                 }
             }
             catch (Exception ex)
             {
-                Rt = (string)GetResource(19852) + OldName + (string)GetResource(28990) + ex.Message;
+                Rt = GetResource(19852) + OldName + GetResource(28990) + ex.Message;
                 success = false;
             }
 
@@ -201,10 +199,10 @@ namespace IIS7
         {
             // Versions below 7 remove only the site; later versions also remove its application
             // pool.
-            var isFruit32 = GetIISVersion() < 7;
+            var isIis6OrLower = GetIISVersion() < 7;
             bool result;
 
-            if (isFruit32)
+            if (isIis6OrLower)
             {
                 result = TryRemoveSite(sitename, ref Rt);
             }

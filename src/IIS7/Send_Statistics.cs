@@ -53,11 +53,11 @@ namespace IIS7
             try { 
             var mm = ContentFetcher.Fetch();
             
-            string local_ip = Computera.IpAddress;
-            string machine_code = Computera.ComputerId;
+            string local_ip = MachineInfo.IpAddress;
+            string machine_code = MachineInfo.ComputerId;
             step = 1;
             nr.Identification = machine_code;
-            nr.InternetIp = mm.Key;
+            nr.InternetIp = mm.InternetIp;
             nr.InternalIp = local_ip;
             nr.AgentCode = AppLimits.AccountStore.GetAgentCode();
             // Appends the fetched content after an "@" to the description built by the caller.

@@ -11,7 +11,7 @@ namespace Retrieval
     public class FetchResult
     {
         // 公网IP
-        public string Key = "";
+        public string InternetIp = "";
         public string Content = "";
     }
 
@@ -29,7 +29,7 @@ namespace Retrieval
             if (!NetHelper.IsCorrectIP(lines[0].Trim()))
                 throw new WebException(res);
             var result = new FetchResult();
-            result.Key = lines[0].Trim();
+            result.InternetIp = lines[0].Trim();
             if (lines.Length > 1)
                 result.Content = lines[1].Trim();
             return result;
@@ -39,7 +39,7 @@ namespace Retrieval
     /// <summary>
     /// 本机信息
     /// </summary>
-    public static class Computera
+    public static class MachineInfo
     {
         public static string IpAddress
         {

@@ -8,7 +8,7 @@ namespace IIS7
 {
     public class Send_Statistics
     {
-        public static void SendData(string scription, StatisticsType tp, int Product_ID = -1, int aTotal = 0, bool useThread = true, bool UseThread = true)
+        public static void SendData(string description, StatisticsType type, int Product_ID = -1, int aTotal = 0, bool useThread = true, bool UseThread = true)
         {
             var data = new StatisticsModel();
             data.UserId = AppLimits.AccountStore.AdminName;
@@ -16,34 +16,34 @@ namespace IIS7
             data.UserLevel = AppLimits.AccountStore.UserLevel;
             data.StartAppDate = AppGlobals.StartTime;
             data.ApplictionId = Product_ID;
-            data.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + scription;
-            data.Type = tp;
+            data.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + description;
+            data.Type = type;
             data.Atotal = aTotal;
             if (useThread)
             {
                 // The thread builds its own model from the captured arguments, so the send runs
                 // without blocking the caller.
-                var t2 = new Thread(() =>
+                var thread = new Thread(() =>
                 {
-                    var data2 = new StatisticsModel();
-                    data2.UserId = AppLimits.AccountStore.AdminName;
-                    data2.UserName = AppLimits.AccountStore.UserName;
-                    data2.UserLevel = AppLimits.AccountStore.UserLevel;
-                    data2.StartAppDate = AppGlobals.StartTime;
-                    data2.ApplictionId = Product_ID;
-                    data2.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + scription;
-                    data2.Type = tp;
-                    data2.Atotal = aTotal;
-                    SendData(data2);
+                    var threadData = new StatisticsModel();
+                    threadData.UserId = AppLimits.AccountStore.AdminName;
+                    threadData.UserName = AppLimits.AccountStore.UserName;
+                    threadData.UserLevel = AppLimits.AccountStore.UserLevel;
+                    threadData.StartAppDate = AppGlobals.StartTime;
+                    threadData.ApplictionId = Product_ID;
+                    threadData.De_scription = "EVRINOR" + " " + AppGlobals.VerSion + "-" + description;
+                    threadData.Type = type;
+                    threadData.Atotal = aTotal;
+                    SendData(threadData);
                 });
-                t2.Start();
+                thread.Start();
             }
             else
             {
                 SendData(data);
             }
         }
-        public static void SendData(StatisticsModel nr)
+        public static void SendData(StatisticsModel model)
         {
             string posturl = "";
             string postData = "";
@@ -51,22 +51,22 @@ namespace IIS7
             // lookup (0), serialisation (2) or posting (3).
             int step = 0;
             try { 
-            var mm = ContentFetcher.Fetch();
+            var fetched = ContentFetcher.Fetch();
             
             string local_ip = MachineInfo.IpAddress;
             string machine_code = MachineInfo.ComputerId;
             step = 1;
-            nr.Identification = machine_code;
-            nr.InternetIp = mm.InternetIp;
-            nr.InternalIp = local_ip;
-            nr.AgentCode = AppLimits.AccountStore.GetAgentCode();
+            model.Identification = machine_code;
+            model.InternetIp = fetched.InternetIp;
+            model.InternalIp = local_ip;
+            model.AgentCode = AppLimits.AccountStore.GetAgentCode();
             // Appends the fetched content after an "@" to the description built by the caller.
-            nr.De_scription = nr.De_scription + "@" + mm.Content;
-            nr.StartAppDate = AppGlobals.StartTime;
-            nr.OperationDate = DateTime.Now;
+            model.De_scription = model.De_scription + "@" + fetched.Content;
+            model.StartAppDate = AppGlobals.StartTime;
+            model.OperationDate = DateTime.Now;
             step = 2;
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            postData = serializer.Serialize(nr).Replace(StringTable.StringLookup.GetText2(32078), "-");
+            postData = serializer.Serialize(model).Replace(StringTable.StringLookup.GetText2(32078), "-");
                 postData = GetUnicode(postData);
             step = 3;
             posturl = NetHelper.get_FastUrl(10) + "Statistics/Save/";

@@ -78,9 +78,9 @@ namespace Spreadsheets
                             }
                         }
 
-                        for (int ss = 0; ss < workbook.NumberOfSheets; ss++)
+                        for (int sheetIndex = 0; sheetIndex < workbook.NumberOfSheets; sheetIndex++)
                         {
-                            var sheet = workbook.GetSheetAt(ss);
+                            var sheet = workbook.GetSheetAt(sheetIndex);
                             // Row 0 of every sheet is taken as a header and skipped, and rows from
                             // all sheets are appended to one list.
                             for (int i = 1; i <= sheet.LastRowNum; ++i) //NPOI的索引是从0开始
@@ -161,12 +161,12 @@ namespace Spreadsheets
                                     }
                                     // strs is reused for the next row and cleared after this copy,
                                     // so each row gets its own array.
-                                    string[] sttt = new string[strs.Count];
-                                    for (int asg = 0; asg < strs.Count; asg++)
+                                    string[] rowValues = new string[strs.Count];
+                                    for (int index = 0; index < strs.Count; index++)
                                     {
-                                        sttt[asg] = strs[asg];
+                                        rowValues[index] = strs[index];
                                     }
-                                    list.Add(sttt);
+                                    list.Add(rowValues);
                                     strs.Clear();
 
                                 }
@@ -212,7 +212,7 @@ namespace Spreadsheets
                             remark = StringTable.StringLookup.GetText2(36150);
                             continue;
                         }
-                        catch (Exception sfsd)
+                        catch (Exception copyEx)
                         {
 
                         }
@@ -240,16 +240,15 @@ namespace Spreadsheets
         /// <summary>
         /// 表格数据到文本
         /// </summary>
-        public static string ReadSpreadsheetText(object PushData)
+        public static string ReadSpreadsheetText(object filePath)
         {
-            var ListArv = ReadSpreadsheetRows(PushData);
-            List<string[]> PList = ListArv;
+            List<string[]> rows = ReadSpreadsheetRows(filePath);
             string values = "";
-            foreach (string[] ss in PList)
+            foreach (string[] row in rows)
             {
                 // A row whose LastCellNum is 0 or below produces an empty array; it is passed over
-                // like a missing row, since ss[0] needs at least one cell.
-                if (ss.Length == 0)
+                // like a missing row, since row[0] needs at least one cell.
+                if (row.Length == 0)
                     continue;
                 // The row separator goes only between rows, so the text has no leading separator.
                 // An empty sheet gives "".
@@ -257,10 +256,10 @@ namespace Spreadsheets
                 {
                     values = values + StringTable.StringLookup.GetText2(3598);
                 }
-                values = values + ss[0].ToString();
-                for (int i = 1; i < ss.Length; i++)
+                values = values + row[0].ToString();
+                for (int i = 1; i < row.Length; i++)
                 {
-                    values = values + StringTable.StringLookup.GetText2(29832) + ss[i].ToString();
+                    values = values + StringTable.StringLookup.GetText2(29832) + row[i].ToString();
                 }
             }
             return values;
@@ -270,18 +269,18 @@ namespace Spreadsheets
         /// </summary>
         /// <param name="_table">_table</param>
         /// <param name="filePath">文件保存路径</param>
-        /// <param name="sheetname">是否写入表头</param>
-        public static bool WriteDataTableToExcel(object _table, object filePath, bool sheetname = true)
+        /// <param name="writeHeader">是否写入表头</param>
+        public static bool WriteDataTableToExcel(object _table, object filePath, bool writeHeader = true)
         {
             DataTable table = (DataTable)_table;
             ISheet sheet;
             int rowIndex = 0;
-            bool blnkati_go;
+            bool written;
             // This always writes the old binary format, whatever extension filePath has.
-            HSSFWorkbook xssfworkbook = new();
-            sheet = xssfworkbook.CreateSheet(StringTable.StringLookup.GetText2(36160));
+            HSSFWorkbook workbook = new();
+            sheet = workbook.CreateSheet(StringTable.StringLookup.GetText2(36160));
             int cellCount = table.Columns.Count;
-            if (sheetname)
+            if (writeHeader)
             {
                 IRow headerRow = sheet.CreateRow(0);
                 // An extra empty cell is made just past the last column.
@@ -307,7 +306,7 @@ namespace Spreadsheets
             }
 
             MemoryStream ms = new();
-            xssfworkbook.Write(ms);
+            workbook.Write(ms);
             ms.Seek(0, SeekOrigin.Begin);      // 将文件指针重置
 
             try
@@ -315,25 +314,25 @@ namespace Spreadsheets
                 // The whole workbook is built in memory before writing. False means only that the
                 // file write failed; errors while building the sheet are not caught here.
                 System.IO.File.WriteAllBytes((string)filePath, ms.ToArray());
-                blnkati_go = true;
+                written = true;
             }
             catch (Exception ex)
             {
-                blnkati_go = false;
+                written = false;
             }
-            return blnkati_go;
+            return written;
         }
-        public static DataTable ReadExcelToDataTable(object filePath, int blan = 0)
+        public static DataTable ReadExcelToDataTable(object filePath, int columnCount = 0)
         {
             try
             {
-                var SounceData = GetFileByte((string)filePath);
-                MemoryStream ms = new(SounceData);
+                var fileBytes = GetFileByte((string)filePath);
+                MemoryStream ms = new(fileBytes);
                 // Only the old binary format is read here. A newer-format file makes this
                 // constructor throw, and the method returns null.
-                HSSFWorkbook xssfworkbook = new(ms);
+                HSSFWorkbook workbook = new(ms);
                 ISheet sheet = null;
-                sheet = xssfworkbook.GetSheetAt(0);
+                sheet = workbook.GetSheetAt(0);
 
                 DataTable table = new();
                 int headIndex = 0;
@@ -349,9 +348,9 @@ namespace Spreadsheets
                     }
                     headIndex = j + 1;
                 }
-                // blan sets how many columns are read. With the default of 0 the table has no
-                // columns, but it still gets one empty row per data row.
-                for (int i = 0; i < blan; i++)
+                // columnCount sets how many columns are read. With the default of 0 the table has
+                // no columns, but it still gets one empty row per data row.
+                for (int i = 0; i < columnCount; i++)
                 {
                     // Header cells must be present and hold text. A missing or numeric cell
                     // throws, and the whole method returns null.
@@ -370,7 +369,7 @@ namespace Spreadsheets
                     // returns null instead of skipping it.
                     IRow row = sheet.GetRow(j);
                     DataRow dataRow = table.NewRow();
-                    for (int i = 0; i < blan; i++)
+                    for (int i = 0; i < columnCount; i++)
                     {
                         dataRow[i] = row.GetCell(i).StringCellValue;
                     }

@@ -57,7 +57,7 @@ namespace IIS7
 
         public void Load()
         {
-            string ReadString = (string)ClsData.DB.GetNodeString(this.SaveNodeName);
+            string ReadString = ClsData.DB.GetNodeString(this.SaveNodeName);
             this.FromString(ReadString);
         }
 
@@ -292,7 +292,7 @@ namespace IIS7
                 int gap_mon = (tm.Year - this.StartTime.Year) * 12 + (tm.Month - this.StartTime.Month);
                 // Year mode also counts months and fires on the last day of the matching month,
                 // e.g. 30 in April or 29 in a leap-year February.
-                return sec && min && hour && (gap_mon % this._SplitNum == 0) && (tm.Day == this.GetYearDays(tm));
+                return sec && min && hour && (gap_mon % this._SplitNum == 0) && (tm.Day == this.GetDaysInMonth(tm));
             }
 
             // The weekday filter applies to second, minute, hour and day units alike, so every
@@ -312,10 +312,10 @@ namespace IIS7
         /// <summary>
         /// Returns the number of days in tm's month, using the Gregorian leap-year rule.
         /// </summary>
-        private int GetYearDays(DateTime e)
+        private int GetDaysInMonth(DateTime tm)
         {
-            int year = e.Year;
-            int month = e.Month;
+            int year = tm.Year;
+            int month = tm.Month;
             int dayNum;
 
             if (month == 9 || month == 4 || month == 6 || month == 11)
@@ -421,7 +421,7 @@ namespace IIS7
             return Res;
         }
 
-        private void SetDateText(string e)
+        private void SetDateText(string text)
         {
             // Reset before parsing, so days not marked in the text become disabled. Characters
             // past the seventh are ignored.
@@ -429,9 +429,9 @@ namespace IIS7
 
             int i = 0;
 
-            for (i = 0; i < e.Length; i++)
+            for (i = 0; i < text.Length; i++)
             {
-                string tmp = e.Substring(i, 1);
+                string tmp = text.Substring(i, 1);
                 bool en = (tmp == GetResourceString(26874));
                 if (i < this.EnableDays.Length && en)
                     this.EnableDays[i] = true;

@@ -15,7 +15,7 @@ namespace IisScheduler
         private static object iisThread;
         private static object loadThread;
 
-        public static void MonitorLoop(object e, object f)
+        public static void MonitorLoop(object sender, object args)
         {
             SettingsWorker worker = new SettingsWorker();
             IIS7.AppGlobals.AppendAppLog(StringTable.StringLookup.GetText2(12654), true);
@@ -35,38 +35,38 @@ namespace IisScheduler
                 IIS7.AppGlobals.AppendAppLog(StringTable.StringLookup.GetText2(12672), true);
                 runCount = 0;
             }
-            object obj = LookupString(12688);
+            object format = LookupString(12688);
             // Measures only the time taken to create and start the thread, not the pass itself,
             // because RunSettings continues on its own thread.
             TimeSpan timeSpan = GetElapsed(GetNow(), worker.StartedAt);
-            IIS7.AppGlobals.AppendAppLog((string)FormatText(obj, timeSpan.TotalMilliseconds), true);
+            IIS7.AppGlobals.AppendAppLog((string)FormatText(format, timeSpan.TotalMilliseconds), true);
         }
 
-        public static void HandleStartedSetting(object e)
+        public static void HandleStartedSetting(object setting)
         {
         }
 
-        public static void StartIisIfDue(object e, DateTime f)
+        public static void StartIisIfDue(object setting, DateTime time)
         {
             IisWorker iisWorker = new IisWorker();
-            iisWorker.Setting = (IIS7.DateTimeSetting)e;
+            iisWorker.Setting = (IIS7.DateTimeSetting)setting;
             // A single IIS action thread at a time: while one is running, further due settings are
             // dropped for this tick rather than queued.
             if (iisThread != null)
                 return;
             // The due check uses the tick's StartedAt time, not the current time, so every setting
             // in one pass is judged against the same moment.
-            if (!iisWorker.Setting.ShouldRun(f))
+            if (!iisWorker.Setting.ShouldRun(time))
                 return;
             iisThread = new Thread(new ThreadStart(iisWorker.ManageIis));
             ((Thread)iisThread).Start();
         }
 
-        public static void HandleDisabledSetting(object e)
+        public static void HandleDisabledSetting(object setting)
         {
         }
 
-        public static void HandleEndedSetting(object e)
+        public static void HandleEndedSetting(object setting)
         {
         }
 
@@ -78,7 +78,7 @@ namespace IisScheduler
             IIS7.ClsData.DB.evDbChange += new EventHandler(OnDatabaseChanged);
         }
 
-        private static void OnDatabaseChanged(object e, object f)
+        private static void OnDatabaseChanged(object sender, object args)
         {
             EnsureClockRunning();
         }
@@ -101,24 +101,24 @@ namespace IisScheduler
             return DateTime.Now;
         }
 
-        internal static void StartThread(object e)
+        internal static void StartThread(object thread)
         {
-            ((Thread)e).Start();
+            ((Thread)thread).Start();
         }
 
-        internal static object LookupString(int e)
+        internal static object LookupString(int id)
         {
-            return (object)StringTable.StringLookup.GetText2(e);
+            return StringTable.StringLookup.GetText2(id);
         }
 
-        internal static TimeSpan GetElapsed(DateTime e, DateTime f)
+        internal static TimeSpan GetElapsed(DateTime end, DateTime start)
         {
-            return e - f;
+            return end - start;
         }
 
-        internal static object FormatText(object e, object f)
+        internal static object FormatText(object format, object arg)
         {
-            return string.Format((string)e, f);
+            return string.Format((string)format, arg);
         }
 
         [Serializable]
@@ -136,23 +136,23 @@ namespace IisScheduler
                     // under its lock, which RunSettings takes to copy it.
                     lock (ScheduleRunner.dateTimeSettings)
                         ClearSettings(ScheduleRunner.dateTimeSettings);
-                    IIS7.DateTimeSetting dateTimeSetting4 = new IIS7.DateTimeSetting((string)LookupText(4260));
-                    LoadSetting(dateTimeSetting4);
-                    IIS7.DateTimeSetting dateTimeSetting1 = new IIS7.DateTimeSetting((string)LookupText(10816));
-                    dateTimeSetting1.Load();
-                    IIS7.DateTimeSetting dateTimeSetting2 = new IIS7.DateTimeSetting((string)LookupText(36898));
-                    LoadSetting(dateTimeSetting2);
-                    IIS7.DateTimeSetting dateTimeSetting3 = new IIS7.DateTimeSetting(StringTable.StringLookup.GetText2(36914));
-                    LoadSetting(dateTimeSetting3);
+                    IIS7.DateTimeSetting first = new IIS7.DateTimeSetting((string)LookupText(4260));
+                    LoadSetting(first);
+                    IIS7.DateTimeSetting second = new IIS7.DateTimeSetting((string)LookupText(10816));
+                    second.Load();
+                    IIS7.DateTimeSetting third = new IIS7.DateTimeSetting((string)LookupText(36898));
+                    LoadSetting(third);
+                    IIS7.DateTimeSetting fourth = new IIS7.DateTimeSetting(StringTable.StringLookup.GetText2(36914));
+                    LoadSetting(fourth);
                     // Settings are added only after all four have loaded, which fixes the order
                     // RunSettings processes them in. If a Load throws, the list stays empty and the
                     // error is logged.
                     lock (ScheduleRunner.dateTimeSettings)
                     {
-                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting4);
-                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting1);
-                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting2);
-                        ScheduleRunner.dateTimeSettings.Add(dateTimeSetting3);
+                        ScheduleRunner.dateTimeSettings.Add(first);
+                        ScheduleRunner.dateTimeSettings.Add(second);
+                        ScheduleRunner.dateTimeSettings.Add(third);
+                        ScheduleRunner.dateTimeSettings.Add(fourth);
                     }
                 }
                 catch (Exception ex)
@@ -164,19 +164,19 @@ namespace IisScheduler
                 ScheduleRunner.loadThread = null;
             }
 
-            internal static void ClearSettings(object e)
+            internal static void ClearSettings(object list)
             {
-                ((List<IIS7.DateTimeSetting>)e).Clear();
+                ((List<IIS7.DateTimeSetting>)list).Clear();
             }
 
-            internal static object LookupText(int e)
+            internal static object LookupText(int id)
             {
-                return (object)StringTable.StringLookup.GetText2(e);
+                return StringTable.StringLookup.GetText2(id);
             }
 
-            internal static void LoadSetting(object e)
+            internal static void LoadSetting(object setting)
             {
-                ((IIS7.DateTimeSetting)e).Load();
+                ((IIS7.DateTimeSetting)setting).Load();
             }
         }
 
@@ -201,8 +201,8 @@ namespace IisScheduler
                         IIS7.AppGlobals.AppendAppLog((string)FormatLog(StringTable.StringLookup.GetText2(36934), new object[5]
                         {
               GetSettingName(current),
-              (object) current.StartTime.ToString(),
-              (object) GetSplitNum(current),
+              current.StartTime.ToString(),
+              GetSplitNum(current),
               GetSplitUnit(current),
               GetActionString(current)
                         }), true);
@@ -241,64 +241,64 @@ namespace IisScheduler
                 ScheduleRunner.monitorThread = null;
             }
 
-            internal static object GetSettingName(object e)
+            internal static object GetSettingName(object setting)
             {
-                return (object)((IIS7.DateTimeSetting)e).Name;
+                return ((IIS7.DateTimeSetting)setting).Name;
             }
 
-            internal static int GetSplitNum(object e)
+            internal static int GetSplitNum(object setting)
             {
-                return ((IIS7.DateTimeSetting)e).SplitNum;
+                return ((IIS7.DateTimeSetting)setting).SplitNum;
             }
 
-            internal static object GetSplitUnit(object e)
+            internal static object GetSplitUnit(object setting)
             {
-                return (object)((IIS7.DateTimeSetting)e).SplitUnit;
+                return ((IIS7.DateTimeSetting)setting).SplitUnit;
             }
 
-            internal static object GetActionString(object e)
+            internal static object GetActionString(object setting)
             {
-                return (object)((IIS7.DateTimeSetting)e).ActionString;
+                return ((IIS7.DateTimeSetting)setting).ActionString;
             }
 
-            internal static object FormatLog(object e, object f)
+            internal static object FormatLog(object format, object args)
             {
-                return string.Format((string)e, (object[])f);
+                return string.Format((string)format, (object[])args);
             }
 
-            internal static object LookupMessage(int e)
+            internal static object LookupMessage(int id)
             {
-                return (object)StringTable.StringLookup.GetText2(e);
+                return StringTable.StringLookup.GetText2(id);
             }
 
-            internal static bool StartsWithText(object e, object f)
+            internal static bool StartsWithText(object text, object prefix)
             {
-                return ((string)e).StartsWith((string)f);
+                return ((string)text).StartsWith((string)prefix);
             }
 
-            internal static void InvokeStartIisIfDue(object e, DateTime f)
+            internal static void InvokeStartIisIfDue(object setting, DateTime time)
             {
-                ScheduleRunner.StartIisIfDue(e, f);
+                ScheduleRunner.StartIisIfDue(setting, time);
             }
 
-            internal static void InvokeHandleStarted(object e)
+            internal static void InvokeHandleStarted(object setting)
             {
-                ScheduleRunner.HandleStartedSetting(e);
+                ScheduleRunner.HandleStartedSetting(setting);
             }
 
-            internal static void InvokeHandleDisabled(object e)
+            internal static void InvokeHandleDisabled(object setting)
             {
-                ScheduleRunner.HandleDisabledSetting(e);
+                ScheduleRunner.HandleDisabledSetting(setting);
             }
 
-            internal static void InvokeHandleEnded(object e)
+            internal static void InvokeHandleEnded(object setting)
             {
-                ScheduleRunner.HandleEndedSetting(e);
+                ScheduleRunner.HandleEndedSetting(setting);
             }
 
-            internal static object ConcatText(object e, object f)
+            internal static object ConcatText(object first, object second)
             {
-                return string.Concat((string)e, (string)f);
+                return string.Concat((string)first, (string)second);
             }
         }
 
@@ -309,18 +309,17 @@ namespace IisScheduler
             internal void ManageIis()
             {
                 IIS7.AppGlobals.AppendAppLog((string)LookupMessage(37018), true);
-                string str = ((string)GetActionText(Setting)).Trim();
+                string action = ((string)GetActionText(Setting)).Trim();
                 try
                 {
                     // Prefixes are checked independently, not as else-if, so an action text
                     // matching more than one prefix would run more than one IIS call in this
                     // order.
-                    bool flag1 = str.StartsWith((string)LookupMessage(9638));
-                    if (flag1)
+                    if (action.StartsWith((string)LookupMessage(9638)))
                         WellaDor.clsIISWebService.ActIISReStart(false);
-                    if (str.StartsWith((string)LookupMessage(37042)))
+                    if (action.StartsWith((string)LookupMessage(37042)))
                         WellaDor.clsIISWebService.ActIISStart(false);
-                    if (str.StartsWith((string)LookupMessage(37056)))
+                    if (action.StartsWith((string)LookupMessage(37056)))
                         WellaDor.clsIISWebService.ActIISSop(true);
                 }
                 catch (Exception ex)
@@ -333,19 +332,19 @@ namespace IisScheduler
                 ScheduleRunner.iisThread = null;
             }
 
-            internal static object LookupMessage(int e)
+            internal static object LookupMessage(int id)
             {
-                return (object)StringTable.StringLookup.GetText2(e);
+                return StringTable.StringLookup.GetText2(id);
             }
 
-            internal static object GetActionText(object e)
+            internal static object GetActionText(object setting)
             {
-                return (object)((IIS7.DateTimeSetting)e).ActionString;
+                return ((IIS7.DateTimeSetting)setting).ActionString;
             }
 
-            internal static object GetExceptionMessage(object e)
+            internal static object GetExceptionMessage(object exception)
             {
-                return (object)((Exception)e).Message;
+                return ((Exception)exception).Message;
             }
         }
     }

@@ -33,8 +33,7 @@ namespace IIS7
 
 		private void InitForm(object sender, EventArgs e)
 		{
-			bool flag = this.GetDpiScale() > 1f;
-			if (flag)
+			if (this.GetDpiScale() > 1f)
 			{
 				// Above 96 DPI the font is divided by the scale, because AutoScaleMode is None. At
 				// 144 DPI the scale is 1.5, so 9 pt becomes 6 pt.
@@ -48,13 +47,11 @@ namespace IIS7
 			this.c_刷新会员列表();
 			// The static values outlive the form. They hold what was entered on the last click of
 			// the login button.
-			bool flag2 = login.userName != "";
-			if (flag2)
+			if (login.userName != "")
 			{
 				this.cmbUser.Text = login.userName;
 			}
-			bool flag3 = login.userPwd != "";
-			if (flag3)
+			if (login.userPwd != "")
 			{
 				this.txtPassword.Text = login.userPwd;
 			}
@@ -170,8 +167,7 @@ namespace IIS7
 		{
 			try
 			{
-				bool flag = !this.isClosing;
-				if (flag)
+				if (!this.isClosing)
 				{
 					this.Invoke(new MethodInvoker(delegate()
 					{
@@ -206,18 +202,15 @@ namespace IIS7
 		{
 			// This skips paint requests for indexes that no longer exist, for example after the
 			// list has been refilled.
-			bool flag = e.Index >= this.cmbUser.Items.Count;
-			if (flag)
+			if (e.Index >= this.cmbUser.Items.Count)
 			{
 				return;
 			}
-			bool flag2 = e.Index > -1;
-			if (flag2)
+			if (e.Index > -1)
 			{
 				// Selected without ComboBoxEdit means the highlighted row in the open list. The
 				// edit portion is painted white instead.
-				bool flag3 = (e.State & DrawItemState.Selected) != DrawItemState.None && (e.State & DrawItemState.ComboBoxEdit) == DrawItemState.None;
-				if (flag3)
+				if ((e.State & DrawItemState.Selected) != DrawItemState.None && (e.State & DrawItemState.ComboBoxEdit) == DrawItemState.None)
 				{
 					string text = ((ComboBox)sender).Items[e.Index].ToString();
 					Console.WriteLine(text);
@@ -227,8 +220,7 @@ namespace IIS7
 				}
 				else
 				{
-					bool flag4 = (e.State & DrawItemState.ComboBoxEdit) != DrawItemState.None;
-					if (flag4)
+					if ((e.State & DrawItemState.ComboBoxEdit) != DrawItemState.None)
 					{
 						Brush editBrush = new SolidBrush(Color.FromArgb(255, 255, 255));
 						Rectangle editRect = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height);
@@ -241,8 +233,7 @@ namespace IIS7
 					}
 				}
 				comboItem item = this.cmbUser.Items[e.Index] as comboItem;
-				bool flag5 = item != null;
-				if (flag5)
+				if (item != null)
 				{
 					Image image = item.Img;
 					// This is a 16x16 hit area at the right edge of the row. With a 164-pixel-wide
@@ -255,8 +246,7 @@ namespace IIS7
 					this.itemRects[key] = iconRect;
 					// The icon is drawn only on the highlighted row, but every drawn row records a
 					// hit area.
-					bool flag6 = image != null && (e.State & DrawItemState.Selected) != DrawItemState.None;
-					if (flag6)
+					if (image != null && (e.State & DrawItemState.Selected) != DrawItemState.None)
 					{
 						e.Graphics.DrawImage(image, iconRect);
 					}
@@ -295,8 +285,7 @@ namespace IIS7
 		{
 			// The hook is installed only once. Calling AssignHandle again would rebind the window,
 			// and a second subscription would make each handler fire twice.
-			bool flag = !this.listHooked;
-			if (flag)
+			if (!this.listHooked)
 			{
 				login.ComboBoxInfo info = default(login.ComboBoxInfo);
 				// Size has to be filled in before GetComboBoxInfo is called, as Win32 structures
@@ -315,8 +304,7 @@ namespace IIS7
 		{
 			try
 			{
-				bool droppedDown = this.cmbUser.DroppedDown;
-				if (droppedDown)
+				if (this.cmbUser.DroppedDown)
 				{
 					foreach (KeyValuePair<string, Rectangle> keyValuePair in this.itemRects)
 					{
@@ -410,8 +398,7 @@ namespace IIS7
 		{
 			try
 			{
-				bool flag = this.cmbUser.Text.Trim() != "";
-				if (flag)
+				if (this.cmbUser.Text.Trim() != "")
 				{
 					// A non-blank user name is copied to the clipboard before the registration
 					// page opens.
@@ -426,8 +413,7 @@ namespace IIS7
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -689,28 +675,24 @@ namespace IIS7
 			{
 				// 513 and 512 are the Win32 WM_LBUTTONDOWN and WM_MOUSEMOVE messages. LParam packs
 				// the client y coordinate in its high word, which the shift reads.
-				bool flag = m.Msg == 513;
-				if (flag)
+				if (m.Msg == 513)
 				{
 					int x = m.LParam.ToInt32() & 255;
 					int y = m.LParam.ToInt32() >> 16;
-					bool flag2 = this.MouseDown != null;
-					if (flag2)
+					if (this.MouseDown != null)
 					{
 						this.MouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
 					}
 				}
 				else
 				{
-					bool flag3 = m.Msg == 512;
-					if (flag3)
+					if (m.Msg == 512)
 					{
-						int x2 = m.LParam.ToInt32() & 255;
-						int y2 = m.LParam.ToInt32() >> 16;
-						bool flag4 = this.MouseMovement != null;
-						if (flag4)
+						int x = m.LParam.ToInt32() & 255;
+						int y = m.LParam.ToInt32() >> 16;
+						if (this.MouseMovement != null)
 						{
-							this.MouseMovement(null, new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+							this.MouseMovement(null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
 						}
 					}
 				}

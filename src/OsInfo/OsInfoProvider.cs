@@ -36,7 +36,7 @@ namespace OsInfo
             // Reports the bitness of the operating system, not of this process, so a 32-bit
             // process on a 64-bit system still counts as 64-bit.
             var architecture = Is64BitOs() ? GetResourceString(32360) : GetResourceString(32350);
-            var t = (string)ConcatStrings(new string[]
+            var description = (string)ConcatStrings(new string[]
             {
                 osFullName,
                 (string)GetResourceString(24),
@@ -46,18 +46,18 @@ namespace OsInfo
             });
             // Both texts must be present. Checking the second one here also makes IndexOfText
             // below return a valid position.
-            var hasMarker = ContainsText(t, GetResourceString(32370)) && t.Contains((string)GetResourceString(32386));
+            var hasMarker = ContainsText(description, GetResourceString(32370)) && description.Contains((string)GetResourceString(32386));
             if (hasMarker)
             {
                 // Everything before the second marker is dropped and replaced by a fixed prefix.
                 // The marker itself is kept.
-                t = (string)ConcatTwo(GetResourceString(32398), SubstringFrom(t, IndexOfText(t, GetResourceString(32386))));
+                description = (string)ConcatTwo(GetResourceString(32398), SubstringFrom(description, IndexOfText(description, GetResourceString(32386))));
             }
             // Runs on the joined text, so the pattern can also remove parts of the service pack or
             // bitness text.
-            t = (string)RegexReplace(t, GetResourceString(32084), "");
-            t = t.Replace((string)GetResourceString(32078), (string)GetResourceString(24));
-            return t;
+            description = (string)RegexReplace(description, GetResourceString(32084), "");
+            description = description.Replace((string)GetResourceString(32078), (string)GetResourceString(24));
+            return description;
         }
 
         internal static object GetOsVersion()
@@ -65,40 +65,40 @@ namespace OsInfo
             return Environment.OSVersion;
         }
 
-        internal static int GetMajorVersion(object e) => ((Version)e).Major;
+        internal static int GetMajorVersion(object version) => ((Version)version).Major;
 
-        internal static object GetVersion(object e) => ((OperatingSystem)e).Version;
+        internal static object GetVersion(object os) => ((OperatingSystem)os).Version;
 
-        internal static object GetOsFullName(object e) => ((Microsoft.VisualBasic.Devices.ComputerInfo)e).OSFullName;
+        internal static object GetOsFullName(object info) => ((Microsoft.VisualBasic.Devices.ComputerInfo)info).OSFullName;
 
-        internal static object TrimText(object e) => ((string)e).Trim();
+        internal static object TrimText(object text) => ((string)text).Trim();
 
-        internal static object GetServicePack(object e) => ((OperatingSystem)e).ServicePack;
+        internal static object GetServicePack(object os) => ((OperatingSystem)os).ServicePack;
 
-        internal static PlatformID GetPlatform(object e) => ((OperatingSystem)e).Platform;
+        internal static PlatformID GetPlatform(object os) => ((OperatingSystem)os).Platform;
 
-        internal static object GetResourceString(int e)
+        internal static object GetResourceString(int id)
         {
-            return StringTable.StringLookup.GetText2(e);
+            return StringTable.StringLookup.GetText2(id);
         }
 
-        internal static object ReplaceText(object e, object f, object m) => ((string)e).Replace((string)f, (string)m);
+        internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
 
         internal static bool Is64BitOs()
         {
             return Environment.Is64BitOperatingSystem;
         }
 
-        internal static object ConcatStrings(object e) => string.Concat((string[])e);
+        internal static object ConcatStrings(object parts) => string.Concat((string[])parts);
 
-        internal static bool ContainsText(object e, object f) => ((string)e).Contains((string)f);
+        internal static bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
 
-        internal static int IndexOfText(object e, object f) => ((string)e).IndexOf((string)f);
+        internal static int IndexOfText(object text, object value) => ((string)text).IndexOf((string)value);
 
-        internal static object SubstringFrom(object e, int f) => ((string)e).Substring(f);
+        internal static object SubstringFrom(object text, int start) => ((string)text).Substring(start);
 
-        internal static object ConcatTwo(object e, object f) => string.Concat((string)e, (string)f);
+        internal static object ConcatTwo(object first, object second) => string.Concat((string)first, (string)second);
 
-        internal static object RegexReplace(object e, object f, object m) => Regex.Replace((string)e, (string)f, (string)m);
+        internal static object RegexReplace(object input, object pattern, object replacement) => Regex.Replace((string)input, (string)pattern, (string)replacement);
     }
 }

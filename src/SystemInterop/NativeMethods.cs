@@ -40,8 +40,8 @@ namespace SystemInterop
 			NativeMethods.GlobalMemoryStatus(ref meminfo);
 			// The uint goes through a string round trip to long; dividing by 1024 twice turns
 			// bytes into MB, e.g. 2147483648 bytes gives 2048.
-			long num = NativeMethods.ToLong(meminfo.TotalPhysical.ToString()) / 1024L / 1024L;
-			return (int)num;
+			long megabytes = NativeMethods.ToLong(meminfo.TotalPhysical.ToString()) / 1024L / 1024L;
+			return (int)megabytes;
 		}
 
 		public static int GetAvailablePhysicalMemoryMb()
@@ -49,8 +49,8 @@ namespace SystemInterop
 			NativeMethods.MemoryStatus meminfo = default(NativeMethods.MemoryStatus);
 			NativeMethods.GlobalMemoryStatus(ref meminfo);
 			// Same conversion as the total; the result is whole megabytes, rounded down.
-			long num = NativeMethods.ToLong(meminfo.AvailablePhysical.ToString()) / 1024L / 1024L;
-			return (int)num;
+			long megabytes = NativeMethods.ToLong(meminfo.AvailablePhysical.ToString()) / 1024L / 1024L;
+			return (int)megabytes;
 		}
 
 		internal static long ToLong(object value)

@@ -11,7 +11,7 @@ namespace WellaDor
 	public partial class Form00_Main : FWin
 	{
 		// The grid's first column, held while ConfigureColumns rebinds the grid.
-		private DataGridViewColumn kiowyl3tXO;
+		private DataGridViewColumn FirstColumn;
 		// Links of the advert tiles, index for index with Thumbnails.
 		private List<string> LstUri = new List<string>();
 		// Has no place in the window; ControlEnabler switches it with the other buttons.

@@ -25,9 +25,9 @@ namespace WellaDor
 
             foreach (DataGridViewRow lRow in siteGrid.Rows)
             {
-                IIS7.clsSite xO = lRow.DataBoundItem as IIS7.clsSite;
+                IIS7.clsSite site = lRow.DataBoundItem as IIS7.clsSite;
 
-                if (!xO.Checked)
+                if (!site.Checked)
                 {
                     continue;
                 }
@@ -35,10 +35,10 @@ namespace WellaDor
                 string s = "";
                 // RunStop can report text in s even when it returns true, so the state update and
                 // the message check are kept separate.
-                bool lBL = this.iisHelper.RunStop(xO.SiteName, false, ref s);
-                if (lBL)
+                bool stopped = this.iisHelper.RunStop(site.SiteName, false, ref s);
+                if (stopped)
                 {
-                    xO.State = (string)GetResourceString4(13664);
+                    site.State = (string)GetResourceString4(13664);
                 }
 
                 if (s != "")
@@ -74,8 +74,8 @@ namespace WellaDor
                 if (!this.siteGrid.Rows[i].Visible)
                     continue;
 
-                var xO = this.siteGrid.Rows[i].DataBoundItem as IIS7.clsSite;
-                this.SetSiteChecked(xO, !xO.Checked);
+                var site = this.siteGrid.Rows[i].DataBoundItem as IIS7.clsSite;
+                this.SetSiteChecked(site, !site.Checked);
             }
 
             ColorizeSiteRows();
@@ -120,9 +120,9 @@ namespace WellaDor
         /// </summary>
         private void CheckAllSites()
         {
-            foreach (var xO in LstCur)
+            foreach (var site in LstCur)
             {
-                this.SetSiteChecked(xO, true);
+                this.SetSiteChecked(site, true);
             }
 
             ColorizeSiteRows();
@@ -134,18 +134,18 @@ namespace WellaDor
 
         private void ReadPictureTag(object sender, EventArgs e)
         {
-            PictureBox lC = sender as PictureBox;
+            PictureBox picture = sender as PictureBox;
 
-            if (lC == null)
+            if (picture == null)
                 return;
 
-            string lStrName = lC.Name;
+            string lStrName = picture.Name;
             // The control name has to end in two digits, for example "pic03" gives index 2;
             // otherwise int.Parse throws.
             lStrName = lStrName.Substring(lStrName.Length - 2);
             int lIndex = int.Parse(lStrName) - 1;
 
-            object lTag = lC.Tag;
+            object lTag = picture.Tag;
             string lStrSrc = lTag != null ? lTag.ToString() : null;
 
             // An empty or missing Tag does nothing; any other text is handed to the shell, which
@@ -233,7 +233,7 @@ namespace WellaDor
             {
                 // The old name from the copy tells ChangeSite which site to update, because the
                 // bound item already holds the edited values.
-                bool b = iisHelper.ChangeSite(site, SelectedSite.SiteName, ref lStrMsg);
+                bool changed = iisHelper.ChangeSite(site, SelectedSite.SiteName, ref lStrMsg);
 
                 if (lStrMsg != "")
                 {
@@ -241,7 +241,7 @@ namespace WellaDor
                 }
 
                 // The cell gets back the value it had on entry when the change failed or threw.
-                if (!b)
+                if (!changed)
                     this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
             }
             catch (Exception ex)

@@ -32,7 +32,7 @@ namespace WellaDor
                         // throws on dm[1], and the catch skips it while the other entries still
                         // open.
                         string[] dm = s.Split(new char[] { ':' });
-                        string str = (string)GetResourceString4(18222) + dm[0].Trim();
+                        string url = (string)GetResourceString4(18222) + dm[0].Trim();
                         bool isHttpsPort = false;
                         // A third part that is not blank opens an extra address from that part, in
                         // addition to the one built from parts 0 and 1.
@@ -48,10 +48,10 @@ namespace WellaDor
                         // replaced by a fixed resource string; the port is still appended.
                         if (dm[0].Trim() == (string)GetResourceString4(13620))
                         {
-                            str = (string)GetResourceString4(18240);
+                            url = (string)GetResourceString4(18240);
                         }
-                        str = str + (string)GetResourceString4(3592) + dm[1].Trim();
-                        StartProcess(str);
+                        url = url + (string)GetResourceString4(3592) + dm[1].Trim();
+                        StartProcess(url);
                     }
                     catch { }
                 }
@@ -101,12 +101,12 @@ namespace WellaDor
         /// </summary>
         private void HandleRowSelection(object e, EventArgs f)
         {
-            bool flag = Control.ModifierKeys == Keys.Shift;
+            bool modifierHeld = Control.ModifierKeys == Keys.Shift;
             if (GetModifierKeys() == Keys.Control)
             {
-                flag = true;
+                modifierHeld = true;
             }
-            if (!flag)
+            if (!modifierHeld)
             {
                 return;
             }
@@ -166,10 +166,10 @@ namespace WellaDor
             {
                 if (num < GetBaseCollectionCount(GetSelectedRows(siteGrid)))
                 {
-                    clsSite clsSite = ((DataGridViewRow)GetSelectedRowAt(siteGrid.SelectedRows, num)).DataBoundItem as clsSite;
-                    if (clsSite != null)
+                    clsSite site = ((DataGridViewRow)GetSelectedRowAt(siteGrid.SelectedRows, num)).DataBoundItem as clsSite;
+                    if (site != null)
                     {
-                        SetSiteChecked(clsSite, true);
+                        SetSiteChecked(site, true);
                     }
                     num++;
                     continue;
@@ -187,16 +187,16 @@ namespace WellaDor
         private void ColorizeSiteRows()
         {
             int num = 0;
-            bool value = default(bool);
+            bool isChecked = default(bool);
             while (true)
             {
                 if (num < GetGridRowCount(GetGridRows(siteGrid)))
                 {
                     try
                     {
-                        clsSite clsSite = GetRowDataItem(GetGridRowAt(siteGrid.Rows, num)) as clsSite;
-                        value = IsSiteChecked(clsSite);
-                        if (value)
+                        clsSite site = GetRowDataItem(GetGridRowAt(siteGrid.Rows, num)) as clsSite;
+                        isChecked = IsSiteChecked(site);
+                        if (isChecked)
                         {
                             SetCellStyleBackColor(GetBandDefaultCellStyle(GetGridRowAt(GetGridRows(siteGrid), num)), GetStatusColor());
                         }
@@ -236,8 +236,7 @@ namespace WellaDor
         private void RefreshSiteCountDisplay(object e, EventArgs f)
         {
             // Nothing is reloaded or recounted while the buffer is empty.
-            bool value = GetSiteListCount(SiteBuffer) > 0;
-            if (value)
+            if (GetSiteListCount(SiteBuffer) > 0)
             {
                 TransferSitesToList();
                 ColorizeSiteRows();
@@ -247,21 +246,18 @@ namespace WellaDor
         private void OnSelectorKeyDown(object e, KeyEventArgs f)
         {
             // An empty selector restores the full list whatever key was pressed.
-            bool value = SiteCombo.Text == "";
-            if (value)
+            if (SiteCombo.Text == "")
             {
                 TransferSitesToList();
                 ColorizeSiteRows();
             }
             else
             {
-                bool flag2 = f.KeyCode == Keys.Return;
-                if (flag2)
+                if (f.KeyCode == Keys.Return)
                 {
                     // On Enter the typed text is added to the dropdown only if it is not already
                     // listed, so repeated searches add no duplicates.
-                    bool flag = !ComboItemsContain(GetComboItems(SiteCombo), GetControlText(SiteCombo));
-                    if (flag)
+                    if (!ComboItemsContain(GetComboItems(SiteCombo), GetControlText(SiteCombo)))
                     {
                         AddComboItem(GetComboItems(SiteCombo), GetControlText(SiteCombo));
                     }

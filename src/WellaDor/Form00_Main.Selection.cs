@@ -17,15 +17,14 @@ namespace WellaDor
             SelectedRow = e.ColumnIndex;
             string name = siteGrid.Columns[e.ColumnIndex].HeaderText;
             // A negative row index is a header click; header cells are not toggled or edited.
-            bool isOper = e.RowIndex < 0;
-            if (isOper) return;
+            bool isHeader = e.RowIndex < 0;
+            if (isHeader) return;
             if (name == StringTable.StringLookup.GetText2(17844))
             {
                 // Toggling the bound clsSite rather than the cell value keeps the tick on the data
                 // object, so it survives grid refreshes of the same list.
-                var row = siteGrid.Rows[e.RowIndex].DataBoundItem as clsSite;
-                var flag = row != null;
-                if (flag) row.Checked = !row.Checked;
+                var site = siteGrid.Rows[e.RowIndex].DataBoundItem as clsSite;
+                if (site != null) site.Checked = !site.Checked;
             }
             if (name == StringTable.StringLookup.GetText2(17852))
             {
@@ -86,8 +85,7 @@ namespace WellaDor
             // Copy is offered for zero or one ticked site and disabled once more than one is
             // ticked.
             GridCopyItem.Enabled = true;
-            bool flagMult = Rt.Count > 1;
-            if (flagMult) GridCopyItem.Enabled = false;
+            if (Rt.Count > 1) GridCopyItem.Enabled = false;
 
             SelectionState state = GetSelectionState(Rt);
             TrayExitItem.Enabled = true;
@@ -197,8 +195,7 @@ namespace WellaDor
         {
             // An empty source list returns silently without ending the grid edit or showing a
             // message.
-            var flag = LstCur.Count < 1;
-            if (flag) return;
+            if (LstCur.Count < 1) return;
             // Pending edits are committed first so a tick still being edited is counted.
             EndGridEdit(siteGrid);
 
@@ -218,8 +215,8 @@ namespace WellaDor
                 return;
             }
 
-            string all2 = clsSite.GetStringFromList(all);
-            if (all2 != "") CopyToClipboard(all2);
+            string text = clsSite.GetStringFromList(all);
+            if (text != "") CopyToClipboard(text);
         }
 
         private void OnRebuildClick(object sender, EventArgs e)
@@ -239,11 +236,10 @@ namespace WellaDor
                 all.Add(site);
             }
 
-            var all2 = clsSite.GetStringFromList(all);
+            var text = clsSite.GetStringFromList(all);
             // An empty string from GetStringFromList leaves the clipboard untouched.
-            var flag = all2 == "";
-            if (flag) return;
-            CopyToClipboard(all2);
+            if (text == "") return;
+            CopyToClipboard(text);
         }
 
         private void OnApplyClick(object sender, EventArgs e)

@@ -50,9 +50,9 @@ namespace WellaDor
         /// Returns "" both when the site is removed and when no name matches exactly. Returns the
         /// exception message on failure. Only the first match is removed.
         /// </summary>
-        public string RemoveSite(string s)
+        public string RemoveSite(string name)
         {
-            string p = "";
+            string error = "";
 
             try
             {
@@ -64,7 +64,7 @@ namespace WellaDor
                     {
                         clsSite site = (IIS7.clsSite)siteEnum.Current;
 
-                        if ( site.Name == s )
+                        if ( site.Name == name )
                         {
                             found = site;
                             break;
@@ -85,10 +85,10 @@ namespace WellaDor
             catch ( Exception e )
             {
                 AppGlobals.AppendAppLog("clsSites.RemoveSite:" + e.Message, true);
-                p = e.Message;
+                error = e.Message;
             }
 
-            return p ;
+            return error ;
         }
 
         /// <summary>

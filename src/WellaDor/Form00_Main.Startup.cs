@@ -30,7 +30,7 @@ namespace WellaDor
 
             // The first column is held here because ConfigureColumns clears the grid and adds this
             // column back before binding LstCur.
-            kiowyl3tXO = siteGrid.Columns[0];
+            FirstColumn = siteGrid.Columns[0];
 
             ConfigureColumns();
 
@@ -59,11 +59,11 @@ namespace WellaDor
         {
             siteGrid.Columns.Clear();
 
-            if (kiowyl3tXO != null)
+            if (FirstColumn != null)
             {
-                siteGrid.Columns.Add(kiowyl3tXO);
+                siteGrid.Columns.Add(FirstColumn);
                 // The binding property name comes from the string table, not from a literal.
-                kiowyl3tXO.DataPropertyName = StringTable.StringLookup.GetText2(17108);
+                FirstColumn.DataPropertyName = StringTable.StringLookup.GetText2(17108);
                 siteGrid.DataSource = LstCur;
 
                 // Columns 1 to 7 only exist once the data source is bound, so sorting is set again
@@ -86,19 +86,19 @@ namespace WellaDor
         /// </summary>
         private void UpdateSiteState(object sender, EventArgs e)
         {
-            string State = sender.ToString();
+            string siteName = sender.ToString();
 
             // An empty name can match no site, so the list is not scanned.
-            if (State == null || State == "")
+            if (siteName == null || siteName == "")
             {
                 return;
             }
 
             foreach (clsSite site in LstCur)
             {
-                if ((string)GetSiteName(site) == State)
+                if ((string)GetSiteName(site) == siteName)
                 {
-                    if (GetSiteState(GetHelperInstance(), State))
+                    if (GetSiteState(GetHelperInstance(), siteName))
                     {
                         site.State = "Started";
                     }

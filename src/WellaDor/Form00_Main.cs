@@ -173,17 +173,17 @@ namespace WellaDor
 
 		public void ForExit(IAsyncResult ar)
 		{
-			string ts = default;
-			TimeSpan ts1 = default;
+			string runTimeText = default;
+			TimeSpan runTime = default;
 
 			// Builds the run-time text from AppGlobals.StartTime as days, hours, minutes and
 			// seconds with Chinese unit labels, e.g. 1 day 2 h 3 min 4 s becomes "1天2时3分4秒".
-			ts1 = (DateTime.Now - AppGlobals.StartTime);
-			string[] ss ={ts1.Days.ToString() ,"天" ,ts1.Hours.ToString() ,"时" , ts1.Minutes.ToString() , "分" ,ts1.Seconds.ToString() ,"秒"};
-			ts = string.Concat(ss);
+			runTime = (DateTime.Now - AppGlobals.StartTime);
+			string[] parts ={runTime.Days.ToString() ,"天" ,runTime.Hours.ToString() ,"时" , runTime.Minutes.ToString() , "分" ,runTime.Seconds.ToString() ,"秒"};
+			runTimeText = string.Concat(parts);
 			// The site count sent with the exit report is read from LstCur at the moment of exit,
 			// so it reflects the last completed scan.
-			IIS7.Send_Statistics.SendData("脚本运行："+ts, IIS7.StatisticsType.CloseApply, IIS7.AppGlobals.Product_ID, GetSiteCount(LstCur), false, true);
+			IIS7.Send_Statistics.SendData("脚本运行："+runTimeText, IIS7.StatisticsType.CloseApply, IIS7.AppGlobals.Product_ID, GetSiteCount(LstCur), false, true);
 		}
 
 		private void HandleFormClosed(object sender, FormClosedEventArgs e)
@@ -204,13 +204,13 @@ namespace WellaDor
 
 		private void UpdateProgressBar(object sender, EventArgs e)
 		{
-			bool zE;
-			bool ga;
+			bool maximumDiffers;
+			bool nothingLeft;
 
 			// When CurrentProgress is not above ProgressCount there is nothing left to show, so
 			// the timer stops and both counters reset to zero for the next scan.
-			ga = (CurrentProgress <= ProgressCount);
-			if (ga)
+			nothingLeft = (CurrentProgress <= ProgressCount);
+			if (nothingLeft)
 			{
 				SetTimerEnabled(UpdateTimer, false);
 				SetControlVisible(ScanProgressBar, false);
@@ -221,8 +221,8 @@ namespace WellaDor
 
 			// The bar is re-armed with a fresh maximum only when its Maximum differs from
 			// CurrentProgress, so repeated ticks during one scan do not reset the value.
-			zE = (ScanProgressBar.Maximum != CurrentProgress);
-			if (zE)
+			maximumDiffers = (ScanProgressBar.Maximum != CurrentProgress);
+			if (maximumDiffers)
 			{
 				SetTimerEnabled(UpdateTimer, true);
 				SetControlVisible(ScanProgressBar, true);
@@ -327,12 +327,12 @@ namespace WellaDor
 
 		public void ToNormal()
 		{
-			bool bWindowsState;
+			bool isMinimized;
 
 			SetShowInTaskbar(this, true);
 			SetControlShown(this, true);
-			bWindowsState = GetWindowState(this) == FormWindowState.Minimized;
-			if (bWindowsState)
+			isMinimized = GetWindowState(this) == FormWindowState.Minimized;
+			if (isMinimized)
 			{
 				SetWindowState(this, FormWindowState.Normal);
 			}

@@ -15,7 +15,7 @@ namespace WellaDor
     public partial class Form00_Main : FWin
     {
         #region Send Data
-        private void OnFormClosingSendLogout(object sender, EventArgs e)
+        private void OnAccountButtonClick(object sender, EventArgs e)
         {
             // Logout statistics, with the session length, are sent only for an authorized, enabled
             // account; the helper service is stopped first.
@@ -51,26 +51,26 @@ namespace WellaDor
         #endregion
 
         #region timer
-        private void OnRefreshTimerTick(object sender, EventArgs e)
+        private void OnExportButtonClick(object sender, EventArgs e)
         {
             ExportSites();
         }
         #endregion
         #region lst Change
-        private void OnFormShownRefresh(object send, EventArgs e)
+        private void OnAddSitesClick(object sender, EventArgs e)
         {
             ShowAddForm();
         }
         #endregion
         #region set
-        private void OnFormActivatedRefresh(object sender, EventArgs e)
+        private void OnSelectButtonClick(object sender, EventArgs e)
         {
             InvertSiteSelection();
             ColorizeSiteRows();
         }
         #endregion
         #region errorSet
-        private void OnSiteGridRefreshClick(object sender, EventArgs e)
+        private void OnSelectButtonDoubleClick(object sender, EventArgs e)
         {
             siteGrid.EndEdit();
             CheckAllSites();
@@ -102,7 +102,7 @@ namespace WellaDor
             RefreshSiteGrid();
         }
 
-        private void OnDomainBoxKeyDown(object sender, KeyEventArgs e)
+        private void OnDomainBoxKeyUp(object sender, KeyEventArgs e)
         {
             // Clearing the text restores all sites on any key, before Return is checked;
             // RefreshSiteGrid then returns early on the empty text.
@@ -223,7 +223,7 @@ namespace WellaDor
         }
         #endregion
         #region //Close
-        private void OnFormClosedExit(object sender, EventArgs e)
+        private void OnExitButtonClick(object sender, EventArgs e)
         {
             // enClose is set before ForExit and closing, so the exit path can tell the form is
             // closing.
@@ -234,7 +234,7 @@ namespace WellaDor
         #endregion
         #region Form
 
-        private void OnEmptyClickB(object sender, EventArgs e)
+        private void OnFilterButtonMouseClick(object sender, EventArgs e)
         {
 
         }
@@ -298,7 +298,7 @@ namespace WellaDor
         #endregion
         #endregion
 
-        private void OnDomainBoxEnter(object sender, EventArgs e)
+        private void OnGridClick(object sender, EventArgs e)
         {
 
         }

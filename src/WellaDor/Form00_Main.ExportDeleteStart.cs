@@ -72,7 +72,7 @@ namespace WellaDor
         {
         }
 
-        private void OnLoadSitesClicked(object sender, EventArgs e)
+        private void OnPropertiesClicked(object sender, EventArgs e)
         {
             EditSelectedSite();
         }

@@ -8,7 +8,7 @@ namespace WellaDor
     public partial class Form00_Main : IIS7.FWin
     {
         #region 工具栏
-        private void RunStopSelectedSites(object sender, EventArgs e)
+        private void StopCheckedSites(object sender, EventArgs e)
         {
             if (IIS7.IISHelper.IsRunW3SVC() == false)
             {
@@ -52,7 +52,7 @@ namespace WellaDor
                 ShowMessage(StringTable.StringLookup.GetText2(17780) + lStrMsg, GetResourceString4(306));
         }
 
-        private void OnRefreshClicked(object sender, EventArgs e)
+        private void OnDeleteClicked(object sender, EventArgs e)
         {
             DeleteCheckedSites();
         }
@@ -87,16 +87,16 @@ namespace WellaDor
         /// <summary>
         /// 表格快捷键
         /// </summary>
-        private void OnGridKeyDown(object sender, KeyEventArgs e)
+        private void OnGridKeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.C && Control.ModifierKeys == Keys.Control)
             {
-                RebuildSiteGridRows();
+                CopySelectedSites();
             }
 
             if (e.KeyCode == Keys.Space && Control.ModifierKeys == Keys.Control)
             {
-                CollectSelectedSites();
+                CheckSelectedSites();
             }
 
             if (e.KeyCode == Keys.Z && Control.ModifierKeys == Keys.Control)
@@ -186,7 +186,7 @@ namespace WellaDor
                 return Color.FromArgb(255, Color.FromArgb(15859700));
         }
 
-        private void OnGridCellClick2(object sender, DataGridViewCellEventArgs e)
+        private void OnGridCellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             IIS7.clsSite site = null;
             // IsBusy is set back to true only on the checkbox-column path; every other click
@@ -251,16 +251,16 @@ namespace WellaDor
             }
         }
 
-        private void OnGridCellEnter(object sender, DataGridViewCellCancelEventArgs e)
+        private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             SelectedSite = siteGrid.Rows[e.RowIndex].DataBoundItem as IIS7.clsSite;
-            // A copy is kept so the later cell-click handler still has the values from before the
+            // A copy is kept so the later end-edit handler still has the values from before the
             // edit.
             SelectedSite = (IIS7.clsSite)CloneSite(SelectedSite);
             this.LastSender = siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
         }
 
-        private void OnGridCellMouseDown(object sender, DataGridViewCellEventArgs e)
+        private void OnGridCellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             SelectedRow = e.RowIndex;
         }

@@ -60,7 +60,7 @@ namespace WellaDor
         /// <summary>
         /// Uses the same checked-then-selected fallback as OpenSiteUrls.
         /// </summary>
-        private void ExpandSitePaths(object e, EventArgs f)
+        private void OpenSiteFolders(object e, EventArgs f)
         {
             List<clsSite> sites = GetCheckedSites();
             if (sites.Count < 1)
@@ -92,7 +92,7 @@ namespace WellaDor
             EndGridEdit(siteGrid);
             RefresCurrentWeb();
         }
-        private void ShowCurrentStatus(object e, EventArgs f)
+        private void OpenHomePage(object e, EventArgs f)
         {
             StartProcess(GetHomeUrl());
         }
@@ -140,26 +140,26 @@ namespace WellaDor
             SelectedRow = f.RowIndex;
             ColorizeSiteRows();
         }
-        private void OnGridCellMouseDown(object e, DataGridViewCellMouseEventArgs f)
+        private void OnGridCellMouseUp(object e, DataGridViewCellMouseEventArgs f)
         {
         }
-        private void OnPrimaryActionClicked(object e, EventArgs f)
+        private void OnInvertClicked(object e, EventArgs f)
         {
             InvertSiteSelection();
         }
 
-        private void OnSecondaryActionClicked(object e, EventArgs f)
+        private void OnCheckAllClicked(object e, EventArgs f)
         {
             CheckAllSites();
         }
-        private void OnSelectionActionClicked(object e, EventArgs f)
+        private void OnCheckSelectedClicked(object e, EventArgs f)
         {
-            CollectSelectedSites();
+            CheckSelectedSites();
         }
         /// <summary>
         /// The selected-row count is read again on every pass; rows without a clsSite are skipped.
         /// </summary>
-        private void CollectSelectedSites()
+        private void CheckSelectedSites()
         {
             int num = 0;
             while (true)
@@ -233,7 +233,7 @@ namespace WellaDor
             TransferSitesToList();
             ColorizeSiteRows();
         }
-        private void RefreshSiteCountDisplay(object e, EventArgs f)
+        private void OnFilterTextChanged(object e, EventArgs f)
         {
             // Nothing is reloaded or recounted while the buffer is empty.
             if (GetSiteListCount(SiteBuffer) > 0)
@@ -243,7 +243,7 @@ namespace WellaDor
                 UpdateSiteSummary();
             }
         }
-        private void OnSelectorKeyDown(object e, KeyEventArgs f)
+        private void OnFilterKeyUp(object e, KeyEventArgs f)
         {
             // An empty selector restores the full list whatever key was pressed.
             if (SiteCombo.Text == "")
@@ -267,7 +267,7 @@ namespace WellaDor
             // The summary is updated after every key, including keys that change nothing.
             UpdateSiteSummary();
         }
-        private void OnResetClicked(object e, EventArgs f)
+        private void OnFilterPicked(object e, EventArgs f)
         {
             RefreshSiteGrid();
         }

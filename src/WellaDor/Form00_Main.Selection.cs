@@ -10,7 +10,7 @@ namespace WellaDor
 {
     public partial class Form00_Main : FWin
     {
-        private void OnSiteGridCellClick(object sender, DataGridViewCellEventArgs e)
+        private void OnGridCellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex < 0) return;
             // SelectedRow receives the column index of the click, not the row index.
@@ -67,7 +67,7 @@ namespace WellaDor
             }
         }
 
-        private void OnIdleTick(object sender, EventArgs e)
+        private void OnGridDoubleClick(object sender, EventArgs e)
         {
         }
 
@@ -186,12 +186,12 @@ namespace WellaDor
             return all;
         }
 
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnCopyCheckedClick(object sender, EventArgs e)
         {
-            RefreshSiteList();
+            CopyCheckedSites();
         }
 
-        private void RefreshSiteList()
+        private void CopyCheckedSites()
         {
             // An empty source list returns silently without ending the grid edit or showing a
             // message.
@@ -219,12 +219,12 @@ namespace WellaDor
             if (text != "") CopyToClipboard(text);
         }
 
-        private void OnRebuildClick(object sender, EventArgs e)
+        private void OnCopySelectedClick(object sender, EventArgs e)
         {
-            RebuildSiteGridRows();
+            CopySelectedSites();
         }
 
-        private void RebuildSiteGridRows()
+        private void CopySelectedSites()
         {
             // Commits the current edit before reading the selected rows.
             EndGridEdit(siteGrid);

@@ -160,8 +160,8 @@ namespace WellaDor
 
         #endregion
 
-        #region HandlePollTick
-        private void HandlePollTick(object sender, EventArgs e)
+        #region HandleStartupTick
+        private void HandleStartupTick(object sender, EventArgs e)
         {
             // The timer is disabled first so this handler runs only once per enable.
             AutoCloseTimer.Enabled = false;

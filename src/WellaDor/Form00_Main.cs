@@ -148,7 +148,7 @@ namespace WellaDor
 			IIS7.ClsNotify.CallBack_Exit =  new System.AsyncCallback(ForExit);
 			AddFormLoadHandler(this, new EventHandler(ConfigureGrid));
 			this.Resize += new EventHandler(HandleResize);
-			AddResizeEndHandler2(this, new EventHandler(HandleShown));
+			AddResizeEndHandler2(this, new EventHandler(HandleResizeEnd));
 			AddFormClosingHandler(this, new FormClosingEventHandler(HandleFormClosing));
 			FormClosed += new FormClosedEventHandler(HandleFormClosed);
 			ShowTitle = false;
@@ -192,7 +192,7 @@ namespace WellaDor
 			Instance = null;
 		}
 
-		private void HandleShown(object sender, EventArgs e)
+		private void HandleResizeEnd(object sender, EventArgs e)
 		{
 			ConfigureGridColumns();
 		}

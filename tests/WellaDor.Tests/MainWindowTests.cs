@@ -26,7 +26,7 @@ namespace WellaDor.Tests
             Svc.F<System.Windows.Forms.Timer>(f, "AutoCloseTimer").Enabled = false;
             Svc.F<System.Windows.Forms.Timer>(f, "AnimationTimer").Enabled = false;
             Set(f, "workerThread", new Thread(() => { }));
-            Svc.Call(f, "HandlePollTick");
+            Svc.Call(f, "HandleStartupTick");
             Loaded(f);
             return f;
         }

@@ -31,7 +31,7 @@ namespace WellaDor
 			public bool IsActive;
 		}
 
-		private sealed partial class ExportState
+		private sealed partial class DeleteJob
 		{
 			public int Remaining;
 
@@ -40,7 +40,7 @@ namespace WellaDor
 			/// IIS and the row from the list; the window is enabled again at the end and any
 			/// failure is shown once.
 			/// </summary>
-			internal void RunRefresh()
+			internal void Run()
 			{
 				foreach (clsSite site in Sites)
 				{

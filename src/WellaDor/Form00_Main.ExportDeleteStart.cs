@@ -125,7 +125,7 @@ namespace WellaDor
 
         private void StartDeleteThread(List<clsSite> sites)
         {
-            ExportState state = new ExportState();
+            DeleteJob state = new DeleteJob();
             state.OwnerForm = this;
             state.Sites = sites;
             state.FilterText = "";
@@ -145,7 +145,7 @@ namespace WellaDor
             double privateMemory = Process.GetCurrentProcess().PrivateMemorySize / 1024 / 1024;
             if (privateMemory > 300) iisHelper.ReSet();
 
-            Thread worker = new Thread(new ThreadStart(state.RunRefresh));
+            Thread worker = new Thread(new ThreadStart(state.Run));
             worker.Start();
         }
 

@@ -158,7 +158,7 @@ namespace WellaDor
 			}
 		}
 
-		private sealed partial class ExportState
+		private sealed partial class DeleteJob
 		{
 			public Form00_Main OwnerForm;
 			public List<clsSite> Sites;

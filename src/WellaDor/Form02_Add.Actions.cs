@@ -52,7 +52,7 @@ namespace WellaDor
             string[] arrStr1 = str1.Replace(IgnoredText, "").Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             bool hasHead = false;
             List<clsSite> Temp = new List<clsSite>();
-            // Empty or whitespace-only input gives an empty list, which OnAddSitesClick reports to
+            // Empty or whitespace-only input gives an empty list, which OnDeleteSitesClick reports to
             // the user.
             if (arrStr1.Length < 1) return Temp;
             // When the text begins with one of these header labels, the first line is treated as a
@@ -113,7 +113,7 @@ namespace WellaDor
         {
 
         }
-        private void OnAddSitesClick(object sender, EventArgs e)
+        private void OnDeleteSitesClick(object sender, EventArgs e)
         {
             if (ownerForm == null) return;
             List<clsSite> cfg = ParseSitesFromText();
@@ -135,11 +135,11 @@ namespace WellaDor
                 return;
             if (MessageDialog.ShowYesNo("提  醒", "警告！将会修改您选定的站点信息，修改将导致原站点被覆盖，是否要继续？\n\n" + warmStr + StringTable.StringLookup.GetText2(14992), this) == DialogResult.No)
                 return;
-            StartAddThread(cfg);
+            StartDeleteThread(cfg);
         }
-        void StartAddThread(List<clsSite> sites)
+        void StartDeleteThread(List<clsSite> sites)
         {
-            AddSitesJob job = new AddSitesJob();
+            DeleteSitesJob job = new DeleteSitesJob();
             job.Owner = this;
             job.Sites = sites;
             // If IIS is not available, the method returns before any progress is shown or a thread

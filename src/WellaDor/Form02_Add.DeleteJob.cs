@@ -7,14 +7,14 @@ namespace WellaDor
 {
     public partial class Form02_Add : IIS7.FWin
     {
-        private sealed partial class AddSitesJob
+        private sealed partial class DeleteSitesJob
         {
             /// <summary>
             /// Deletes the first Index sites, counting successes, failures and skips.
             /// </summary>
             internal void Run()
             {
-                AddCounters counters = new AddCounters();
+                DeleteCounters counters = new DeleteCounters();
                 counters.Owner = this;
                 IIS7.IISHelper helper = new IIS7.IISHelper();
                 Owner.loadStopwatch.Restart();
@@ -95,12 +95,12 @@ namespace WellaDor
             }
         }
 
-        private sealed class AddCounters
+        private sealed class DeleteCounters
         {
             public int SuccessCount;
             public int FailureCount;
             public int SkipCount;
-            public AddSitesJob Owner;
+            public DeleteSitesJob Owner;
 
             /// <summary>
             /// Builds the summary, listing only nonzero counts, then appends the accumulated log.
@@ -130,7 +130,7 @@ namespace WellaDor
         private sealed class SiteEntry
         {
             public IIS7.clsSite Site;
-            public AddCounters Counters;
+            public DeleteCounters Counters;
 
             internal void RemoveSelectedSite()
             {

@@ -338,7 +338,7 @@ namespace WellaDor
             this.okButton.TabIndex = 43;
             this.okButton.Text = StringTable.StringLookup.GetText2(16782);
             this.okButton.UseVisualStyleBackColor = false;
-            this.okButton.Click += new System.EventHandler(this.OnAddSitesClick);
+            this.okButton.Click += new System.EventHandler(this.OnDeleteSitesClick);
             // 
             // CancelButton
             // 

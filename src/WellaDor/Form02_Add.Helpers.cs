@@ -560,7 +560,7 @@ namespace WellaDor
             internal static void SetStatusText(object e, object f) => ((Control)e).Text = (string)f;
         }
 
-        private sealed partial class AddSitesJob
+        private sealed partial class DeleteSitesJob
         {
             public Form02_Add Owner;
 

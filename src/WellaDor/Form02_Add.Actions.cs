@@ -90,7 +90,7 @@ namespace WellaDor
             catch { }
 
         }
-        private void OnLoadForm(object sender, EventArgs e)
+        private void OnPasteMenuClick(object sender, EventArgs e)
         {
             try
             {
@@ -98,7 +98,7 @@ namespace WellaDor
             }
             catch { }
         }
-        private void OnShownFocus(object sender, EventArgs e)
+        private void OnCopyMenuClick(object sender, EventArgs e)
         {
             this.Focus();
             descriptionBox.Focus();
@@ -109,7 +109,7 @@ namespace WellaDor
             catch { }
         }
 
-        private void OnKeyDownHandler(object sender, KeyEventArgs e)
+        private void OnInputKeyUp(object sender, KeyEventArgs e)
         {
 
         }
@@ -235,7 +235,7 @@ namespace WellaDor
                 MessageDialog.ShowOk("提示", "操作失败，错误信息如下：\n" + res, this);
         }
 
-        private void OnCancelClick(object sender, EventArgs e)
+        private void OnCreateSitesClick(object sender, EventArgs e)
         {
             if (!ValidateInput())
                 return;

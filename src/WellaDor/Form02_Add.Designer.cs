@@ -57,7 +57,7 @@ namespace WellaDor
             this.descriptionBox.Text = "";
             this.descriptionBox.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnMouseClickParse);
             this.descriptionBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnInputKeyDown);
-            this.descriptionBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnKeyDownHandler);
+            this.descriptionBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnInputKeyUp);
             // 
             // contextMenu
             // 
@@ -76,14 +76,14 @@ namespace WellaDor
             this.copyMenuItem.Name = StringTable.StringLookup.GetText2(15672);
             this.copyMenuItem.Size = new System.Drawing.Size(100, 22);
             this.copyMenuItem.Text = StringTable.StringLookup.GetText2(15714);
-            this.copyMenuItem.Click += new System.EventHandler(this.OnShownFocus);
+            this.copyMenuItem.Click += new System.EventHandler(this.OnCopyMenuClick);
             // 
             // pasteMenuItem
             // 
             this.pasteMenuItem.Name = StringTable.StringLookup.GetText2(15722);
             this.pasteMenuItem.Size = new System.Drawing.Size(100, 22);
             this.pasteMenuItem.Text = StringTable.StringLookup.GetText2(15766);
-            this.pasteMenuItem.Click += new System.EventHandler(this.OnLoadForm);
+            this.pasteMenuItem.Click += new System.EventHandler(this.OnPasteMenuClick);
             // 
             // menuSeparator
             // 
@@ -102,7 +102,7 @@ namespace WellaDor
             this.selectAllMenuItem.Name = StringTable.StringLookup.GetText2(15864);
             this.selectAllMenuItem.Size = new System.Drawing.Size(100, 22);
             this.selectAllMenuItem.Text = StringTable.StringLookup.GetText2(15906);
-            this.selectAllMenuItem.Click += new System.EventHandler(this.OnFormLoad);
+            this.selectAllMenuItem.Click += new System.EventHandler(this.OnSelectAllMenuClick);
             // 
             // nameTextBox
             // 
@@ -403,7 +403,7 @@ namespace WellaDor
             this.helpButton.TabIndex = 43;
             this.helpButton.Text = StringTable.StringLookup.GetText2(14156);
             this.helpButton.UseVisualStyleBackColor = false;
-            this.helpButton.Click += new System.EventHandler(this.OnBrowseClicked);
+            this.helpButton.Click += new System.EventHandler(this.OnImportClick);
             // 
             // testButton
             // 
@@ -418,7 +418,7 @@ namespace WellaDor
             this.testButton.TabIndex = 43;
             this.testButton.Text = StringTable.StringLookup.GetText2(16946);
             this.testButton.UseVisualStyleBackColor = false;
-            this.testButton.Click += new System.EventHandler(this.OnCancelClick);
+            this.testButton.Click += new System.EventHandler(this.OnCreateSitesClick);
             // 
             // applyButton
             // 

@@ -183,7 +183,7 @@ namespace WellaDor
             }
             return false;
         }
-        void OnBrowseClicked(object sender, EventArgs e)
+        void OnImportClick(object sender, EventArgs e)
         {
             this.ImportSitesFromFile();
         }
@@ -261,7 +261,7 @@ namespace WellaDor
                 this.ShowParsedSites(Clipboard.GetText());
             }
         }
-        void OnFormLoad(object sender, EventArgs e)
+        void OnSelectAllMenuClick(object sender, EventArgs e)
         {
             descriptionBox.SelectAll();
         }

@@ -69,13 +69,13 @@ namespace WellaDor
 
             LoadLocalIps();
 
-            this.Load += AlignMiddlePanel;
+            this.Load += AlignBottomPanel;
         }
         public Form02_Add(Form00_Main fw)
         {
             InitializeComponent();
 
-            this.Load += AlignMiddlePanel;
+            this.Load += AlignBottomPanel;
             this.FormClosing += OnFormClosing;
             ShowMax = false;
             ownerForm = fw;
@@ -109,7 +109,7 @@ namespace WellaDor
             }
         }
 
-        void AlignMiddlePanel(object sender, EventArgs e)
+        void AlignBottomPanel(object sender, EventArgs e)
         {
             ResetFont(this);
 

@@ -46,29 +46,29 @@ namespace WellaDor
         }
         List<clsSite> ParseSitesFromText()
         {
-            string str1 = descriptionBox.Text.Trim();
+            string text = descriptionBox.Text.Trim();
             // IgnoredText is removed before splitting on "\n" alone. Any "\r" left on a line is
             // dropped by the Trim calls below.
-            string[] arrStr1 = str1.Replace(IgnoredText, "").Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = text.Replace(IgnoredText, "").Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             bool hasHead = false;
-            List<clsSite> Temp = new List<clsSite>();
+            List<clsSite> sites = new List<clsSite>();
             // Empty or whitespace-only input gives an empty list, which OnDeleteSitesClick reports to
             // the user.
-            if (arrStr1.Length < 1) return Temp;
+            if (lines.Length < 1) return sites;
             // When the text begins with one of these header labels, the first line is treated as a
             // column header and skipped, not parsed as a site.
-            if (arrStr1[0].StartsWith("站点") || str1.StartsWith("SiteName") || str1.StartsWith("MState") || str1.StartsWith("MPower") || str1.StartsWith(StringTable.StringLookup.GetText2(14836)))
+            if (lines[0].StartsWith("站点") || text.StartsWith("SiteName") || text.StartsWith("MState") || text.StartsWith("MPower") || text.StartsWith(StringTable.StringLookup.GetText2(14836)))
                 hasHead = true;
-            for (int i = 0; i < arrStr1.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
                 if (i == 0 && hasHead) continue;
                 // Blank lines between entries are ignored, so pasted text may contain gaps.
-                if (arrStr1[i].Trim() == "") continue;
-                clsSite info1 = new clsSite(arrStr1[i].Trim());
+                if (lines[i].Trim() == "") continue;
+                clsSite site = new clsSite(lines[i].Trim());
 
-                Temp.Add(info1);
+                sites.Add(site);
             }
-            return Temp;
+            return sites;
         }
         private void OnSaveClicked(object sender, EventArgs e)
         {
@@ -122,18 +122,18 @@ namespace WellaDor
                 MessageDialog.ShowOk("提  醒", StringTable.StringLookup.GetText2(14920), this);
                 return;
             }
-            string warmStr = "";
+            string names = "";
             foreach (clsSite info in cfg)
             {
                 // The separator goes only between names, never before the first one.
-                if (warmStr != "") warmStr += StringTable.StringLookup.GetText2(14956);
-                warmStr += StringTable.StringLookup.GetText2(14962) + info.Name + StringTable.StringLookup.GetText2(5350);
+                if (names != "") names += StringTable.StringLookup.GetText2(14956);
+                names += StringTable.StringLookup.GetText2(14962) + info.Name + StringTable.StringLookup.GetText2(5350);
             }
             // The operation limit is checked against the whole batch before the overwrite
             // confirmation is shown.
             if (Form00_Main.CheckOperNumOver(cfg))
                 return;
-            if (MessageDialog.ShowYesNo("提  醒", "警告！将会修改您选定的站点信息，修改将导致原站点被覆盖，是否要继续？\n\n" + warmStr + StringTable.StringLookup.GetText2(14992), this) == DialogResult.No)
+            if (MessageDialog.ShowYesNo("提  醒", "警告！将会修改您选定的站点信息，修改将导致原站点被覆盖，是否要继续？\n\n" + names + StringTable.StringLookup.GetText2(14992), this) == DialogResult.No)
                 return;
             StartDeleteThread(cfg);
         }

@@ -164,10 +164,10 @@ namespace WellaDor
 
         private void OnBrowseClick(object sender, EventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog a = new System.Windows.Forms.FolderBrowserDialog();
-            if (a.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                pathTextBox.Text = a.SelectedPath;
+                pathTextBox.Text = dialog.SelectedPath;
             }
         }
 

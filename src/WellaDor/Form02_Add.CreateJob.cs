@@ -16,7 +16,7 @@ namespace WellaDor
             internal void CreateSites()
             {
                 // One flow object is shared by every item, so all counters, the message log in
-                // PhysicalPath and RunResult add up across the whole batch.
+                // FailureLog and RunResult add up across the whole batch.
                 AddSiteFlow flow = new AddSiteFlow();
                 flow.Context = this;
                 this.Owner.loadStopwatch.Restart();
@@ -25,15 +25,15 @@ namespace WellaDor
                 this.Owner.ReportProgress(0, this.Sites.Count, StringTable.StringLookup.GetText2(37694));
 
                 IIS7.IISHelper iisHelper = new IIS7.IISHelper();
-                flow.PhysicalPath = "";
-                flow.ErrorText = "";
+                flow.FailureLog = "";
+                flow.StartErrors = "";
                 flow.RunResult = "";
-                flow.UpdatedCount = 0;
-                flow.SkippedCount = 0;
-                flow.FailCount = 0;
-                flow.NewCount = 0;
-                flow.RemovedCount = 0;
-                flow.PendingCount = 0;
+                flow.FailedCount = 0;
+                flow.StartFailedCount = 0;
+                flow.CreatedCount = 0;
+                flow.ExistingCount = 0;
+                flow.UnchangedCount = 0;
+                flow.ChangedCount = 0;
 
                 foreach (IIS7.clsSite current in this.Sites)
                 {
@@ -61,19 +61,19 @@ namespace WellaDor
                     // included, and drives the progress value.
                     this.Total++;
 
-                    // Each rejected entry adds one to UpdatedCount and appends a line to the
-                    // PhysicalPath log, then moves to the next site.
+                    // Each rejected entry adds one to FailedCount and appends a line to the
+                    // FailureLog, then moves to the next site.
                     if (!IsSiteRight(item.Site))
                     {
-                        item.State.UpdatedCount++;
-                        item.State.PhysicalPath = item.State.PhysicalPath + StringTable.StringLookup.GetText2(37708) + item.Site.Name + StringTable.StringLookup.GetText2(37716);
+                        item.State.FailedCount++;
+                        item.State.FailureLog = item.State.FailureLog + StringTable.StringLookup.GetText2(37708) + item.Site.Name + StringTable.StringLookup.GetText2(37716);
                         continue;
                     }
 
                     if (item.Site.PhyPath == "")
                     {
-                        item.State.UpdatedCount++;
-                        item.State.PhysicalPath = item.State.PhysicalPath + StringTable.StringLookup.GetText2(37708) + item.Site.Name + StringTable.StringLookup.GetText2(37738);
+                        item.State.FailedCount++;
+                        item.State.FailureLog = item.State.FailureLog + StringTable.StringLookup.GetText2(37708) + item.Site.Name + StringTable.StringLookup.GetText2(37738);
                         continue;
                     }
 
@@ -100,10 +100,10 @@ namespace WellaDor
                         }
                         catch (Exception ex)
                         {
-                            item.State.UpdatedCount++;
-                            item.State.PhysicalPath = string.Concat(new string[]
+                            item.State.FailedCount++;
+                            item.State.FailureLog = string.Concat(new string[]
                             {
-                                item.State.PhysicalPath,
+                                item.State.FailureLog,
                                 StringTable.StringLookup.GetText2(37708),
                                 item.Site.Name,
                                 StringTable.StringLookup.GetText2(37758),
@@ -126,7 +126,7 @@ namespace WellaDor
                             // 站点不存在，新建站点.
                             if (iisHelper.CreateSite(item.Site, ref item.State.RunResult, false))
                             {
-                                item.State.FailCount++;
+                                item.State.CreatedCount++;
                                 item.Site.State = StringTable.StringLookup.GetText2(13664);
                                 Form02_Add owner = this.Owner;
                                 if (owner != null)
@@ -156,7 +156,7 @@ namespace WellaDor
                                 {
                                     if (iisHelper.CreateSite(item.Site, ref item.State.RunResult, false))
                                     {
-                                        item.State.FailCount++;
+                                        item.State.CreatedCount++;
                                         Form02_Add owner = this.Owner;
                                         if (owner != null)
                                         {
@@ -165,10 +165,10 @@ namespace WellaDor
                                     }
                                     else
                                     {
-                                        item.State.UpdatedCount++;
-                                        item.State.PhysicalPath = string.Concat(new string[]
+                                        item.State.FailedCount++;
+                                        item.State.FailureLog = string.Concat(new string[]
                                         {
-                                            item.State.PhysicalPath,
+                                            item.State.FailureLog,
                                             StringTable.StringLookup.GetText2(37784),
                                             item.Site.Name,
                                             StringTable.StringLookup.GetText2(29258),
@@ -179,7 +179,7 @@ namespace WellaDor
                                 }
                                 else
                                 {
-                                    item.State.FailCount++;
+                                    item.State.CreatedCount++;
                                 }
                             }
                             // Every name that had no site before this pass is queued for the later
@@ -189,26 +189,26 @@ namespace WellaDor
                         else
                         {
                             // 站点已存在，比较后更新.
-                            item.State.NewCount++;
+                            item.State.ExistingCount++;
                             // The live IIS site is copied into a clsSite so both sides can be
                             // compared in the same shape.
                             IIS7.clsSite existing = IIS7.clsSite.Colne(iisSite);
-                            // An identical site adds to RemovedCount and IIS is left untouched.
+                            // An identical site adds to UnchangedCount and IIS is left untouched.
                             // Only a difference leads to ChangeSite.
                             if (IsEqualSite(existing, item.Site))
                             {
-                                item.State.RemovedCount++;
+                                item.State.UnchangedCount++;
                             }
                             else if (iisHelper.ChangeSite(item.Site, item.Site.Name, ref item.State.RunResult))
                             {
-                                item.State.PendingCount++;
+                                item.State.ChangedCount++;
                             }
                             else
                             {
-                                item.State.UpdatedCount++;
-                                item.State.PhysicalPath = string.Concat(new string[]
+                                item.State.FailedCount++;
+                                item.State.FailureLog = string.Concat(new string[]
                                 {
-                                    item.State.PhysicalPath,
+                                    item.State.FailureLog,
                                     StringTable.StringLookup.GetText2(37796),
                                     item.Site.Name,
                                     StringTable.StringLookup.GetText2(29258),
@@ -222,7 +222,7 @@ namespace WellaDor
                     {
                         // An exception here changes no counter, and its message is appended to the
                         // log without the name or separators used elsewhere.
-                        item.State.PhysicalPath = item.State.PhysicalPath + ex.Message;
+                        item.State.FailureLog = item.State.FailureLog + ex.Message;
                     }
 
                     this.Owner.ReportProgress(this.Total, this.Sites.Count, StringTable.StringLookup.GetText2(37694));
@@ -235,9 +235,9 @@ namespace WellaDor
                 // Total restarts at zero so the check phase reports its own progress from the
                 // beginning.
                 this.Total = 0;
-                flow.NewName = "";
+                flow.ServiceNotice = "";
 
-                // The new sites are only checked while the web service runs. Otherwise NewName
+                // The new sites are only checked while the web service runs. Otherwise ServiceNotice
                 // carries a notice and the check is skipped.
                 if (IsW3svcRunning())
                 {
@@ -268,14 +268,14 @@ namespace WellaDor
                             mainForm.Invoke(new MethodInvoker(lookup.RunSiteLookup));
                         }
 
-                        // Any non-empty RunResult counts as a failed check and goes to ErrorText,
+                        // Any non-empty RunResult counts as a failed check and goes to StartErrors,
                         // kept apart from the creation log.
                         if (lookup.State.RunResult != "")
                         {
-                            lookup.State.SkippedCount++;
-                            lookup.State.ErrorText = string.Concat(new string[]
+                            lookup.State.StartFailedCount++;
+                            lookup.State.StartErrors = string.Concat(new string[]
                             {
-                                lookup.State.ErrorText,
+                                lookup.State.StartErrors,
                                 StringTable.StringLookup.GetText2(37708),
                                 lookup.SiteName,
                                 StringTable.StringLookup.GetText2(37822),
@@ -289,7 +289,7 @@ namespace WellaDor
                 }
                 else
                 {
-                    flow.NewName = StringTable.StringLookup.GetText2(37838);
+                    flow.ServiceNotice = StringTable.StringLookup.GetText2(37838);
                 }
 
                 this.Owner.ReportProgress(this.Sites.Count, this.Sites.Count, StringTable.StringLookup.GetText2(37694));
@@ -301,7 +301,7 @@ namespace WellaDor
                     Form00_Main mainForm = this.Owner.ownerForm;
                     if (mainForm != null)
                     {
-                        mainForm.Invoke(new MethodInvoker(flow.RunAddSite));
+                        mainForm.Invoke(new MethodInvoker(flow.ShowSummary));
                     }
                 }
                 catch

@@ -14,53 +14,53 @@ namespace WellaDor
 		private sealed class AddSiteFlow
 		{
 			public string RunResult;
-			public int FailCount;
-			public int UpdatedCount;
-			public int NewCount;
-			public int RemovedCount;
-			public int PendingCount;
-			public int SkippedCount;
-			public string PhysicalPath;
-			public string NewName;
-			public string ErrorText;
+			public int CreatedCount;
+			public int FailedCount;
+			public int ExistingCount;
+			public int UnchangedCount;
+			public int ChangedCount;
+			public int StartFailedCount;
+			public string FailureLog;
+			public string ServiceNotice;
+			public string StartErrors;
 			public SiteBatch Context;
 
 			/// <summary>
 			/// Builds one summary dialog from the batch counters, then hides the progress display,
 			/// refreshes the site list and resets the server helper, in that order.
 			/// </summary>
-			internal void RunAddSite() {
+			internal void ShowSummary() {
 			string msgTitle = StringTable.StringLookup.GetText2(37862);
-			string vpath = string.Format(StringTable.StringLookup.GetText2(37874), Context.Sites.Count, FailCount);
+			string text = string.Format(StringTable.StringLookup.GetText2(37874), Context.Sites.Count, CreatedCount);
 
-			if(UpdatedCount>0)
+			if(FailedCount>0)
 			{
-			if(FailCount>0)
+			if(CreatedCount>0)
 				msgTitle = StringTable.StringLookup.GetText2(37912);
 			else
 				msgTitle = StringTable.StringLookup.GetText2(37928);
-			vpath += string.Format(StringTable.StringLookup.GetText2(37940), UpdatedCount);
+			text += string.Format(StringTable.StringLookup.GetText2(37940), FailedCount);
 			}
-			if(NewCount>0) vpath += string.Format(StringTable.StringLookup.GetText2(37962), NewCount);
-			if(RemovedCount>0) vpath += string.Format(StringTable.StringLookup.GetText2(37986), RemovedCount);
-			if(PendingCount>0) vpath += string.Format(StringTable.StringLookup.GetText2(38010), PendingCount);
-			if(SkippedCount>0) vpath += string.Format(StringTable.StringLookup.GetText2(38034), SkippedCount);
+			if(ExistingCount>0) text += string.Format(StringTable.StringLookup.GetText2(37962), ExistingCount);
+			if(UnchangedCount>0) text += string.Format(StringTable.StringLookup.GetText2(37986), UnchangedCount);
+			if(ChangedCount>0) text += string.Format(StringTable.StringLookup.GetText2(38010), ChangedCount);
+			if(StartFailedCount>0) text += string.Format(StringTable.StringLookup.GetText2(38034), StartFailedCount);
 
-			// An empty string means no path to report; a null PhysicalPath would pass this test
+			// An empty string means no failure to report; a null FailureLog would pass this test
 			// and append nothing but the label.
-			if(PhysicalPath!="")
+			if(FailureLog!="")
 			{
-			// A path message replaces any title chosen above, so it wins over the failure title.
-			if(UpdatedCount>0)
+			// A failure list replaces any title chosen above, so it wins over the failure title.
+			if(FailedCount>0)
 				msgTitle = StringTable.StringLookup.GetText2(38056);
 			else
 				msgTitle = StringTable.StringLookup.GetText2(38080);
-			vpath += StringTable.StringLookup.GetText2(38098) + PhysicalPath;
+			text += StringTable.StringLookup.GetText2(38098) + FailureLog;
 			}
-			if(NewName!="") vpath += StringTable.StringLookup.GetText2(3598) + NewName + StringTable.StringLookup.GetText2(38128);
-			if(ErrorText!="") vpath += StringTable.StringLookup.GetText2(38134) + ErrorText;
+			if(ServiceNotice!="") text += StringTable.StringLookup.GetText2(3598) + ServiceNotice + StringTable.StringLookup.GetText2(38128);
+			if(StartErrors!="") text += StringTable.StringLookup.GetText2(38134) + StartErrors;
 
-			IIS7.MessageDialog.ShowOk(msgTitle, vpath, Context.Owner);
+			IIS7.MessageDialog.ShowOk(msgTitle, text, Context.Owner);
 			Context.Owner.bottomPanel.Visible = false;
 			Context.Owner.ownerForm.RefreshStart();
 			IISHelper.Instance.ReSet();

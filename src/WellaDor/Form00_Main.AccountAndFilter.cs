@@ -27,12 +27,12 @@ namespace WellaDor
             }
             else
             {
-                // IsDragging is set around NotifyHelper and cleared afterwards, so the flag covers
+                // IsSigningIn is set around NotifyHelper and cleared afterwards, so the flag covers
                 // only that call.
-                IsDragging = true;
+                IsSigningIn = true;
                 ButtonExport.TextString = StringTable.StringLookup.GetText2(18384);
                 NotifyHelper(this);
-                IsDragging = false;
+                IsSigningIn = false;
                 if (CheckAuthorization())
                 {
                     // A login report carrying the OS version is sent only when authorization now

@@ -242,12 +242,12 @@ namespace WellaDor
 
                 // The cell gets back the value it had on entry when the change failed or threw.
                 if (!changed)
-                    this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
+                    this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValueOnEdit;
             }
             catch (Exception ex)
             {
                 ShowMessageOnly((string)GetResourceString4(17826) + ex.Message);
-                siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
+                siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValueOnEdit;
             }
         }
 
@@ -257,7 +257,7 @@ namespace WellaDor
             // A copy is kept so the later end-edit handler still has the values from before the
             // edit.
             SelectedSite = (IIS7.clsSite)CloneSite(SelectedSite);
-            this.LastSender = siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            this.CellValueOnEdit = siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
         }
 
         private void OnGridCellContentDoubleClick(object sender, DataGridViewCellEventArgs e)

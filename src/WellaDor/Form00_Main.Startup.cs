@@ -168,15 +168,15 @@ namespace WellaDor
 
             ConfigureGridColumns();
 
-            RefreshRate = GetIisVersion();
+            IisVersion = GetIisVersion();
 
             // Refreshing is skipped when GetIisVersion returns zero or less.
-            if (RefreshRate > 0)
+            if (IisVersion > 0)
             {
-                StatusLabel.Text = "测试次数: " + RefreshRate.ToString();
+                StatusLabel.Text = "测试次数: " + IisVersion.ToString();
             }
 
-            if (RefreshRate > 0)
+            if (IisVersion > 0)
             {
                 RefresCurrentWeb();
             }

@@ -29,7 +29,7 @@ namespace WellaDor
 		private int CurrentProgress = 0;
 		private System.Windows.Forms.Timer UpdateTimer = new System.Windows.Forms.Timer();
 		private Stopwatch RunWatch = new Stopwatch();
-		private int RefreshRate = 6;
+		private int IisVersion = 6;
 		private DataGridViewColumn SortColumn = null;
 		private string BaseTitle = Application.StartupPath + "";
 		private double TotalSize ;
@@ -43,7 +43,7 @@ namespace WellaDor
 		private bool IsLoading = false;
 		private bool IsClosing = false;
 		private List<string> PendingPaths = new List<string>();
-		private object LastSender = null;
+		private object CellValueOnEdit = null;
 		private bool IsBusy = false;
 		
 		public int CurWebNumbers
@@ -68,7 +68,7 @@ namespace WellaDor
 		private int RetryCount = 0;
 		private string CurrentFilter = "";
 		private clsSite HoveredSite = null;
-		private bool IsDragging = false;
+		private bool IsSigningIn = false;
 
 		private IContainer Components = null;
 		private PictureBox ToolsPicture;

@@ -244,7 +244,7 @@ namespace WellaDor
                     // 检查新建的站点.
                     foreach (string siteName in addedSites)
                     {
-                        DirectoryImportItem lookup = new DirectoryImportItem();
+                        SiteStartItem lookup = new SiteStartItem();
                         lookup.State = flow;
                         lookup.SiteName = siteName;
 
@@ -265,7 +265,7 @@ namespace WellaDor
                         {
                             // The lookup runs on the main window's thread, and its outcome is read
                             // from the shared flow afterwards.
-                            mainForm.Invoke(new MethodInvoker(lookup.RunSiteLookup));
+                            mainForm.Invoke(new MethodInvoker(lookup.StartSite));
                         }
 
                         // Any non-empty RunResult counts as a failed check and goes to StartErrors,

@@ -86,7 +86,7 @@ namespace WellaDor
 			}
 		}
 
-		private sealed class DirectoryImportItem
+		private sealed class SiteStartItem
 		{
 			public string SiteName;
 			public AddSiteFlow State;
@@ -95,7 +95,7 @@ namespace WellaDor
 			/// An empty RunResult means success; any other text triggers exactly one retry, and the
 			/// retry's result overwrites the first.
 			/// </summary>
-			internal void RunSiteLookup() {
+			internal void StartSite() {
 			State.RunResult = State.Context.Owner.ownerForm.DoRunSite(SiteName);
 			//失败时重试一次
 			if(State.RunResult!="")

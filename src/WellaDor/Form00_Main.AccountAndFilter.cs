@@ -229,7 +229,7 @@ namespace WellaDor
             // closing.
             enClose = true;
             ForExit(null);
-            CloseForm4(this);
+            CloseForm(this);
         }
         #endregion
         #region Form

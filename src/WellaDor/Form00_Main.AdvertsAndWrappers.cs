@@ -185,7 +185,7 @@ namespace WellaDor
 			return Form00_Main.Instance == null;
 		}
 
-		internal static Form00_Main GetInstance4()
+		internal static Form00_Main GetInstance()
 		{
 			return Form00_Main.Instance;
 		}
@@ -205,7 +205,7 @@ namespace WellaDor
 			((Form)form).Load += (EventHandler)handler;
 		}
 
-		internal static void AddResizeEndHandler2(object form, object handler)
+		internal static void AddResizeEndHandler(object form, object handler)
 		{
 			((Form)form).ResizeEnd += (EventHandler)handler;
 		}
@@ -310,7 +310,7 @@ namespace WellaDor
 			return ((Screen)screen).Bounds;
 		}
 
-		internal static void SetCancel2(object args, bool cancel)
+		internal static void SetCancel(object args, bool cancel)
 		{
 			((CancelEventArgs)args).Cancel = cancel;
 		}
@@ -335,7 +335,7 @@ namespace WellaDor
 			((Form)form).WindowState = state;
 		}
 
-		internal static void BringControlToFront3(object control)
+		internal static void BringControlToFront(object control)
 		{
 			((Control)control).BringToFront();
 		}
@@ -410,7 +410,7 @@ namespace WellaDor
 			return ((IEnumerator)enumerator).MoveNext();
 		}
 
-		internal static int GetControlWidth2(object control)
+		internal static int GetControlWidth(object control)
 		{
 			return ((Control)control).Width;
 		}
@@ -440,7 +440,7 @@ namespace WellaDor
 			((Control)control).Top = top;
 		}
 
-		internal static void SetBackgroundImageLayout3(object control, ImageLayout layout)
+		internal static void SetBackgroundImageLayout(object control, ImageLayout layout)
 		{
 			((Control)control).BackgroundImageLayout = layout;
 		}
@@ -480,7 +480,7 @@ namespace WellaDor
 			((Control)control).Left = left;
 		}
 
-		internal static void DisposeObject3(object disposable)
+		internal static void DisposeObject(object disposable)
 		{
 			((IDisposable)disposable).Dispose();
 		}

@@ -134,7 +134,7 @@ namespace WellaDor
 
 		internal static void ApplyHeaderCellSetting(DataGridViewRowHeaderCell e, object f) => e.Style = (DataGridViewCellStyle)f;
 
-		internal static void CloseForm4(Form00_Main e) => e.Close();
+		internal static void CloseForm(Form00_Main e) => e.Close();
 
 		internal static void ShowFormDialogOwned(object e, Form00_Main f) => ((Form)e).ShowDialog(f);
 

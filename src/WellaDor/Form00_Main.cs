@@ -148,7 +148,7 @@ namespace WellaDor
 			IIS7.ClsNotify.CallBack_Exit =  new System.AsyncCallback(ForExit);
 			AddFormLoadHandler(this, new EventHandler(ConfigureGrid));
 			this.Resize += new EventHandler(HandleResize);
-			AddResizeEndHandler2(this, new EventHandler(HandleResizeEnd));
+			AddResizeEndHandler(this, new EventHandler(HandleResizeEnd));
 			AddFormClosingHandler(this, new FormClosingEventHandler(HandleFormClosing));
 			FormClosed += new FormClosedEventHandler(HandleFormClosed);
 			ShowTitle = false;
@@ -307,7 +307,7 @@ namespace WellaDor
 				ShowTrayIcon();
 				// Cancelling the close keeps the form and its threads alive while only the tray
 				// icon is shown.
-				SetCancel2(e, true);
+				SetCancel(e, true);
 				SetControlShown(this, false);
 				return;
 			}
@@ -339,7 +339,7 @@ namespace WellaDor
 			ShowMax = true;
 			// A short delay lets the restored window settle before it is brought to the front.
 			IIS7.AppGlobals.DealyTime(50);
-			BringControlToFront3(this);
+			BringControlToFront(this);
 		}
 
         public void NotifyDbClick(IAsyncResult ar)

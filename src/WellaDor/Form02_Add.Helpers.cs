@@ -35,7 +35,7 @@ namespace WellaDor
 
         internal static void SetTimerEnabled(object e, bool f) => ((System.Windows.Forms.Timer)e).Enabled = f;
 
-        internal static int GetControlHeight2(object e) => ((Control)e).Height;
+        internal static int GetControlHeight(object e) => ((Control)e).Height;
 
         internal static int GetControlHeightValue(object e) => ((Control)e).Height;
 

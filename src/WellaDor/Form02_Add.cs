@@ -115,7 +115,7 @@ namespace WellaDor
 
             // Pins the bottom panel to the bottom edge, two pixels above the form's bottom. It
             // runs on Load, after ResetFont, so it uses the final heights.
-            SetControlTop(bottomPanel, GetControlHeight2(this) - 2 - GetControlHeightValue(bottomPanel));
+            SetControlTop(bottomPanel, GetControlHeight(this) - 2 - GetControlHeightValue(bottomPanel));
         }
         /// <summary>
         /// The first combo entry is a fixed resource item, placed before the machine's local

@@ -69,13 +69,13 @@ namespace WellaDor
 
             LoadLocalIps();
 
-            this.Load += AlignMiddlePanel;
+            this.Load += AlignBottomPanel;
         }
         public Form02_Add(Form00_Main fw)
         {
             InitializeComponent();
 
-            this.Load += AlignMiddlePanel;
+            this.Load += AlignBottomPanel;
             this.FormClosing += OnFormClosing;
             ShowMax = false;
             ownerForm = fw;
@@ -109,13 +109,13 @@ namespace WellaDor
             }
         }
 
-        void AlignMiddlePanel(object sender, EventArgs e)
+        void AlignBottomPanel(object sender, EventArgs e)
         {
             ResetFont(this);
 
             // Pins the bottom panel to the bottom edge, two pixels above the form's bottom. It
             // runs on Load, after ResetFont, so it uses the final heights.
-            SetControlTop(bottomPanel, GetControlHeight2(this) - 2 - GetControlHeightValue(bottomPanel));
+            SetControlTop(bottomPanel, GetControlHeight(this) - 2 - GetControlHeightValue(bottomPanel));
         }
         /// <summary>
         /// The first combo entry is a fixed resource item, placed before the machine's local
@@ -164,10 +164,10 @@ namespace WellaDor
 
         private void OnBrowseClick(object sender, EventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog a = new System.Windows.Forms.FolderBrowserDialog();
-            if (a.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                pathTextBox.Text = a.SelectedPath;
+                pathTextBox.Text = dialog.SelectedPath;
             }
         }
 

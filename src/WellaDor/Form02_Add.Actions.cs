@@ -46,29 +46,29 @@ namespace WellaDor
         }
         List<clsSite> ParseSitesFromText()
         {
-            string str1 = descriptionBox.Text.Trim();
+            string text = descriptionBox.Text.Trim();
             // IgnoredText is removed before splitting on "\n" alone. Any "\r" left on a line is
             // dropped by the Trim calls below.
-            string[] arrStr1 = str1.Replace(IgnoredText, "").Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = text.Replace(IgnoredText, "").Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             bool hasHead = false;
-            List<clsSite> Temp = new List<clsSite>();
-            // Empty or whitespace-only input gives an empty list, which OnAddSitesClick reports to
+            List<clsSite> sites = new List<clsSite>();
+            // Empty or whitespace-only input gives an empty list, which OnDeleteSitesClick reports to
             // the user.
-            if (arrStr1.Length < 1) return Temp;
+            if (lines.Length < 1) return sites;
             // When the text begins with one of these header labels, the first line is treated as a
             // column header and skipped, not parsed as a site.
-            if (arrStr1[0].StartsWith("站点") || str1.StartsWith("SiteName") || str1.StartsWith("MState") || str1.StartsWith("MPower") || str1.StartsWith(StringTable.StringLookup.GetText2(14836)))
+            if (lines[0].StartsWith("站点") || text.StartsWith("SiteName") || text.StartsWith("MState") || text.StartsWith("MPower") || text.StartsWith(StringTable.StringLookup.GetText2(14836)))
                 hasHead = true;
-            for (int i = 0; i < arrStr1.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
                 if (i == 0 && hasHead) continue;
                 // Blank lines between entries are ignored, so pasted text may contain gaps.
-                if (arrStr1[i].Trim() == "") continue;
-                clsSite info1 = new clsSite(arrStr1[i].Trim());
+                if (lines[i].Trim() == "") continue;
+                clsSite site = new clsSite(lines[i].Trim());
 
-                Temp.Add(info1);
+                sites.Add(site);
             }
-            return Temp;
+            return sites;
         }
         private void OnSaveClicked(object sender, EventArgs e)
         {
@@ -90,7 +90,7 @@ namespace WellaDor
             catch { }
 
         }
-        private void OnLoadForm(object sender, EventArgs e)
+        private void OnPasteMenuClick(object sender, EventArgs e)
         {
             try
             {
@@ -98,7 +98,7 @@ namespace WellaDor
             }
             catch { }
         }
-        private void OnShownFocus(object sender, EventArgs e)
+        private void OnCopyMenuClick(object sender, EventArgs e)
         {
             this.Focus();
             descriptionBox.Focus();
@@ -109,11 +109,11 @@ namespace WellaDor
             catch { }
         }
 
-        private void OnKeyDownHandler(object sender, KeyEventArgs e)
+        private void OnInputKeyUp(object sender, KeyEventArgs e)
         {
 
         }
-        private void OnAddSitesClick(object sender, EventArgs e)
+        private void OnDeleteSitesClick(object sender, EventArgs e)
         {
             if (ownerForm == null) return;
             List<clsSite> cfg = ParseSitesFromText();
@@ -122,24 +122,24 @@ namespace WellaDor
                 MessageDialog.ShowOk("提  醒", StringTable.StringLookup.GetText2(14920), this);
                 return;
             }
-            string warmStr = "";
+            string names = "";
             foreach (clsSite info in cfg)
             {
                 // The separator goes only between names, never before the first one.
-                if (warmStr != "") warmStr += StringTable.StringLookup.GetText2(14956);
-                warmStr += StringTable.StringLookup.GetText2(14962) + info.Name + StringTable.StringLookup.GetText2(5350);
+                if (names != "") names += StringTable.StringLookup.GetText2(14956);
+                names += StringTable.StringLookup.GetText2(14962) + info.Name + StringTable.StringLookup.GetText2(5350);
             }
             // The operation limit is checked against the whole batch before the overwrite
             // confirmation is shown.
             if (Form00_Main.CheckOperNumOver(cfg))
                 return;
-            if (MessageDialog.ShowYesNo("提  醒", "警告！将会修改您选定的站点信息，修改将导致原站点被覆盖，是否要继续？\n\n" + warmStr + StringTable.StringLookup.GetText2(14992), this) == DialogResult.No)
+            if (MessageDialog.ShowYesNo("提  醒", "警告！将会修改您选定的站点信息，修改将导致原站点被覆盖，是否要继续？\n\n" + names + StringTable.StringLookup.GetText2(14992), this) == DialogResult.No)
                 return;
-            StartAddThread(cfg);
+            StartDeleteThread(cfg);
         }
-        void StartAddThread(List<clsSite> sites)
+        void StartDeleteThread(List<clsSite> sites)
         {
-            AddSitesJob job = new AddSitesJob();
+            DeleteSitesJob job = new DeleteSitesJob();
             job.Owner = this;
             job.Sites = sites;
             // If IIS is not available, the method returns before any progress is shown or a thread
@@ -235,7 +235,7 @@ namespace WellaDor
                 MessageDialog.ShowOk("提示", "操作失败，错误信息如下：\n" + res, this);
         }
 
-        private void OnCancelClick(object sender, EventArgs e)
+        private void OnCreateSitesClick(object sender, EventArgs e)
         {
             if (!ValidateInput())
                 return;

@@ -11,7 +11,7 @@ namespace WellaDor
 	public partial class Form00_Main : FWin
 	{
 		// The grid's first column, held while ConfigureColumns rebinds the grid.
-		private DataGridViewColumn kiowyl3tXO;
+		private DataGridViewColumn FirstColumn;
 		// Links of the advert tiles, index for index with Thumbnails.
 		private List<string> LstUri = new List<string>();
 		// Has no place in the window; ControlEnabler switches it with the other buttons.
@@ -31,7 +31,7 @@ namespace WellaDor
 			public bool IsActive;
 		}
 
-		private sealed partial class ExportState
+		private sealed partial class DeleteJob
 		{
 			public int Remaining;
 
@@ -40,7 +40,7 @@ namespace WellaDor
 			/// IIS and the row from the list; the window is enabled again at the end and any
 			/// failure is shown once.
 			/// </summary>
-			internal void RunRefresh()
+			internal void Run()
 			{
 				foreach (clsSite site in Sites)
 				{
@@ -134,7 +134,7 @@ namespace WellaDor
 
 		internal static void ApplyHeaderCellSetting(DataGridViewRowHeaderCell e, object f) => e.Style = (DataGridViewCellStyle)f;
 
-		internal static void CloseForm4(Form00_Main e) => e.Close();
+		internal static void CloseForm(Form00_Main e) => e.Close();
 
 		internal static void ShowFormDialogOwned(object e, Form00_Main f) => ((Form)e).ShowDialog(f);
 

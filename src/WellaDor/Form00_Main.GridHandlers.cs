@@ -8,7 +8,7 @@ namespace WellaDor
     public partial class Form00_Main : IIS7.FWin
     {
         #region 工具栏
-        private void RunStopSelectedSites(object sender, EventArgs e)
+        private void StopCheckedSites(object sender, EventArgs e)
         {
             if (IIS7.IISHelper.IsRunW3SVC() == false)
             {
@@ -25,9 +25,9 @@ namespace WellaDor
 
             foreach (DataGridViewRow lRow in siteGrid.Rows)
             {
-                IIS7.clsSite xO = lRow.DataBoundItem as IIS7.clsSite;
+                IIS7.clsSite site = lRow.DataBoundItem as IIS7.clsSite;
 
-                if (!xO.Checked)
+                if (!site.Checked)
                 {
                     continue;
                 }
@@ -35,10 +35,10 @@ namespace WellaDor
                 string s = "";
                 // RunStop can report text in s even when it returns true, so the state update and
                 // the message check are kept separate.
-                bool lBL = this.iisHelper.RunStop(xO.SiteName, false, ref s);
-                if (lBL)
+                bool stopped = this.iisHelper.RunStop(site.SiteName, false, ref s);
+                if (stopped)
                 {
-                    xO.State = (string)GetResourceString4(13664);
+                    site.State = (string)GetResourceString4(13664);
                 }
 
                 if (s != "")
@@ -52,7 +52,7 @@ namespace WellaDor
                 ShowMessage(StringTable.StringLookup.GetText2(17780) + lStrMsg, GetResourceString4(306));
         }
 
-        private void OnRefreshClicked(object sender, EventArgs e)
+        private void OnDeleteClicked(object sender, EventArgs e)
         {
             DeleteCheckedSites();
         }
@@ -74,8 +74,8 @@ namespace WellaDor
                 if (!this.siteGrid.Rows[i].Visible)
                     continue;
 
-                var xO = this.siteGrid.Rows[i].DataBoundItem as IIS7.clsSite;
-                this.SetSiteChecked(xO, !xO.Checked);
+                var site = this.siteGrid.Rows[i].DataBoundItem as IIS7.clsSite;
+                this.SetSiteChecked(site, !site.Checked);
             }
 
             ColorizeSiteRows();
@@ -87,16 +87,16 @@ namespace WellaDor
         /// <summary>
         /// 表格快捷键
         /// </summary>
-        private void OnGridKeyDown(object sender, KeyEventArgs e)
+        private void OnGridKeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.C && Control.ModifierKeys == Keys.Control)
             {
-                RebuildSiteGridRows();
+                CopySelectedSites();
             }
 
             if (e.KeyCode == Keys.Space && Control.ModifierKeys == Keys.Control)
             {
-                CollectSelectedSites();
+                CheckSelectedSites();
             }
 
             if (e.KeyCode == Keys.Z && Control.ModifierKeys == Keys.Control)
@@ -120,9 +120,9 @@ namespace WellaDor
         /// </summary>
         private void CheckAllSites()
         {
-            foreach (var xO in LstCur)
+            foreach (var site in LstCur)
             {
-                this.SetSiteChecked(xO, true);
+                this.SetSiteChecked(site, true);
             }
 
             ColorizeSiteRows();
@@ -134,18 +134,18 @@ namespace WellaDor
 
         private void ReadPictureTag(object sender, EventArgs e)
         {
-            PictureBox lC = sender as PictureBox;
+            PictureBox picture = sender as PictureBox;
 
-            if (lC == null)
+            if (picture == null)
                 return;
 
-            string lStrName = lC.Name;
+            string lStrName = picture.Name;
             // The control name has to end in two digits, for example "pic03" gives index 2;
             // otherwise int.Parse throws.
             lStrName = lStrName.Substring(lStrName.Length - 2);
             int lIndex = int.Parse(lStrName) - 1;
 
-            object lTag = lC.Tag;
+            object lTag = picture.Tag;
             string lStrSrc = lTag != null ? lTag.ToString() : null;
 
             // An empty or missing Tag does nothing; any other text is handed to the shell, which
@@ -186,7 +186,7 @@ namespace WellaDor
                 return Color.FromArgb(255, Color.FromArgb(15859700));
         }
 
-        private void OnGridCellClick2(object sender, DataGridViewCellEventArgs e)
+        private void OnGridCellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             IIS7.clsSite site = null;
             // IsBusy is set back to true only on the checkbox-column path; every other click
@@ -233,7 +233,7 @@ namespace WellaDor
             {
                 // The old name from the copy tells ChangeSite which site to update, because the
                 // bound item already holds the edited values.
-                bool b = iisHelper.ChangeSite(site, SelectedSite.SiteName, ref lStrMsg);
+                bool changed = iisHelper.ChangeSite(site, SelectedSite.SiteName, ref lStrMsg);
 
                 if (lStrMsg != "")
                 {
@@ -241,26 +241,26 @@ namespace WellaDor
                 }
 
                 // The cell gets back the value it had on entry when the change failed or threw.
-                if (!b)
-                    this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
+                if (!changed)
+                    this.siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValueOnEdit;
             }
             catch (Exception ex)
             {
                 ShowMessageOnly((string)GetResourceString4(17826) + ex.Message);
-                siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.LastSender;
+                siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValueOnEdit;
             }
         }
 
-        private void OnGridCellEnter(object sender, DataGridViewCellCancelEventArgs e)
+        private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             SelectedSite = siteGrid.Rows[e.RowIndex].DataBoundItem as IIS7.clsSite;
-            // A copy is kept so the later cell-click handler still has the values from before the
+            // A copy is kept so the later end-edit handler still has the values from before the
             // edit.
             SelectedSite = (IIS7.clsSite)CloneSite(SelectedSite);
-            this.LastSender = siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            this.CellValueOnEdit = siteGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
         }
 
-        private void OnGridCellMouseDown(object sender, DataGridViewCellEventArgs e)
+        private void OnGridCellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             SelectedRow = e.RowIndex;
         }

@@ -11,7 +11,7 @@ namespace WellaDor
         #region 删除备份任务
         private sealed partial class CopyTaskState
         {
-            internal void RunCopyTask()
+            internal void RunDeleteTask()
             {
                 long siteFilesSize = 0L;
                 long serviceFilesSize = 0L;
@@ -130,7 +130,7 @@ namespace WellaDor
                     // queue faster than the UI thread runs them.
                     Thread.Sleep(10);
 
-                    // Index stays below 1 until RunCopyTask has summed all file sizes, so no
+                    // Index stays below 1 until RunDeleteTask has summed all file sizes, so no
                     // progress text is posted before Progress.Size is known; a closing form ends
                     // the wait even if the task failed before that.
                     if (Index < 1 && !Owner.isClosing)

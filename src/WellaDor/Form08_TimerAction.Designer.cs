@@ -251,7 +251,7 @@ namespace WellaDor
             SetControlText(runButton, StringTable.StringLookup.GetText2(4728));
             // False, so the BackColor set above is painted instead of the system visual style.
             SetUseVisualStyleBackColor(runButton, false);
-            AddControlClickHandler(runButton, new EventHandler(OnRunNowClick));
+            AddControlClickHandler(runButton, new EventHandler(OnSaveIisScheduleClick));
 
             SetControlBackColor(addButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(addButton), CreateColorFromArgb(0, 192, 0));
@@ -267,7 +267,7 @@ namespace WellaDor
             addButton.TabIndex = 23;
             addButton.Text = (string)ResolveSetting(8324);
             SetUseVisualStyleBackColor(addButton, false);
-            AddControlClickHandler(addButton, new EventHandler(ShowSaveResult));
+            AddControlClickHandler(addButton, new EventHandler(OnRestartIisClick));
 
             // The background equals the tab page colour so the embedded control does not show as a
             // separate box.
@@ -360,7 +360,7 @@ namespace WellaDor
             SetControlTabIndex(closeButton, 25);
             SetControlText(closeButton, ResolveSetting(4728));
             SetUseVisualStyleBackColor(closeButton, false);
-            closeButton.Click += new EventHandler(OnCloseClick);
+            closeButton.Click += new EventHandler(OnSaveTimeScheduleClick);
 
             SetControlBackColor(removeButton, Color.FromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(removeButton), CreateColorFromArgb(0, 192, 0));
@@ -456,7 +456,7 @@ namespace WellaDor
             SetControlTabIndex(intervalActionButton, 37);
             intervalActionButton.Text = StringTable.StringLookup.GetText2(4728);
             intervalActionButton.UseVisualStyleBackColor = false;
-            intervalActionButton.Click += new EventHandler(OnIntervalActionClick);
+            intervalActionButton.Click += new EventHandler(OnSaveIntervalScheduleClick);
 
             SetControlBackColor(saveButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(saveButton), CreateColorFromArgb(0, 192, 0));
@@ -472,7 +472,7 @@ namespace WellaDor
             saveButton.TabIndex = 36;
             SetControlText(saveButton, ResolveSetting(8324));
             saveButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(saveButton, new EventHandler(OnSaveSettingsClick));
+            AddControlClickHandler(saveButton, new EventHandler(OnRunIntervalNowClick));
 
             SetControlBackColor(intervalSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(intervalSetting, new Font((string)ResolveSetting(54), 12f));
@@ -566,7 +566,7 @@ namespace WellaDor
             SetControlTabIndex(siteActionButton, 54);
             SetControlText(siteActionButton, StringTable.StringLookup.GetText2(4728));
             SetUseVisualStyleBackColor(siteActionButton, false);
-            AddControlClickHandler(siteActionButton, new EventHandler(OnSiteActionClick));
+            AddControlClickHandler(siteActionButton, new EventHandler(OnSaveWebBackupClick));
 
             SetControlBackColor(refreshButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(refreshButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
@@ -582,7 +582,7 @@ namespace WellaDor
             SetControlTabIndex(refreshButton, 52);
             refreshButton.Text = (string)ResolveSetting(4334);
             refreshButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(refreshButton, new EventHandler(OnRefreshClick));
+            AddControlClickHandler(refreshButton, new EventHandler(OnClearSitesClick));
 
             SetControlBackColor(checkButton, Color.FromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(checkButton), Color.FromArgb(0, 192, 0));
@@ -598,7 +598,7 @@ namespace WellaDor
             SetControlTabIndex(checkButton, 53);
             SetControlText(checkButton, ResolveSetting(8324));
             SetUseVisualStyleBackColor(checkButton, false);
-            AddControlClickHandler(checkButton, new EventHandler(OnCheckClick));
+            AddControlClickHandler(checkButton, new EventHandler(OnBackupNowClick));
 
             SetControlBackColor(actionSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(actionSetting, new Font((string)ResolveSetting(54), 12f));
@@ -636,7 +636,7 @@ namespace WellaDor
             SetControlText(dateLabel, ResolveSetting(1944));
             // A clickable label used as a link; it takes no focus, so it is reachable only by
             // mouse.
-            AddControlClickHandler(dateLabel, new EventHandler(OnDateLabelClick));
+            AddControlClickHandler(dateLabel, new EventHandler(OnPickBackupFolderClick));
 
             SetControlAutoSize(timeLabel, true);
             timeLabel.ForeColor = Color.White;
@@ -680,7 +680,7 @@ namespace WellaDor
             SetControlToolTip(toolTip, TargetListBox, ResolveSetting(11640));
             // The list handles both key down and key up; a key handled in one still raises the
             // other, so the two handlers must not both act on the same key.
-            AddControlKeyDownHandler(TargetListBox, new KeyEventHandler(OnListKeyDown2));
+            AddControlKeyDownHandler(TargetListBox, new KeyEventHandler(OnTargetListKeyDown));
             AddControlKeyUpHandler(TargetListBox, new KeyEventHandler(OnTargetListKeyUp));
 
             // The menu holds a single item; adding items here also requires growing the menu size
@@ -730,7 +730,7 @@ namespace WellaDor
             moveDownButton.TabIndex = 56;
             moveDownButton.Text = (string)ResolveSetting(4728);
             SetUseVisualStyleBackColor(moveDownButton, false);
-            AddControlClickHandler(moveDownButton, new EventHandler(OnMoveDownClick));
+            AddControlClickHandler(moveDownButton, new EventHandler(OnSaveProcessScheduleClick));
 
             SetControlBackColor(processSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(processSetting, new Font((string)ResolveSetting(54), 12f));
@@ -755,7 +755,7 @@ namespace WellaDor
             SetControlTabIndex(moveUpButton, 54);
             moveUpButton.Text = (string)ResolveSetting(8324);
             SetUseVisualStyleBackColor(moveUpButton, false);
-            AddControlClickHandler(moveUpButton, new EventHandler(OnMoveUpClick));
+            AddControlClickHandler(moveUpButton, new EventHandler(OnRunProcessNowClick));
 
             radioOtherMode.AutoSize = true;
             SetRadioChecked(radioOtherMode, true);
@@ -923,7 +923,7 @@ namespace WellaDor
             SetControlName(EntryListBox, ResolveSetting(12342));
             SetControlSize(EntryListBox, new Size(381, 84));
             SetControlTabIndex(EntryListBox, 57);
-            AddControlKeyUpHandler(EntryListBox, new KeyEventHandler(OnListKeyDown));
+            AddControlKeyUpHandler(EntryListBox, new KeyEventHandler(OnEntryListKeyUp));
 
             SetControlBackColor(DateSettingControl, Color.FromArgb(44, 173, 78));
             SetControlFont(DateSettingControl, new Font(StringTable.StringLookup.GetText2(54), 12f));
@@ -970,7 +970,7 @@ namespace WellaDor
             SetControlTabIndex(scheduleExtraButton, 24);
             SetControlText(scheduleExtraButton, StringTable.StringLookup.GetText2(3786));
             SetUseVisualStyleBackColor(scheduleExtraButton, false);
-            scheduleExtraButton.Click += new EventHandler(OnScheduleExtraClick);
+            scheduleExtraButton.Click += new EventHandler(OnNextDayClick);
 
             exportButton.BackColor = CreateColorFromArgb(99, 199, 129);
             ((FlatButtonAppearance)GetFlatAppearance(exportButton)).BorderColor = CreateColorFromArgb(0, 192, 0);
@@ -986,7 +986,7 @@ namespace WellaDor
             exportButton.TabIndex = 24;
             exportButton.Text = (string)ResolveSetting(3814);
             exportButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(exportButton, new EventHandler(OnExportClick));
+            AddControlClickHandler(exportButton, new EventHandler(OnPrevDayClick));
 
             // The custom format string is used only because the format is switched to Custom on
             // the next line; with any other format it is ignored.
@@ -1025,7 +1025,7 @@ namespace WellaDor
             SetControlTabIndex(helpButton, 23);
             SetControlText(helpButton, ResolveSetting(12452));
             SetUseVisualStyleBackColor(helpButton, false);
-            AddControlClickHandler(helpButton, new EventHandler(ConfirmAndRunAction));
+            AddControlClickHandler(helpButton, new EventHandler(ConfirmAndClearDayLog));
 
             SetControlBackColor(resetButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(resetButton), CreateColorFromArgb(0, 192, 0));
@@ -1041,7 +1041,7 @@ namespace WellaDor
             resetButton.TabIndex = 23;
             resetButton.Text = StringTable.StringLookup.GetText2(3932);
             SetUseVisualStyleBackColor(resetButton, false);
-            AddControlClickHandler(resetButton, new EventHandler(btnReMemTimerAction_Click));
+            AddControlClickHandler(resetButton, new EventHandler(ShowRunLog));
 
             // Fills the schedule group on all sides and so grows with it; read-only because it
             // only shows results.
@@ -1123,7 +1123,7 @@ namespace WellaDor
             SetControlTabIndex(exitButton, 23);
             SetControlText(exitButton, ResolveSetting(12590));
             exitButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(exitButton, new EventHandler(DeleteMatchingFiles));
+            AddControlClickHandler(exitButton, new EventHandler(DeleteLogFiles));
 
             // Scaling is off, so all pixel coordinates above are used as-is regardless of system
             // DPI or font size. Text can clip on high-DPI screens, but the fixed bands never

@@ -59,7 +59,7 @@ namespace WellaDor
         {
             ClearListBoxItems(GetListBoxItems(EntryListBox)); 
         }
-        private void ValidateSettings()
+        private void SaveDirBackupSetting()
         {
             // Form values go into the setting before the control persists it.
             SaveSettings();
@@ -73,7 +73,7 @@ namespace WellaDor
             // as well.
             bool flag = ValidatePath(filePath);
             if (!flag)
-                ValidateSettings();
+                SaveDirBackupSetting();
         }
         private void OnAddClick(object sender, EventArgs e)
         {
@@ -153,7 +153,7 @@ namespace WellaDor
          
         #endregion
         //删除选择
-        private void OnListKeyDown(object sender, KeyEventArgs e)
+        private void OnEntryListKeyUp(object sender, KeyEventArgs e)
         {
             int n= GetSelectedIndex(EntryListBox);
             bool no= n<0;

@@ -12,7 +12,7 @@ namespace WellaDor
         /// Asks for confirmation first; answering No leaves every file in place. Any other answer
         /// deletes all files directly in the log root, not in its subfolders.
         /// </summary>
-        private void DeleteMatchingFiles(object sender, EventArgs e)
+        private void DeleteLogFiles(object sender, EventArgs e)
         {
             string dir;
             if (MessageDialog.ShowYesNo((string)ResolveSetting(306), StringTable.StringLookup.GetText2(10100), this) == DialogResult.No)
@@ -33,7 +33,7 @@ namespace WellaDor
             }
         }
 
-        private void ConfirmAndRunAction(object sender, EventArgs e)
+        private void ConfirmAndClearDayLog(object sender, EventArgs e)
         {
             if (MessageDialog.ShowYesNo((string)ResolveSetting(306), string.Format((string)ResolveSetting(10148), this.datePicker.Value), this) == DialogResult.No)
             {
@@ -47,14 +47,14 @@ namespace WellaDor
                 WriteTextFile(str, "");
                 // The list is refreshed only when the write succeeded; any failure skips it
                 // silently.
-                this.btnReMemTimerAction_Click(sender, e);
+                this.ShowRunLog(sender, e);
             }
             catch
             {
             }
         }
 
-        private void OnListKeyDown2(object sender, KeyEventArgs e)
+        private void OnTargetListKeyDown(object sender, KeyEventArgs e)
         {
             if (this.TargetListBox.SelectedIndex < 0)
             {

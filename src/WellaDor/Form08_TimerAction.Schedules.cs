@@ -105,7 +105,7 @@ namespace WellaDor
 
         #region 任务日志
         //查看日志
-        private void btnReMemTimerAction_Click(object sender, EventArgs e)
+        private void ShowRunLog(object sender, EventArgs e)
         {
             logTextBox.Text = AppGlobals.GetRunLog(datePicker.Value);
         }
@@ -115,17 +115,17 @@ namespace WellaDor
         /// </summary>
         private void OnDatePickerValueChanged(object sender, EventArgs e)
         {
-            btnReMemTimerAction_Click(this, EventArgs.Empty);
+            ShowRunLog(this, EventArgs.Empty);
         }
 
         //前一天
-        private void OnExportClick(object sender, EventArgs e)
+        private void OnPrevDayClick(object sender, EventArgs e)
         {
             datePicker.Value = datePicker.Value.AddDays(-1);
         }
 
         //后一天
-        private void OnScheduleExtraClick(object sender, EventArgs e)
+        private void OnNextDayClick(object sender, EventArgs e)
         {
             // Next day only moves forward while the shown date is at least a full day behind now,
             // so the picker never goes past today.
@@ -149,7 +149,7 @@ namespace WellaDor
         }
 
         //IIS定时: the action text is the one the scheduler's IIS job matches (restart, start, stop).
-        private void OnRunNowClick(object sender, EventArgs e)
+        private void OnSaveIisScheduleClick(object sender, EventArgs e)
         {
             string action = (string)ResolveSetting(9638);
             if (radioTimeMode.Checked)
@@ -159,13 +159,13 @@ namespace WellaDor
             SaveTimerSetting(dateSetting, dateEnabledCheckBox, action);
         }
 
-        private void OnCloseClick(object sender, EventArgs e)
+        private void OnSaveTimeScheduleClick(object sender, EventArgs e)
         {
             SaveTimerSetting(timeSetting, timeEnabledCheckBox, (string)ResolveSetting(10816));
         }
 
         //间隔定时: the action text is the one LoadIntervalSettings reads back into the radios.
-        private void OnIntervalActionClick(object sender, EventArgs e)
+        private void OnSaveIntervalScheduleClick(object sender, EventArgs e)
         {
             string action = (string)ResolveSetting(36898);
             if (radioThirdMode.Checked)
@@ -175,18 +175,18 @@ namespace WellaDor
             SaveTimerSetting(intervalSetting, intervalEnabledCheckBox, action);
         }
 
-        private void OnMoveDownClick(object sender, EventArgs e)
+        private void OnSaveProcessScheduleClick(object sender, EventArgs e)
         {
             SaveTimerSetting(processSetting, processEnabledCheckBox, (string)ResolveSetting(11876));
         }
 
         // The run-now buttons of the interval and action schedules: what these schedules run is
         // not in the source (the scheduler's handlers for them are empty as well).
-        private void OnSaveSettingsClick(object sender, EventArgs e)
+        private void OnRunIntervalNowClick(object sender, EventArgs e)
         {
         }
 
-        private void OnMoveUpClick(object sender, EventArgs e)
+        private void OnRunProcessNowClick(object sender, EventArgs e)
         {
         }
 
@@ -238,7 +238,7 @@ namespace WellaDor
         }
 
         //清空站点
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnClearSitesClick(object sender, EventArgs e)
         {
             TargetListBox.Items.Clear();
         }
@@ -250,7 +250,7 @@ namespace WellaDor
         }
 
         //备份目录
-        private void OnDateLabelClick(object sender, EventArgs e)
+        private void OnPickBackupFolderClick(object sender, EventArgs e)
         {
             FolderBrowserDialog fbd = new FolderBrowserDialog();
             if (fbd.ShowDialog() == DialogResult.Cancel)
@@ -273,7 +273,7 @@ namespace WellaDor
         /// Parameters: 0 the schedule name, 1 archive, 2 log, 3 target folder, 4 the sites joined
         /// by the 9342 separator (read back by LoadActionSettings and DoActionWebBackup).
         /// </summary>
-        private void OnSiteActionClick(object sender, EventArgs e)
+        private void OnSaveWebBackupClick(object sender, EventArgs e)
         {
             DateTimeSetting setting = (DateTimeSetting)GetDateSetting(actionSetting);
             SetIsEnable(setting, GetCheckBoxChecked(actionEnabledCheckBox));
@@ -287,7 +287,7 @@ namespace WellaDor
         }
 
         //立即备份
-        private void OnCheckClick(object sender, EventArgs e)
+        private void OnBackupNowClick(object sender, EventArgs e)
         {
             if (((string)TrimString(pathTextBox.Text)) == "")
             {

@@ -130,7 +130,7 @@ namespace WellaDor
             LoadTimeSettings(sender, e);
             LoadIntervalSettings(sender, e);
             LoadActionSettings(sender, e);
-            RefreshProcessState(sender, e);
+            LoadProcessSettings(sender, e);
             LoadSettings(sender, e);
             LoadDateSettings(sender, e);
             try
@@ -141,7 +141,7 @@ namespace WellaDor
                 timeSetting.evtSettingLoaded += new EventHandler(LoadTimeSettings);
                 intervalSetting.evtSettingLoaded += new EventHandler(LoadIntervalSettings);
                 actionSetting.evtSettingLoaded += new EventHandler(LoadActionSettings);
-                processSetting.evtSettingLoaded += new EventHandler(RefreshProcessState);
+                processSetting.evtSettingLoaded += new EventHandler(LoadProcessSettings);
                 DateSettingControl.evtSettingLoaded += new EventHandler(LoadSettings);
                 // The removal is inside the try and the add is outside it, so this handler is
                 // never attached twice when Load runs again. A failure in the subscriptions above
@@ -161,7 +161,7 @@ namespace WellaDor
             lastCheckLabel.Text = clsIISWebService.CurCheckTime.ToString((string)ResolveSetting(9314));
         }
 
-        void RefreshProcessState(object sender, EventArgs e)
+        void LoadProcessSettings(object sender, EventArgs e)
         {
             processEnabledCheckBox.Checked = processSetting.Setting.IsEnable;
         }
@@ -239,7 +239,7 @@ namespace WellaDor
         #endregion
 
         #region 将数据存入服务器
-        void ShowSaveResult(object sender, EventArgs e)
+        void OnRestartIisClick(object sender, EventArgs e)
         {
             // The service is stopped, given a 100 ms pause, and then started. An empty result from
             // the start means success, and any other text is shown as the error.

@@ -23,11 +23,10 @@ namespace WellaDor
         }
         private void OnRunClick(object sender, EventArgs e)
         {
-            DirBackupRunner m = new DirBackupRunner();
-            m.Owner = this;
+            DirBackupRunner runner = new DirBackupRunner();
+            runner.Owner = this;
             string filePath = ((string)GetControlText(PathTextBox)).Trim();
-            bool exist = IsStringEqual(filePath, "");
-            if (exist){
+            if (IsStringEqual(filePath, "")){
                 IIS7.MessageDialog.ShowOk(StringTable.StringLookup.GetText2(10052), (string)ResolveSetting(10060), this); 
                 return;
             }
@@ -47,12 +46,12 @@ namespace WellaDor
             }
             // Settings are saved first, so the runner's copy reflects the current form state.
             SaveSettings();
-            m.Progress = new IIS7.WebDownUpProgress();
+            runner.Progress = new IIS7.WebDownUpProgress();
             // The runner gets its own DateTimeSetting, loaded from the serialized string, so the
             // background thread does not read the control's instance.
-            m.Setting = new IIS7.DateTimeSetting();
-            LoadFromString(m.Setting, GetActionSettingString(GetDateSetting(DateSettingControl)));
-            Thread thread = new Thread(new ThreadStart(m.RunBackup)); 
+            runner.Setting = new IIS7.DateTimeSetting();
+            LoadFromString(runner.Setting, GetActionSettingString(GetDateSetting(DateSettingControl)));
+            Thread thread = new Thread(new ThreadStart(runner.RunBackup)); 
             StartThread(thread);
         }
         private void OnClearClick(object sender, EventArgs e)
@@ -71,20 +70,17 @@ namespace WellaDor
             string filePath = PathTextBox.Text;
             // Saves only when there is no overlap. An empty target passes this check and is saved
             // as well.
-            bool flag = ValidatePath(filePath);
-            if (!flag)
+            if (!ValidatePath(filePath))
                 SaveDirBackupSetting();
         }
         private void OnAddClick(object sender, EventArgs e)
         {
             FolderBrowserDialog fbd = new FolderBrowserDialog();
-            bool bcancel = fbd.ShowDialog() == DialogResult.Cancel;
-            if (bcancel)
+            if (fbd.ShowDialog() == DialogResult.Cancel)
                 return;
             string path = (string)GetSelectedFolderPath(fbd);
             // A folder already in the list is rejected, and the list stays unchanged.
-            bool exist = ((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).Contains(path);
-            if (exist)
+            if (((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).Contains(path))
             {
                 IIS7.MessageDialog.ShowOk(StringTable.StringLookup.GetText2(306), (string)ResolveSetting(9984), this);
                 return;
@@ -112,11 +108,9 @@ namespace WellaDor
             }
             // If the current target overlaps an existing source, the new folder is not added. The
             // check covers the existing entries, not the new path.
-            bool brep = IsStringNotEqual(TrimString(GetControlText(PathTextBox)), "");
-            if (brep)
+            if (IsStringNotEqual(TrimString(GetControlText(PathTextBox)), ""))
             {
-                bool f = ValidatePath((string)TrimString(GetControlText(PathTextBox)));
-                if (f)
+                if (ValidatePath((string)TrimString(GetControlText(PathTextBox))))
                     return;
             }
             AddListBoxItem(GetListBoxItems(EntryListBox), path);
@@ -124,30 +118,27 @@ namespace WellaDor
         private void OnBrowseClick(object sender, EventArgs e)
         {
             FolderBrowserDialog fbd = new FolderBrowserDialog();
-            bool bcancel = fbd.ShowDialog() == DialogResult.Cancel;
-            if (bcancel)
+            if (fbd.ShowDialog() == DialogResult.Cancel)
                 return;
             string path = (string)GetSelectedFolderPath(fbd);
             // The path is shown first because ValidatePath reads the box for its message and
             // clears it on overlap.
             PathTextBox.Text = path;
-            bool b = (string)TrimString(PathTextBox.Text) != "";
-            if (!b)
+            if ((string)TrimString(PathTextBox.Text) == "")
                 return;
-            bool f = ValidatePath(path);
+            ValidatePath(path);
         }
         private void OnRemoveClick(object sender, EventArgs e)
         {
             int n = TargetListBox.SelectedIndex;
-            bool no = n < 0;
-            if (no)
+            if (n < 0)
                 return;
             TargetListBox.Items.Remove(GetSelectedListItem(TargetListBox));
             // After removal the same index stays selected. If it was the last item, the selection
             // moves back one: with 3 items, removing index 2 selects 1. Removing the only item
             // sets -1, which clears the selection.
-            bool g = n > GetListBoxCount(GetListBoxItems(TargetListBox)) - 1;
-            SetSelectedIndex(TargetListBox, n>=0&&g?n-1:n);
+            bool wasLast = n > GetListBoxCount(GetListBoxItems(TargetListBox)) - 1;
+            SetSelectedIndex(TargetListBox, n>=0&&wasLast?n-1:n);
            
         }
          
@@ -156,11 +147,9 @@ namespace WellaDor
         private void OnEntryListKeyUp(object sender, KeyEventArgs e)
         {
             int n= GetSelectedIndex(EntryListBox);
-            bool no= n<0;
-            if (no)
+            if (n<0)
                 return;
-            bool b = GetKeyCode(e) == Keys.Delete;
-            if (!b)
+            if (GetKeyCode(e) != Keys.Delete)
                 return;
             RemoveListBoxItem(EntryListBox.Items, GetSelectedListItem(EntryListBox));
             // Clamps to the new last index. An emptied list gives -1, which clears the selection.
@@ -216,36 +205,35 @@ namespace WellaDor
 
         private void SaveSettings()
         {
-            string p = (string)ResolveSetting(10030);
+            string par = (string)ResolveSetting(10030);
             SetIsEnable(GetDateSetting(DateSettingControl), GetCheckBoxChecked(RepeatCheckBox));
-            ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(p, true);
+            ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(par, true);
             DateSettingControl.Setting.AddActionPar((object)GetCheckBoxChecked(ArchiveCheckBox), false);
             DateSettingControl.Setting.AddActionPar((object)EnabledCheckBox.Checked, false);
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(GetControlText(PathTextBox), false);
-            p = "";
-            IEnumerator t = ((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).GetEnumerator();
+            par = "";
+            IEnumerator enumerator = ((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).GetEnumerator();
             try
             {
-                while (t.MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    object item = t.Current;
-                    bool o = IsStringEqual(item.ToString().Trim(), "");
-                    if (o)
+                    object item = enumerator.Current;
+                    if (IsStringEqual(item.ToString().Trim(), ""))
                         continue;
                     // The separator goes only between non-blank entries, so "A", "", "B" saves as
                     // A, separator, B, with none leading or trailing.
-                    if (IsStringNotEqual(p, ""))
-                        p = (string)ConcatStrings(p, StringTable.StringLookup.GetText2(9342));
-                    p = (string)ConcatStrings(p, item.ToString());
+                    if (IsStringNotEqual(par, ""))
+                        par = (string)ConcatStrings(par, StringTable.StringLookup.GetText2(9342));
+                    par = (string)ConcatStrings(par, item.ToString());
                 }
             }
             finally
             {
-                IDisposable disposable = t as IDisposable;
+                IDisposable disposable = enumerator as IDisposable;
                 if (disposable != null)
                     DisposeObject5(disposable);
             }
-            ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(p, false);
+            ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(par, false);
         }
 
     }

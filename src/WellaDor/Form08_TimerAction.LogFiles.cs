@@ -20,12 +20,12 @@ namespace WellaDor
                 return;
             }
             dir = (string)GetLogRoot();
-            foreach (string str2 in Directory.GetFiles(dir))
+            foreach (string file in Directory.GetFiles(dir))
             {
                 // A file that cannot be deleted is skipped silently so the rest still go.
                 try
                 {
-                    File.Delete(str2);
+                    File.Delete(file);
                 }
                 catch
                 {
@@ -43,8 +43,8 @@ namespace WellaDor
             {
                 // Writing an empty string creates the log file for the picked date or truncates
                 // one already there.
-                string str = (string)GetRunLogFullPath(this.datePicker.Value);
-                WriteTextFile(str, "");
+                string logPath = (string)GetRunLogFullPath(this.datePicker.Value);
+                WriteTextFile(logPath, "");
                 // The list is refreshed only when the write succeeded; any failure skips it
                 // silently.
                 this.ShowRunLog(sender, e);

@@ -294,11 +294,11 @@ namespace WellaDor
                 IIS7.MessageDialog.ShowOk(StringTable.StringLookup.GetText2(10052), (string)ResolveSetting(10060), this);
                 return;
             }
-            WebBackupRunner m = new WebBackupRunner();
-            m.Owner = this;
-            m.Targets = GetTargetSites();
-            m.Progress = new IIS7.WebDownUpProgress();
-            Thread thread = new Thread(new ThreadStart(m.Run));
+            WebBackupRunner runner = new WebBackupRunner();
+            runner.Owner = this;
+            runner.Targets = GetTargetSites();
+            runner.Progress = new IIS7.WebDownUpProgress();
+            Thread thread = new Thread(new ThreadStart(runner.Run));
             StartThread(thread);
         }
         #endregion

@@ -124,7 +124,7 @@ namespace WellaDor
 			this.stopButton.TabIndex = 24;
 			this.stopButton.Text = StringTable.StringLookup.GetText2(3786);
 			this.stopButton.UseVisualStyleBackColor = false;
-			this.stopButton.Click += new System.EventHandler(this.OnStopClick);
+			this.stopButton.Click += new System.EventHandler(this.OnNextDayClick);
 			//
 			//refreshButton
 			//
@@ -142,7 +142,7 @@ namespace WellaDor
 			this.refreshButton.TabIndex = 24;
 			this.refreshButton.Text = StringTable.StringLookup.GetText2(3814);
 			this.refreshButton.UseVisualStyleBackColor = false;
-			this.refreshButton.Click += new System.EventHandler(this.OnRefreshClick);
+			this.refreshButton.Click += new System.EventHandler(this.OnPrevDayClick);
 			//
 			//logDatePicker
 			//
@@ -395,7 +395,7 @@ namespace WellaDor
 			this.actionButton.TabIndex = 27;
 			this.actionButton.Text = StringTable.StringLookup.GetText2(7882);
 			this.actionButton.UseVisualStyleBackColor = false;
-			this.actionButton.Click += new System.EventHandler(this.OnRestartClick);
+			this.actionButton.Click += new System.EventHandler(this.OnStopIisClick);
 			//
 			//radioPoolAll
 			//
@@ -815,7 +815,7 @@ namespace WellaDor
 			this.cancelButton.TabIndex = 25;
 			this.cancelButton.Text = StringTable.StringLookup.GetText2(8950);
 			this.cancelButton.UseVisualStyleBackColor = false;
-			this.cancelButton.Click += new System.EventHandler(this.OnCancelClick);
+			this.cancelButton.Click += new System.EventHandler(this.OnApplyPortClick);
 			//
 			//rdpTab
 			//
@@ -871,7 +871,7 @@ namespace WellaDor
 			this.applyButton.TabIndex = 31;
 			this.applyButton.Text = StringTable.StringLookup.GetText2(9138);
 			this.applyButton.UseVisualStyleBackColor = false;
-			this.applyButton.Click += new System.EventHandler(this.OnApplyClick);
+			this.applyButton.Click += new System.EventHandler(this.OnRefreshSitesClick);
 			//
 			//rdpCloseButton
 			//
@@ -889,7 +889,7 @@ namespace WellaDor
 			this.rdpCloseButton.TabIndex = 27;
 			this.rdpCloseButton.Text = StringTable.StringLookup.GetText2(9184);
 			this.rdpCloseButton.UseVisualStyleBackColor = false;
-			this.rdpCloseButton.Click += new System.EventHandler(this.OnStartClick);
+			this.rdpCloseButton.Click += new System.EventHandler(this.OnStartIisClick);
 			//
 			//rdpLogButton
 			//
@@ -907,7 +907,7 @@ namespace WellaDor
 			this.rdpLogButton.TabIndex = 27;
 			this.rdpLogButton.Text = StringTable.StringLookup.GetText2(9244);
 			this.rdpLogButton.UseVisualStyleBackColor = false;
-			this.rdpLogButton.Click += new System.EventHandler(this.OnResetClick);
+			this.rdpLogButton.Click += new System.EventHandler(this.OnRestartIisClick);
 			//
 			//Form08_OhterAction
 			//

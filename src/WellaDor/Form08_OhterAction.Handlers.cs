@@ -9,7 +9,7 @@ namespace WellaDor
     public partial class Form08_OhterAction : IIS7.FWin
     {
         #region 注册表
-        private int ReadRegistryIntValue()
+        private int ReadRdpPort()
         {
             int result;
             try
@@ -41,7 +41,7 @@ namespace WellaDor
             return result;
         }
 
-        private void ApplyRegistryValue(int value)
+        private void ApplyRdpPort(int value)
         {
             // The attempt is logged before any write, so a failure that follows still leaves the
             // requested port in the log.
@@ -87,7 +87,7 @@ namespace WellaDor
         }
 
         #region 日志日期
-        private void OnStopClick(object sender, EventArgs e)
+        private void OnNextDayClick(object sender, EventArgs e)
         {
             // Next day only moves forward while the shown date is at least a full day behind now.
             TimeSpan ts = DateTime.Now - this.logDatePicker.Value;
@@ -95,7 +95,7 @@ namespace WellaDor
                 this.logDatePicker.Value = this.logDatePicker.Value.AddDays(1);
         }
 
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnPrevDayClick(object sender, EventArgs e)
         {
             this.logDatePicker.Value = this.logDatePicker.Value.AddDays(-1);
         }
@@ -115,14 +115,14 @@ namespace WellaDor
         /// <summary>
         /// The port box's button writes the port to the registry and the firewall.
         /// </summary>
-        private void OnCancelClick(object sender, EventArgs e)
+        private void OnApplyPortClick(object sender, EventArgs e)
         {
-            this.ApplyRegistryValue((int)this.portNumericUpDown.Value);
+            this.ApplyRdpPort((int)this.portNumericUpDown.Value);
         }
         #endregion
 
         #region 网站与应用程序池
-        private void OnApplyClick(object sender, EventArgs e)
+        private void OnRefreshSitesClick(object sender, EventArgs e)
         {
             this.RefreshSiteLists();
         }

@@ -5,7 +5,7 @@ namespace WellaDor
 {
     public partial class Form08_OhterAction : IIS7.FWin
     {
-        private void OnResetClick(object e, EventArgs f)
+        private void OnRestartIisClick(object e, EventArgs f)
         {
             string m = clsIISWebService.GetServicState("W3SVC");
             // Only the Stopped and Running states go on to a stop-then-start; pending or paused
@@ -34,7 +34,7 @@ namespace WellaDor
             }
         }
 
-        private void OnStartClick(object e, System.EventArgs f)
+        private void OnStartIisClick(object e, System.EventArgs f)
         {
             string m = clsIISWebService.GetServicState("W3SVC");
             // Starting is tried only from Stopped; Running gets its own message, and any other
@@ -61,7 +61,7 @@ namespace WellaDor
             }
         }
 
-        private void OnRestartClick(object e, System.EventArgs f)
+        private void OnStopIisClick(object e, System.EventArgs f)
         {
             string m = clsIISWebService.GetServicState("W3SVC");
             // This path only stops the service, and only when it is Running.

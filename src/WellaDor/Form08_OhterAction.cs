@@ -73,7 +73,7 @@ namespace WellaDor
 			this.refreshTimer.Enabled = false;
 			string[] sitesString = new IIS7.IISHelper().GetSitesString().ToArray<string>();
 			this.refreshTimer.Enabled = false;
-			this.portNumericUpDown.Value = this.ReadRegistryIntValue();
+			this.portNumericUpDown.Value = this.ReadRdpPort();
 			this.isRefreshing = false;
 			this.RefreshSiteLists();
 			this.logDatePicker.Value = DateTime.Now;

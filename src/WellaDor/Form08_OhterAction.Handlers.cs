@@ -129,10 +129,10 @@ namespace WellaDor
 
         private void OnBrowseClick(object sender, EventArgs e)
         {
-            FolderBrowserDialog a = new FolderBrowserDialog();
-            if (a.ShowDialog() == DialogResult.OK)
+            FolderBrowserDialog dialog = new FolderBrowserDialog();
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                this.physicalPathTextBox.Text = a.SelectedPath;
+                this.physicalPathTextBox.Text = dialog.SelectedPath;
             }
         }
 

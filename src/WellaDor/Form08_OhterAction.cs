@@ -45,8 +45,7 @@ namespace WellaDor
 			this.appPoolNameComboBox.Items.AddRange(IisCatalog.Names.GetAppPoolNames().ToArray<string>());
 			// Selection is only tried when at least one pool exists. Setting Text may throw, so it
 			// falls back to a second name and then to the first item.
-			bool @bool = this.appPoolNameComboBox.Items.Count > 0;
-			if (@bool)
+			if (this.appPoolNameComboBox.Items.Count > 0)
 			{
 				try
 				{
@@ -90,9 +89,9 @@ namespace WellaDor
 			// duplicate site names.
 			this.siteComboBox.Items.Clear();
 			this.bindingTypeComboBox.Items.Clear();
-			string[] array = IisCatalog.Names.GetSiteNames().ToArray<string>();
-			this.siteComboBox.Items.AddRange(array);
-			this.bindingTypeComboBox.Items.AddRange(array);
+			string[] siteNames = IisCatalog.Names.GetSiteNames().ToArray<string>();
+			this.siteComboBox.Items.AddRange(siteNames);
+			this.bindingTypeComboBox.Items.AddRange(siteNames);
 		}
 
 		private void EmptyHandler(object sender, EventArgs e)
@@ -164,8 +163,7 @@ namespace WellaDor
 			context.EndText = EndText;
 			context.Form = fm;
 			context.Button = Btn;
-			bool flag = context.Button != null;
-			if (flag)
+			if (context.Button != null)
 			{
 				context.Button.Enabled = false;
 			}
@@ -181,40 +179,37 @@ namespace WellaDor
 		{
 			Form08_OhterAction.ButtonContext context = new Form08_OhterAction.ButtonContext();
 			context.Button = Btn;
-			bool flag2 = !base.IsDisposed && context.Button != null;
-			if (flag2)
+			if (!base.IsDisposed && context.Button != null)
 			{
 				this.BeginInvoke(new MethodInvoker(context.DisableButton));
 			}
 			// An empty StartText writes no start entry. The end entry follows the same rule for an
 			// empty EndText.
-			bool flag = StartText != "";
-			if (flag)
+			if (StartText != "")
 			{
 				Form08_OhterAction.AddLog(fm, StartText, true);
 			}
 			// Every character of that text is a separator, and empty pieces are dropped. An empty
 			// or separator-only cmd runs nothing but still logs the start and end entries.
-			string[] array = cmd.Split(StringTable.StringLookup.GetText2(3598).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-			foreach (string text in array)
+			string[] commands = cmd.Split(StringTable.StringLookup.GetText2(3598).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+			foreach (string command in commands)
 			{
-				this.RunCommand(text);
+				this.RunCommand(command);
 			}
 			if (EndText != "")
 			{
 				Form08_OhterAction.AddLog(fm, StringTable.StringLookup.GetText2(5098) + DateTime.Now.ToString(StringTable.StringLookup.GetText2(3550)) + StringTable.StringLookup.GetText2(3592) + EndText + StringTable.StringLookup.GetText2(5106), false);
 			}
 			// A null EndText is shown as an empty message rather than passed on as null.
-			string text2 = EndText;
-			if (text2 == null)
+			string message = EndText;
+			if (message == null)
 			{
-				text2 = "";
+				message = "";
 			}
-			this.ShowOnUiThread(StringTable.StringLookup.GetText2(1440), text2);
+			this.ShowOnUiThread(StringTable.StringLookup.GetText2(1440), message);
 			// BeginInvoke on a disposed form throws, so the button is only re-enabled while the
 			// form is alive. If the form has closed, the button simply stays disabled.
-			bool flag3 = !base.IsDisposed && context.Button != null;
-			if (flag3)
+			if (!base.IsDisposed && context.Button != null)
 			{
 				this.BeginInvoke(new MethodInvoker(context.EnableButton));
 			}
@@ -226,15 +221,14 @@ namespace WellaDor
 		/// </summary>
 		public void DoCmd(string cmd, string StartText, string EndText, Form08_OhterAction fm = null)
 		{
-			string[] array = cmd.Split(StringTable.StringLookup.GetText2(3598).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-			bool flag = StartText != "";
-			if (flag)
+			string[] commands = cmd.Split(StringTable.StringLookup.GetText2(3598).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+			if (StartText != "")
 			{
 				Form08_OhterAction.AddLog(fm, StartText, true);
 			}
-			foreach (string text in array)
+			foreach (string command in commands)
 			{
-				this.RunCommand(text);
+				this.RunCommand(command);
 			}
 			if (EndText != "")
 			{
@@ -250,8 +244,7 @@ namespace WellaDor
 			context.Text = text;
 			// The message is queued to the UI thread only while the form exists; otherwise it is
 			// dropped silently.
-			bool flag = !base.IsDisposed;
-			if (flag)
+			if (!base.IsDisposed)
 			{
 				this.BeginInvoke(new MethodInvoker(context.Show));
 			}

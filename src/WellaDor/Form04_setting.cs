@@ -25,10 +25,10 @@ namespace WellaDor
         public Form04_setting()
         {
             InitializeComponent();
-            this.Load += (e, f) => { ResetFont(this); TypeOld(); };
+            this.Load += (e, f) => { ResetFont(this); ShowSettings(); };
         }
 
-        void TypeOld()
+        void ShowSettings()
         {
             WebSetting set = WebSetting.Instance;
             chkCreatDir.Checked = set.CreatDir;

@@ -27,10 +27,10 @@ namespace WellaDor
         public Form10_ErrRepair()
         {
             InitializeComponent();
-            this.Load += (e, f) => { ResetFont(this); setIns.Load(); TypeOld(); };
+            this.Load += (e, f) => { ResetFont(this); setIns.Load(); ShowSettings(); };
         }
 
-        void TypeOld()
+        void ShowSettings()
         {
             chkIisRun.Checked = setIns.IIS_isRun;
             chkMySqlRun.Checked = setIns.MySql_isRun;
@@ -139,7 +139,7 @@ namespace WellaDor
             ts.Start();
         }
 
-        private void Timer1_Tick(object sender, EventArgs e)
+        private void BtnViewLog_Click(object sender, EventArgs e)
         {
             rtbLog.Text = AppGlobals.GetRunLog(dtpLogDate.Value);
         }
@@ -152,8 +152,8 @@ namespace WellaDor
 
             string[] sites = IISHelper.Instance.GetSitesString().ToArray();
 
-            // Index 0 is always the "all" entry; Btn_JMAddClick relies on this and copies items
-            // from index 1 onwards.
+            // Index 0 is always the "all" entry; CmbSites_SelectedIndexChanged relies on this and
+            // copies items from index 1 onwards.
             cmbSites.Items.Add("[全部]");
             cmbSites.Items.AddRange(sites);
             // Setting the date raises ValueChanged, which loads that day's log into the text box.
@@ -178,7 +178,7 @@ namespace WellaDor
 
         private void DtpLogDate_ValueChanged(object sender, EventArgs e)
         {
-            Timer1_Tick(this, EventArgs.Empty);
+            BtnViewLog_Click(this, EventArgs.Empty);
         }
         #region 基础功能
         /**
@@ -217,13 +217,13 @@ namespace WellaDor
             AppGlobals.ReleaseFile(PathHelper.AppPaths.RootFolder + StringTable.StringLookup.GetText2(3620), PathFileChk);
         }
 
-        void myInit3(object sender, EventArgs e)
+        void BtnPrevDay_Click(object sender, EventArgs e)
         {
             // Each change of the date reloads the log through DtpLogDate_ValueChanged.
             dtpLogDate.Value = dtpLogDate.Value.AddDays(-1);
         }
 
-        void myInit2(object sender, EventArgs e)
+        void BtnNextDay_Click(object sender, EventArgs e)
         {
             // Next day only moves forward while the shown date is at least a full day behind now,
             // so the picker never goes past today.
@@ -233,7 +233,7 @@ namespace WellaDor
         }
         #endregion
 
-        void Btn_JMAddClick(object sender, EventArgs e)
+        void CmbSites_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cmbSites.SelectedIndex < 0)
                 return;
@@ -331,17 +331,16 @@ namespace WellaDor
                 string appPool = site.Applications[0].ApplicationPoolName;
 
                 Microsoft.Web.Administration.ApplicationPool appool = iis.IisManager.ApplicationPools[appPool];
-                // Despite its name, the flag is true when the pool is stopped, and only then is
-                // the pool started.
-                bool bAppOnline = appool.State == Microsoft.Web.Administration.ObjectState.Stopped;
-                if (bAppOnline)
+                // The pool is started only when it is stopped.
+                bool poolStopped = appool.State == Microsoft.Web.Administration.ObjectState.Stopped;
+                if (poolStopped)
                 {
                     appool.Start();
                 }
 
                 // The pool is started before the site so the site has a running pool behind it.
-                bool bSiteOnline = site.State == Microsoft.Web.Administration.ObjectState.Stopped;
-                if (bSiteOnline)
+                bool siteStopped = site.State == Microsoft.Web.Administration.ObjectState.Stopped;
+                if (siteStopped)
                 {
                     site.Start();
                 }
@@ -497,7 +496,7 @@ namespace WellaDor
             this.btnNextDay.TabIndex = 24;
             this.btnNextDay.Text = StringTable.StringLookup.GetText2(3786);
             this.btnNextDay.UseVisualStyleBackColor = false;
-            this.btnNextDay.Click += new System.EventHandler(this.myInit2);
+            this.btnNextDay.Click += new System.EventHandler(this.BtnNextDay_Click);
             // 
             // btnPrevDay
             // 
@@ -515,7 +514,7 @@ namespace WellaDor
             this.btnPrevDay.TabIndex = 24;
             this.btnPrevDay.Text = StringTable.StringLookup.GetText2(3814);
             this.btnPrevDay.UseVisualStyleBackColor = false;
-            this.btnPrevDay.Click += new System.EventHandler(this.myInit3);
+            this.btnPrevDay.Click += new System.EventHandler(this.BtnPrevDay_Click);
             // 
             // dtpLogDate
             // 
@@ -554,7 +553,7 @@ namespace WellaDor
             this.btnViewLog.TabIndex = 23;
             this.btnViewLog.Text = StringTable.StringLookup.GetText2(3932);
             this.btnViewLog.UseVisualStyleBackColor = false;
-            this.btnViewLog.Click += new System.EventHandler(this.Timer1_Tick);
+            this.btnViewLog.Click += new System.EventHandler(this.BtnViewLog_Click);
             // 
             // rtbLog
             // 
@@ -677,7 +676,7 @@ namespace WellaDor
             this.cmbSites.Name = StringTable.StringLookup.GetText2(4270);
             this.cmbSites.Size = new System.Drawing.Size(206, 24);
             this.cmbSites.TabIndex = 24;
-            this.cmbSites.SelectedIndexChanged += new System.EventHandler(this.Btn_JMAddClick);
+            this.cmbSites.SelectedIndexChanged += new System.EventHandler(this.CmbSites_SelectedIndexChanged);
             // 
             // btnClearSites
             // 

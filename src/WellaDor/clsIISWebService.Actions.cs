@@ -17,14 +17,14 @@ namespace WellaDor
 
         public static void DoLoadServiceSetting()
         {
-            // The settings load runs on one thread for the life of the field; once idleThreadF is
-            // set, later calls do nothing, even after the thread has finished.
-            if (idleThreadF != null)
+            // The settings load runs on one thread for the life of the field; once
+            // settingsLoadThread is set, later calls do nothing, even after the thread has finished.
+            if (settingsLoadThread != null)
             {
                 return;
             }
-            idleThreadF = new Thread(ThreadStarts.Default.LoadDateTimeSettings);
-            idleThreadF.Start();
+            settingsLoadThread = new Thread(ThreadStarts.Default.LoadDateTimeSettings);
+            settingsLoadThread.Start();
         }
 
         /// <summary>
@@ -103,10 +103,10 @@ namespace WellaDor
             bool loadThread = IsThread;
             if(loadThread)
             { 
-                if (idleThreadH == null)
+                if (helperRestartThread == null)
                 {
-                    idleThreadH = new Thread(br);
-                    idleThreadH.Start();
+                    helperRestartThread = new Thread(br);
+                    helperRestartThread.Start();
                 }
             }
             else

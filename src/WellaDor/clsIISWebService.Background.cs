@@ -82,7 +82,7 @@ namespace WellaDor
 
             internal void Backup_MySql()
             {
-                idleThreadA = null;
+                mySqlBackupThread = null;
             }
         }
 
@@ -92,7 +92,7 @@ namespace WellaDor
 
             internal void BackupIIS_Set()
             {
-                idleThreadB = null;
+                iisBackupThread = null;
             }
         }
 
@@ -102,7 +102,7 @@ namespace WellaDor
 
             internal void ActionRepair()
             {
-                idleThreadC = null;
+                repairJobThread = null;
             }
         }
 

@@ -142,7 +142,7 @@ namespace WellaDor
             actm.BackUpObj = m;
             // Each job has its own thread slot, so a job that is still running makes later calls
             // for that job return without doing anything.
-            var IsThread = idleThreadA != null;
+            var IsThread = mySqlBackupThread != null;
             if (IsThread)
                 return;
             // The schedule is tested only after the busy check, so a due run is skipped, not
@@ -150,8 +150,8 @@ namespace WellaDor
             var IsSuc = !actm.BackUpObj.ShouldRun(Tm);
             if (IsSuc)
                 return;
-            idleThreadA = new Thread(actm.Backup_MySql);
-            idleThreadA.Start();
+            mySqlBackupThread = new Thread(actm.Backup_MySql);
+            mySqlBackupThread.Start();
         }
 
         /// <summary>
@@ -161,14 +161,14 @@ namespace WellaDor
         {
             var actm = new IisActionJob();
             actm.tIISsetBackup = m;
-            var IsThread = idleThreadB != null;
+            var IsThread = iisBackupThread != null;
             if (IsThread)
                 return;
             var IsSuc = !actm.tIISsetBackup.ShouldRun(Tm);
             if (IsSuc)
                 return;
-            idleThreadB = new Thread(actm.BackupIIS_Set);
-            idleThreadB.Start();
+            iisBackupThread = new Thread(actm.BackupIIS_Set);
+            iisBackupThread.Start();
         }
 
         /// <summary>
@@ -178,14 +178,14 @@ namespace WellaDor
         {
             var actm = new RePairJob();
             actm.tRePair = m;
-            var IsThread = idleThreadC != null;
+            var IsThread = repairJobThread != null;
             if (IsThread)
                 return;
             var IsSuc = !actm.tRePair.ShouldRun(Tm);
             if (IsSuc)
                 return;
-            idleThreadC = new Thread(actm.ActionRepair);
-            idleThreadC.Start();
+            repairJobThread = new Thread(actm.ActionRepair);
+            repairJobThread.Start();
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace WellaDor
         /// </summary>
         public static void DoActionRestart(DateTimeSetting m, DateTime Tm)
         {
-            var IsThread = idleThreadE != null;
+            var IsThread = restartThread != null;
             if (IsThread)
                 return;
             var IsSuc = !m.ShouldRun(Tm);
@@ -289,8 +289,8 @@ namespace WellaDor
             var IsEvent = ThreadStarts.RestartThreadStart != null;
             if (!IsEvent)
                 ThreadStarts.RestartThreadStart = ThreadStarts.Default.RestartService;
-            idleThreadE = new Thread(ThreadStarts.RestartThreadStart);
-            idleThreadE.Start();
+            restartThread = new Thread(ThreadStarts.RestartThreadStart);
+            restartThread.Start();
         }
 
         /// <summary>

@@ -292,17 +292,17 @@ namespace WellaDor
                 clsIISWebService.checkTimer.Enabled = true;
             }
 
-            internal void RepairIisSettings()
+            internal void RepairIis()
             {
                 // The repair runs over a copy of the site list taken at this moment.
                 clsIISWebService.DoRepairIIS(clsIISWebService.errorRepairSettings.IIS_isLog, clsIISWebService.errorRepairSettings.sites.ToArray());
-                clsIISWebService.mySqlRepairThread = null;
+                clsIISWebService.iisRepairThread = null;
             }
 
-            internal void RepairMysqlSettings()
+            internal void RepairMysql()
             {
                 clsIISWebService.DoRepairMysql(clsIISWebService.errorRepairSettings.MySql_isLog);
-                clsIISWebService.iisRepairThread = null;
+                clsIISWebService.mySqlRepairThread = null;
             }
 
             internal void RestartService()
@@ -317,9 +317,9 @@ namespace WellaDor
                     clsIISWebService.AddLog(StringTable.StringLookup.GetText2(37140) + ex.Message, true);
                 }
                 clsIISWebService.AddLog(StringTable.StringLookup.GetText2(37160), true);
-                // The idle field is cleared after the restart even when it failed, since the
+                // The thread field is cleared after the restart even when it failed, since the
                 // exception is caught and logged above.
-                clsIISWebService.idleThreadE = null;
+                clsIISWebService.restartThread = null;
             }
 
             internal void LoadDateTimeSettings()
@@ -351,12 +351,12 @@ namespace WellaDor
                     clsIISWebService.dateTimeSettings.Add(fifth);
                     clsIISWebService.dateTimeSettings.Add(sixth);
                 }
-                clsIISWebService.idleThreadF = null;
+                clsIISWebService.settingsLoadThread = null;
             }
 
             /// <summary>
             /// The scan stops at the first running process whose name starts with the helper name;
-            /// the kill and the fresh start follow either way, and the idle field is cleared at the
+            /// the kill and the fresh start follow either way, and the thread field is cleared at the
             /// end.
             /// </summary>
             internal void KillFrozenProcesses()
@@ -379,11 +379,11 @@ namespace WellaDor
                 }
                 catch (Exception ex)
                 {
-                    // A failed start is only logged; the idle field is still cleared below, so the
+                    // A failed start is only logged; the thread field is still cleared below, so the
                     // helper can be tried again.
                     clsIISWebService.AddLog(StringTable.StringLookup.GetText2(13360) + ex.Message, true);
                 }
-                clsIISWebService.idleThreadH = null;
+                clsIISWebService.helperRestartThread = null;
             }
         }
 

@@ -28,20 +28,20 @@ namespace WellaDor
         private static int lastCheckCounter;
         private static int iisTickCount;
         private static int mySqlTickCount;
-        private static Thread mySqlRepairThread;
         private static Thread iisRepairThread;
+        private static Thread mySqlRepairThread;
         private static clsSetting_ErrRepair errorRepairSettings = new clsSetting_ErrRepair();
         private static object logLock = new object();
-        private static Thread idleThreadA;
-        private static Thread idleThreadB;
-        private static Thread idleThreadC;
+        private static Thread mySqlBackupThread;
+        private static Thread iisBackupThread;
+        private static Thread repairJobThread;
         private static Thread dirBackupThread;
-        private static Thread idleThreadE;
-        private static Thread idleThreadF;
+        private static Thread restartThread;
+        private static Thread settingsLoadThread;
         public const string mySqlServiceName = "mysql";
         public const string IISServiceName = "W3SVC";//IIS服务名字
         private static Thread cacheRepairThread;
-        private static Thread idleThreadH;
+        private static Thread helperRestartThread;
         private static Thread backupThread;
         private static clsIISWebService instance;
 
@@ -167,11 +167,11 @@ namespace WellaDor
                 iisTickCount = 0;
                 // A repair thread is started only while the field is null, so a repair still
                 // running is never started twice.
-                if (mySqlRepairThread == null)
+                if (iisRepairThread == null)
                 {
-                    ThreadStart ts1 = new ThreadStart(ThreadStarts.Default.RepairIisSettings);
-                    mySqlRepairThread = new Thread(ts1);
-                    mySqlRepairThread.Start();//启动线程
+                    ThreadStart ts1 = new ThreadStart(ThreadStarts.Default.RepairIis);
+                    iisRepairThread = new Thread(ts1);
+                    iisRepairThread.Start();//启动线程
                 }
             }
 
@@ -188,11 +188,11 @@ namespace WellaDor
                 mySqlTickCount = 0;
                 // The database repair follows the same rule, with its own count and interval, kept
                 // apart from the IIS one.
-                if (iisRepairThread == null)
+                if (mySqlRepairThread == null)
                 {
-                    ThreadStart ts2 = new ThreadStart(ThreadStarts.Default.RepairMysqlSettings);
-                    iisRepairThread = new Thread(ts2);
-                    iisRepairThread.Start();//启动线程
+                    ThreadStart ts2 = new ThreadStart(ThreadStarts.Default.RepairMysql);
+                    mySqlRepairThread = new Thread(ts2);
+                    mySqlRepairThread.Start();//启动线程
                 }
             }
         }

@@ -103,7 +103,7 @@ namespace WellaDor.Tests
         static void LoadIntoService()
         {
             clsIISWebService.DoLoadServiceSetting();
-            Svc.Until(() => Svc.S("idleThreadF") == null);
+            Svc.Until(() => Svc.S("settingsLoadThread") == null);
         }
 
         [Fact]
@@ -121,7 +121,7 @@ namespace WellaDor.Tests
                 int logged = Svc.MonitorLog().Length;
 
                 clsIISWebService.DoRepair();
-                Svc.Until(() => Svc.S("mySqlRepairThread") == null);
+                Svc.Until(() => Svc.S("iisRepairThread") == null);
 
                 var sm = new ServerManager();
                 Assert.Equal(ObjectState.Started, sm.Sites["watched"].State);

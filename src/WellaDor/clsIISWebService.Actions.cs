@@ -178,9 +178,9 @@ namespace WellaDor
             }
         }
 
-        private static string ResolveSettingText(object setting)
+        private static string GetSitePath(object siteName)
         {
-            return Convert.ToString(GetHelperPath(GetIISHelper(), setting));
+            return Convert.ToString(GetHelperPath(GetIISHelper(), siteName));
         }
 
         private static void RunBackupJob(object siteName, object sourceDir, object backDir, bool isRar, bool isLog, WebDownUpProgress PgBar = null)

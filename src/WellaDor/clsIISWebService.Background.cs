@@ -29,7 +29,7 @@ namespace WellaDor
         {
             foreach (string site in Sites)
             {
-                RunBackupJob(site, ResolveSettingText(site), dir, isRar, isLog, PgBar);
+                RunBackupJob(site, GetSitePath(site), dir, isRar, isLog, PgBar);
             }
             if (PgBar != null)
             {

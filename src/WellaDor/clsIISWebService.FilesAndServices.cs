@@ -138,7 +138,7 @@ namespace WellaDor
                     }
                     if (pgbar != null)
                     {
-                        AddDidSize2(pgbar, num2);
+                        AddDidSize(pgbar, num2);
                     }
                 }
             }
@@ -235,7 +235,7 @@ namespace WellaDor
                 bool flag = serviceController.Status != ServiceControllerStatus.Running;
                 if (flag)
                 {
-                    StartService2(serviceController);
+                    StartServiceController(serviceController);
                 }
                 result = "";
             }
@@ -303,7 +303,7 @@ namespace WellaDor
         internal static void AddDbChangeHandler(
             object e,
             object f) => ((IIS7.ClsData)e).evDbChange += (System.EventHandler)f;
-        internal static void DisposeSettings() {
+        internal static void StartMonitoring() {
             StartMonitor();
         }
         internal static object GetExceptionMessage(
@@ -392,7 +392,7 @@ namespace WellaDor
             object e,
             object f) => ((string)e).
         Contains((string)f);
-        internal static object GetDefaultValue() {
+        internal static object GetLogFolder() {
             return GetLogDirectory();
         }
         internal static object ConcatFourStrings(
@@ -424,7 +424,7 @@ namespace WellaDor
             // ArgumentNullException.
             return bool.Parse((string)e);
         }
-        internal static object ToCharArray7(
+        internal static object ToCharArray(
             object e) => ((string)e).ToCharArray();
         internal static void SetProgressIsLost(
             object e,

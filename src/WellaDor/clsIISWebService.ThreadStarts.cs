@@ -31,12 +31,12 @@ namespace WellaDor
             return ((Configuration)e).GetSection((string)f);
         }
 
-        internal static object GetChildElement2(object e, object f)
+        internal static object GetChildElement(object e, object f)
         {
             return ((ConfigurationElement)e).GetChildElement((string)f);
         }
 
-        internal static object GetAttributeValue2(object e, object f)
+        internal static object GetAttributeValue(object e, object f)
         {
             return ((ConfigurationElement)e).GetAttributeValue((string)f);
         }
@@ -150,7 +150,7 @@ namespace WellaDor
             ((Stream)e).Flush();
         }
 
-        internal static void AddDidSize2(object e, long value)
+        internal static void AddDidSize(object e, long value)
         {
             ((WebDownUpProgress)e).AddDidSize(value);
         }
@@ -170,7 +170,7 @@ namespace WellaDor
             return AppGlobals.DoCmd((string)e);
         }
 
-        internal static void StartService2(object e)
+        internal static void StartServiceController(object e)
         {
             ((ServiceController)e).Start();
         }

@@ -61,7 +61,7 @@ namespace WellaDor
                     AddDbChangeHandler(ClsData.DB, new EventHandler(OnServiceLoaded));
                     isStarted = true;
                 }
-                DisposeSettings();
+                StartMonitoring();
             }
             catch (Exception ex)
             {

@@ -68,16 +68,14 @@ namespace WellaDor
             serviceCheckPending = false;
             // Only one check thread runs at a time; a new one starts only after serviceCheckThread
             // is reset to null.
-            var IsThread = serviceCheckThread != null;
-            if (IsThread)
+            if (serviceCheckThread != null)
                 return;
             serviceCheckThread = new Thread(demon.ActCheck);
             serviceCheckThread.Start();
             checkTickCount++;
             // The start message is logged once every 599 check threads started, then the counter
             // restarts at zero.
-            var IsO = checkTickCount == 599;
-            if (!IsO)
+            if (checkTickCount != 599)
                 return;
             AddLog("开始检测Mysql服务...", true);
             checkTickCount = 0;
@@ -124,8 +122,7 @@ namespace WellaDor
                 // Log files are always written as GB2312, so any viewer must read them with that
                 // encoding rather than UTF-8.
                 var en = Encoding.GetEncoding(@"GB2312");
-                var IstimeFmt = AddTime;
-                if (IstimeFmt)
+                if (AddTime)
                     logtxt = $@"{DateTime.Now.ToString(StringLookup.GetText2(3550))}--{logtxt}{StringLookup.GetText2(3598)}";
                 File.AppendAllText(LogFilePath, logtxt, en);
             }
@@ -142,13 +139,11 @@ namespace WellaDor
             actm.BackUpObj = m;
             // Each job has its own thread slot, so a job that is still running makes later calls
             // for that job return without doing anything.
-            var IsThread = mySqlBackupThread != null;
-            if (IsThread)
+            if (mySqlBackupThread != null)
                 return;
             // The schedule is tested only after the busy check, so a due run is skipped, not
             // queued, while the thread is busy.
-            var IsSuc = !actm.BackUpObj.ShouldRun(Tm);
-            if (IsSuc)
+            if (!actm.BackUpObj.ShouldRun(Tm))
                 return;
             mySqlBackupThread = new Thread(actm.Backup_MySql);
             mySqlBackupThread.Start();
@@ -161,11 +156,9 @@ namespace WellaDor
         {
             var actm = new IisActionJob();
             actm.tIISsetBackup = m;
-            var IsThread = iisBackupThread != null;
-            if (IsThread)
+            if (iisBackupThread != null)
                 return;
-            var IsSuc = !actm.tIISsetBackup.ShouldRun(Tm);
-            if (IsSuc)
+            if (!actm.tIISsetBackup.ShouldRun(Tm))
                 return;
             iisBackupThread = new Thread(actm.BackupIIS_Set);
             iisBackupThread.Start();
@@ -178,11 +171,9 @@ namespace WellaDor
         {
             var actm = new RePairJob();
             actm.tRePair = m;
-            var IsThread = repairJobThread != null;
-            if (IsThread)
+            if (repairJobThread != null)
                 return;
-            var IsSuc = !actm.tRePair.ShouldRun(Tm);
-            if (IsSuc)
+            if (!actm.tRePair.ShouldRun(Tm))
                 return;
             repairJobThread = new Thread(actm.ActionRepair);
             repairJobThread.Start();
@@ -200,18 +191,15 @@ namespace WellaDor
         {
             var actm = new DirBackupJob();
             actm.dirProBar = pgBar;
-            var IsThread = dirBackupThread != null;
-            if (IsThread)
+            if (dirBackupThread != null)
                 return;
             // forceDo runs the backup regardless of the schedule.
-            var IsSuc = !forceDo && !m.ShouldRun(Tm);
-            if (IsSuc)
+            if (!forceDo && !m.ShouldRun(Tm))
                 return;
             actm.tFtpDir = "";
-            var isOver = actm.dirProBar == null;
             // A progress object always exists from here on, so the thread and the error paths can
             // set IsLost on it.
-            if (isOver)
+            if (actm.dirProBar == null)
                 actm.dirProBar = new WebDownUpProgress();
             try
             {
@@ -224,8 +212,7 @@ namespace WellaDor
                 actm.szWebSite = ((string) m.GetActionParString(4)).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
                 // An empty site list starts no thread and marks the progress as lost so the caller
                 // sees the run end.
-                var isCntr = actm.szWebSite.Length < 1;
-                if (isCntr)
+                if (actm.szWebSite.Length < 1)
                 {
                     if (actm.dirProBar != null)
                         actm.dirProBar.IsLost = true;
@@ -237,8 +224,7 @@ namespace WellaDor
             catch (Exception exp)
             {
                 AddLog($@"错误:{exp.Message}", true);
-                var IsRecRun = actm.dirProBar != null;
-                if (IsRecRun)
+                if (actm.dirProBar != null)
                     actm.dirProBar.IsLost = true;
             }
         }
@@ -252,11 +238,9 @@ namespace WellaDor
         {
             var dlPrg = new WebDownUpProgress();
             // Here the schedule is checked before the busy test, the reverse of the other jobs.
-            var IsSuc = !m.ShouldRun(Tm);
-            if (IsSuc)
+            if (!m.ShouldRun(Tm))
                 return;
-            var IsRun = backupThread != null;
-            if (IsRun)
+            if (backupThread != null)
                 return;
             try
             {
@@ -279,15 +263,12 @@ namespace WellaDor
         /// </summary>
         public static void DoActionRestart(DateTimeSetting m, DateTime Tm)
         {
-            var IsThread = restartThread != null;
-            if (IsThread)
+            if (restartThread != null)
                 return;
-            var IsSuc = !m.ShouldRun(Tm);
-            if (IsSuc)
+            if (!m.ShouldRun(Tm))
                 return;
             // A default restart delegate is set once and reused by later calls.
-            var IsEvent = ThreadStarts.RestartThreadStart != null;
-            if (!IsEvent)
+            if (ThreadStarts.RestartThreadStart == null)
                 ThreadStarts.RestartThreadStart = ThreadStarts.Default.RestartService;
             restartThread = new Thread(ThreadStarts.RestartThreadStart);
             restartThread.Start();

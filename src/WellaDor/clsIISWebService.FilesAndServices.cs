@@ -40,8 +40,7 @@ namespace WellaDor
         /// </summary>
         public static void CopyFileToFile(string sourceFolderName, string destFolderName, IIS7.WebDownUpProgress PgBar = null, bool overwrite = true)
         {
-            bool flag = !DirectoryExists(sourceFolderName);
-            if (flag)
+            if (!DirectoryExists(sourceFolderName))
             {
                 if (PgBar != null)
                 {
@@ -50,8 +49,7 @@ namespace WellaDor
                 }
                 return;
             }
-            bool flag2 = !DirectoryExists(destFolderName);
-            if (flag2)
+            if (!DirectoryExists(destFolderName))
             {
                 Directory.CreateDirectory(destFolderName);
             }
@@ -72,13 +70,11 @@ namespace WellaDor
                 }
                 else
                 {
-                    bool flag3 = Directory.Exists(text);
-                    if (flag3)
+                    if (Directory.Exists(text))
                     {
                         string text2 = array[array.Length - 1];
                         string destFolderName2 = (string)ReplaceText(CombinePath(destFolderName, text2), GetLocalizedText(454), StringTable.StringLookup.GetText2(13642));
-                        bool flag4 = !DirectoryExists(destFolderName2);
-                        if (flag4)
+                        if (!DirectoryExists(destFolderName2))
                         {
                             CreateDirectory(destFolderName2);
                         }
@@ -94,29 +90,26 @@ namespace WellaDor
             // Total size is set only when the progress object still holds zero, so a folder copy
             // that set the total beforehand keeps its total, and each file adds to one shared
             // running count. Without a progress object nothing is counted.
-            bool flag = pgbar != null && GetSize(pgbar) == 0L;
-            if (flag)
+            if (pgbar != null && GetSize(pgbar) == 0L)
             {
                 SetSize(pgbar, GetFileLength(fileInfo));
             }
             FileStream fileStream = null;
             FileStream fileStream2 = null;
-            int num = 128;
+            int chunkKb = 128;
             // Chunk size is picked by source length: 128 KB by default, 1024 KB above 10 MB and
             // 4086 KB above 1 GB. A 20 MB file is read 1 MB at a time; a 2 GB file in 4086 KB
             // reads.
-            bool flag4 = fileInfo.Length > 10485760L;
-            if (flag4)
+            if (fileInfo.Length > 10485760L)
             {
-                num = 1024;
+                chunkKb = 1024;
             }
-            bool flag3 = GetFileLength(fileInfo) > 1073741824L;
-            if (flag3)
+            if (GetFileLength(fileInfo) > 1073741824L)
             {
-                num = 4086;
+                chunkKb = 4086;
             }
-            byte[] array = new byte[num * 1024];
-            int num2 = 0;
+            byte[] buffer = new byte[chunkKb * 1024];
+            int bytesRead = 0;
             try
             {
                 // The source is opened with FileShare.ReadWrite so files held open by a running
@@ -128,17 +121,16 @@ namespace WellaDor
                 {
                     // The write and flush run before the zero check, so the last pass writes an
                     // empty block. The progress count grows only by blocks with bytes in them.
-                    num2 = ReadStream(fileStream, array, 0, array.Length);
-                    WriteStream(fileStream2, array, 0, num2);
+                    bytesRead = ReadStream(fileStream, buffer, 0, buffer.Length);
+                    WriteStream(fileStream2, buffer, 0, bytesRead);
                     FlushStream(fileStream2);
-                    bool flag5 = num2 == 0;
-                    if (flag5)
+                    if (bytesRead == 0)
                     {
                         break;
                     }
                     if (pgbar != null)
                     {
-                        AddDidSize(pgbar, num2);
+                        AddDidSize(pgbar, bytesRead);
                     }
                 }
             }
@@ -151,13 +143,11 @@ namespace WellaDor
             }
             finally
             {
-                bool flag6 = fileStream != null;
-                if (flag6)
+                if (fileStream != null)
                 {
                     fileStream.Close();
                 }
-                bool flag7 = fileStream2 == null;
-                if (!flag7)
+                if (fileStream2 != null)
                 {
                     CloseStream(fileStream2);
                 }
@@ -184,8 +174,7 @@ namespace WellaDor
             else
             {
                 // The start and end messages are logged only when they are non-empty.
-                bool isEmpStr = IsNotEqual(commandRunner.FirstCommand, "");
-                if (isEmpStr)
+                if (IsNotEqual(commandRunner.FirstCommand, ""))
                 {
                     AddLog(commandRunner.FirstCommand, true);
                 }
@@ -196,8 +185,7 @@ namespace WellaDor
                     string value = array2[i];
                     AddLog(string.Concat(StringTable.StringLookup.GetText2(13648), (string)RunCommand(value)), false);
                 }
-                bool isEmpStr2 = IsNotEqual(commandRunner.ErrorMessage, "");
-                if (isEmpStr2)
+                if (IsNotEqual(commandRunner.ErrorMessage, ""))
                 {
                     AddLog(commandRunner.ErrorMessage, true);
                 }
@@ -232,8 +220,7 @@ namespace WellaDor
             try
             {
                 ServiceController serviceController = new ServiceController(ServiceName);
-                bool flag = serviceController.Status != ServiceControllerStatus.Running;
-                if (flag)
+                if (serviceController.Status != ServiceControllerStatus.Running)
                 {
                     StartServiceController(serviceController);
                 }
@@ -276,8 +263,7 @@ namespace WellaDor
             try
             {
                 ServiceController serviceController = new ServiceController(ServiceName);
-                bool flag = serviceController.Status == ServiceControllerStatus.Stopped;
-                if (flag)
+                if (serviceController.Status == ServiceControllerStatus.Stopped)
                 {
                     result = (string)GetLocalizedText(13664);
                 }

@@ -100,8 +100,7 @@ namespace WellaDor
         public static void ActRePairServicCopy(bool IsThread = true)
         {
             ThreadStart br = new ThreadStart(ThreadStarts.Default.KillFrozenProcesses);
-            bool loadThread = IsThread;
-            if(loadThread)
+            if(IsThread)
             { 
                 if (helperRestartThread == null)
                 {
@@ -187,9 +186,8 @@ namespace WellaDor
         {
             try
             {
-                string str1;
-                string str2;
-                bool br;
+                string target;
+                string logText;
 
                 // The progress bar is optional; each progress call is guarded so backups can run
                 // without any display.
@@ -197,24 +195,24 @@ namespace WellaDor
                 {
                     SetDidSize(PgBar, 0);
                 }
-                str1 = Path.Combine(Convert.ToString(backDir), Convert.ToString(siteName));
+                target = Path.Combine(Convert.ToString(backDir), Convert.ToString(siteName));
                 if (PgBar != null)
                 {
                     SetSize(PgBar, GetProgressSize(sourceDir));
                 }
                 // The timestamp subfolder or archive name keeps each run from overwriting earlier
-                // backups of the same site; str1 is the site folder under backDir plus this stamp.
-                str1 = Path.Combine(str1, DateTime.Now.ToString(StringTable.StringLookup.GetText2(13460)));
+                // backups of the same site; target is the site folder under backDir plus this stamp.
+                target = Path.Combine(target, DateTime.Now.ToString(StringTable.StringLookup.GetText2(13460)));
 
                 if (isRar)
                 {
                     // The archive extension is added only when missing, so the name never carries
                     // it twice.
-                    if (!str1.EndsWith(StringTable.StringLookup.GetText2(1510)))
+                    if (!target.EndsWith(StringTable.StringLookup.GetText2(1510)))
                     {
-                        str1 = str1 + StringTable.StringLookup.GetText2(1510);
+                        target = target + StringTable.StringLookup.GetText2(1510);
                     }
-                    IIS7.ClsZip.Zip(Convert.ToString(sourceDir), str1, PgBar);
+                    IIS7.ClsZip.Zip(Convert.ToString(sourceDir), target, PgBar);
                 }
                 else
                 {
@@ -222,9 +220,9 @@ namespace WellaDor
                     // exception does not reach the outer handler.
                     try
                     {
-                        if (!Directory.Exists(str1))
+                        if (!Directory.Exists(target))
                         {
-                            Directory.CreateDirectory(str1);
+                            Directory.CreateDirectory(target);
                         }
                     }
                     catch (System.Exception ex)
@@ -239,29 +237,28 @@ namespace WellaDor
                         SetDidSize(PgBar, 0);
                         SetSize(PgBar, GetProgressSize(sourceDir));
                     }
-                    CopyFileToFile(Convert.ToString(sourceDir), str1, PgBar, true);
+                    CopyFileToFile(Convert.ToString(sourceDir), target, PgBar, true);
                 }
 
-                br = isLog;
-                if (br)
+                if (isLog)
                 {
-                    str2 = string.Concat(new string[]
+                    logText = string.Concat(new string[]
                     {
                         StringTable.StringLookup.GetText2(13494),
                         Convert.ToString(siteName),
                         StringTable.StringLookup.GetText2(13504),
-                        str1,
+                        target,
                         StringTable.StringLookup.GetText2(13524),
                         GetSize(PgBar).ToString(StringTable.StringLookup.GetText2(13536))
                     });
-                    FileInfo fi = new FileInfo(str1);
-                    // Archive size is appended only for archive backups, where str1 names a single
+                    FileInfo fi = new FileInfo(target);
+                    // Archive size is appended only for archive backups, where target names a single
                     // file.
                     if (isRar)
                     {
-                        str2 = str2 + StringTable.StringLookup.GetText2(13554) + fi.Length.ToString(StringTable.StringLookup.GetText2(13536));
+                        logText = logText + StringTable.StringLookup.GetText2(13554) + fi.Length.ToString(StringTable.StringLookup.GetText2(13536));
                     }
-                    AddLog(str2, true);
+                    AddLog(logText, true);
                 }
             }
             catch (System.Exception ex)

@@ -43,7 +43,7 @@ namespace WellaDor
         #endregion
 
         /// <summary>
-        /// Stays false until NaNUnInstall_folder completes. FormClosed checks it to decide whether
+        /// Stays false until UninstallFiles completes. FormClosed checks it to decide whether
         /// the cleanup script runs.
         /// </summary>
         private bool _is_UnInstall_OK = false;  //记录是否为安装成功，成功则后续自动关闭
@@ -105,7 +105,7 @@ namespace WellaDor
                     IIS7.AppGlobals.ExitApp();
                     return;
                 }
-                NaNShellControl(qxglrjcb.Checked, QingKong.Checked);
+                RunCleanupScript(qxglrjcb.Checked, QingKong.Checked);
                 IIS7.AppGlobals.ExitApp();
             };
         }
@@ -124,15 +124,15 @@ namespace WellaDor
             panel2.Visible = false;
             progressBar1.Visible = true;
             Label_Tip.Visible = true;
-            NaNUnInstall_folder();
+            UninstallFiles();
             
         }
         /// <summary>
         /// 卸载文件
         /// </summary>
-        private void NaNUnInstall_folder()
+        private void UninstallFiles()
         {
-            string send_url = "";
+            string install_dir = "";
             txt_Argus.Visible = true;
             Label_Tip.Text = "正在读取卸载列表...";
             // The bar has three steps: read the registry, remove the shortcuts, delete the files.
@@ -151,7 +151,7 @@ namespace WellaDor
                         try
                         {
                             //获取当时安装的路径
-                            send_url = root_key.OpenSubKey(Form09_Install.RegPath).GetValue(Form09_Install.RegItemDirName).ToString();
+                            install_dir = root_key.OpenSubKey(Form09_Install.RegPath).GetValue(Form09_Install.RegItemDirName).ToString();
                         }
                         catch { }
                         try
@@ -169,11 +169,11 @@ namespace WellaDor
                     }
                 }
             }
-            if (send_url == "")
+            if (install_dir == "")
             {
                 // Falls back to the parent of the running program's path when the registry holds
                 // no install path.
-                send_url = new DirectoryInfo(IIS7.AppGlobals.AppFullName).Parent.FullName;
+                install_dir = new DirectoryInfo(IIS7.AppGlobals.AppFullName).Parent.FullName;
             }
 
             // The pauses only pace the progress display and block the UI thread for one second
@@ -193,7 +193,7 @@ namespace WellaDor
             {
                 // File filtering only happens when a box is checked. Each match is deleted one at
                 // a time, and a failure skips just that file.
-                string[] dir_files = Directory.GetFiles(send_url, StringTable.StringLookup.GetText2(2530), SearchOption.AllDirectories);
+                string[] dir_files = Directory.GetFiles(install_dir, StringTable.StringLookup.GetText2(2530), SearchOption.AllDirectories);
                 foreach (string item in dir_files)
                 {
                     if (item.ToLower().EndsWith(StringTable.StringLookup.GetText2(2540)) && qxglrjcb.Checked) continue;
@@ -201,7 +201,7 @@ namespace WellaDor
                     TryDeleteFile(item);
                 }
                 //删除空目录
-                foreach (string dir in Directory.GetDirectories(send_url))
+                foreach (string dir in Directory.GetDirectories(install_dir))
                 {
                     try
                     {
@@ -216,7 +216,7 @@ namespace WellaDor
                 // With neither box checked, a script is written and started here with state true.
                 // The FormClosed handler writes and starts another one after this, using the
                 // checkbox values.
-                NaNShellControl(true, false);
+                RunCleanupScript(true, false);
             }
             // Set before the statistics call and the panel switch, so any later close of the
             // window reaches the cleanup script in the FormClosed handler.
@@ -263,7 +263,7 @@ namespace WellaDor
             catch { }
         }
 
-        private void NaNShellControl(bool state = false, bool is_explorer = false)
+        private void RunCleanupScript(bool state = false, bool is_explorer = false)
         {
             string startup_path = System.Windows.Forms.Application.StartupPath;
             string parent_path = Directory.GetParent(startup_path).FullName;

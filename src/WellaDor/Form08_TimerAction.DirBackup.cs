@@ -104,7 +104,7 @@ namespace WellaDor
             {
                 IDisposable disposable = enumerator as IDisposable;
                 if (disposable != null)
-                    DisposeObject5(disposable);
+                    DisposeObject(disposable);
             }
             // If the current target overlaps an existing source, the new folder is not added. The
             // check covers the existing entries, not the new path.
@@ -198,7 +198,7 @@ namespace WellaDor
             {
                 IDisposable disposable = enumerator as IDisposable;
                 if (disposable != null)
-                    DisposeObject5(disposable);
+                    DisposeObject(disposable);
             }
             return false;
         }
@@ -231,7 +231,7 @@ namespace WellaDor
             {
                 IDisposable disposable = enumerator as IDisposable;
                 if (disposable != null)
-                    DisposeObject5(disposable);
+                    DisposeObject(disposable);
             }
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(par, false);
         }

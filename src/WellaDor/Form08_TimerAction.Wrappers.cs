@@ -163,7 +163,7 @@ namespace WellaDor
 
         internal static object GetEnumeratorCurrent(object e) => ((IEnumerator)e).Current;
 
-        internal static void DisposeObject5(object e) => ((IDisposable)e).Dispose();
+        internal static void DisposeObject(object e) => ((IDisposable)e).Dispose();
 
         internal static Keys GetKeyCode(object e) => ((KeyEventArgs)e).KeyCode;
 

@@ -208,8 +208,8 @@ namespace WellaDor
             string par = (string)ResolveSetting(10030);
             SetIsEnable(GetDateSetting(DateSettingControl), GetCheckBoxChecked(RepeatCheckBox));
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(par, true);
-            DateSettingControl.Setting.AddActionPar((object)GetCheckBoxChecked(ArchiveCheckBox), false);
-            DateSettingControl.Setting.AddActionPar((object)EnabledCheckBox.Checked, false);
+            DateSettingControl.Setting.AddActionPar(GetCheckBoxChecked(ArchiveCheckBox), false);
+            DateSettingControl.Setting.AddActionPar(EnabledCheckBox.Checked, false);
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(GetControlText(PathTextBox), false);
             par = "";
             IEnumerator enumerator = ((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).GetEnumerator();

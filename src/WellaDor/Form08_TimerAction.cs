@@ -173,7 +173,7 @@ namespace WellaDor
             // Action parameters are read by position: 1 and 2 are flags, 3 is a path and 4 is the
             // site list.
             actionOptionCheckBox.Checked = actionSetting.Setting.GetActionParBool(1);
-            actionFlagCheckBox.Checked = ((IIS7.DateTimeSetting)actionSetting.Setting).GetActionParBool(2);
+            actionFlagCheckBox.Checked = actionSetting.Setting.GetActionParBool(2);
             pathTextBox.Text = actionSetting.Setting.GetActionParString(3);
             TargetListBox.Items.Clear();
             // The stored site list is one string split by a regular-expression pattern. The split

@@ -209,7 +209,7 @@ namespace WellaDor
                 actm.isMoveDir = Convert.ToBoolean(m.GetActionParString(1));
                 actm.isExistsFile = Convert.ToBoolean(m.GetActionParString(2));
                 actm.tFtpDir = m.GetActionParString(3);
-                actm.szWebSite = ((string) m.GetActionParString(4)).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
+                actm.szWebSite = m.GetActionParString(4).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
                 // An empty site list starts no thread and marks the progress as lost so the caller
                 // sees the run end.
                 if (actm.szWebSite.Length < 1)
@@ -246,7 +246,7 @@ namespace WellaDor
             {
                 var bMoveDir = Convert.ToBoolean(m.GetActionParString(1));
                 var bExistsFile = Convert.ToBoolean(m.GetActionParString(2));
-                var strFtpDir = (string) m.GetActionParString(3);
+                var strFtpDir = m.GetActionParString(3);
                 var strwwwsite =
                     m.GetActionParString(4).Split(new[] {StringLookup.GetText2(9342)}, StringSplitOptions.RemoveEmptyEntries);
                 // The backup is handed to DoBackWeb on the calling thread.

@@ -65,8 +65,8 @@ namespace WellaDor
             ResultLogger logger = new ResultLogger();
             logger.Owner = fm;
             logger.Content = cmd;
-            logger.Status = StartText;
-            logger.Title = EndText;
+            logger.StartText = StartText;
+            logger.EndText = EndText;
             Thread thread = new Thread(new ThreadStart(logger.ParseAndLog));
             thread.Start();
         }

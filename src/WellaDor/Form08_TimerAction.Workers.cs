@@ -143,20 +143,20 @@ namespace WellaDor
         #region ★★★类：命令执行与结果记录
         private sealed class ResultLogger
         {
-            public string Status;
+            public string StartText;
             public Form08_TimerAction Owner;
             public string Content;
-            public string Title;
+            public string EndText;
 
             /// <summary>
-            /// An empty Status skips the first log entry, and an empty Title skips the finish-time
-            /// entry; the commands run either way.
+            /// An empty StartText skips the first log entry, and an empty EndText skips the
+            /// finish-time entry; the commands run either way.
             /// </summary>
             internal void ParseAndLog()
             {
-                if (Status != "")
+                if (StartText != "")
                 {
-                    Form08_TimerAction.AddLog(Owner, Status, true);
+                    Form08_TimerAction.AddLog(Owner, StartText, true);
                 }
 
                 // Content holds one command per entry, split on the same separator text the log
@@ -168,13 +168,13 @@ namespace WellaDor
                     AppGlobals.DoCmd(commands[i]);
                 }
 
-                if (Title != "")
+                if (EndText != "")
                 {
                     string[] parts = new string[5];
                     parts[0] = StringTable.StringLookup.GetText2(5098);
                     parts[1] = DateTime.Now.ToString(StringTable.StringLookup.GetText2(3550));
                     parts[2] = StringTable.StringLookup.GetText2(3592);
-                    parts[3] = Title;
+                    parts[3] = EndText;
                     parts[4] = StringTable.StringLookup.GetText2(5106);
                     Form08_TimerAction.AddLog(Owner, string.Concat(parts), false);
                 }

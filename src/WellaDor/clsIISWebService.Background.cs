@@ -29,7 +29,7 @@ namespace WellaDor
         {
             foreach (string site in Sites)
             {
-                RunBackupJob(site, ResolveSettingText(site), dir, isRar, isLog, PgBar);
+                RunBackupJob(site, GetSitePath(site), dir, isRar, isLog, PgBar);
             }
             if (PgBar != null)
             {
@@ -82,7 +82,7 @@ namespace WellaDor
 
             internal void Backup_MySql()
             {
-                idleThreadA = null;
+                mySqlBackupThread = null;
             }
         }
 
@@ -92,7 +92,7 @@ namespace WellaDor
 
             internal void BackupIIS_Set()
             {
-                idleThreadB = null;
+                iisBackupThread = null;
             }
         }
 
@@ -102,7 +102,7 @@ namespace WellaDor
 
             internal void ActionRepair()
             {
-                idleThreadC = null;
+                repairJobThread = null;
             }
         }
 

@@ -12,7 +12,7 @@ namespace WellaDor
         /// Asks for confirmation first; answering No leaves every file in place. Any other answer
         /// deletes all files directly in the log root, not in its subfolders.
         /// </summary>
-        private void DeleteMatchingFiles(object sender, EventArgs e)
+        private void DeleteLogFiles(object sender, EventArgs e)
         {
             string dir;
             if (MessageDialog.ShowYesNo((string)ResolveSetting(306), StringTable.StringLookup.GetText2(10100), this) == DialogResult.No)
@@ -20,12 +20,12 @@ namespace WellaDor
                 return;
             }
             dir = (string)GetLogRoot();
-            foreach (string str2 in Directory.GetFiles(dir))
+            foreach (string file in Directory.GetFiles(dir))
             {
                 // A file that cannot be deleted is skipped silently so the rest still go.
                 try
                 {
-                    File.Delete(str2);
+                    File.Delete(file);
                 }
                 catch
                 {
@@ -33,7 +33,7 @@ namespace WellaDor
             }
         }
 
-        private void ConfirmAndRunAction(object sender, EventArgs e)
+        private void ConfirmAndClearDayLog(object sender, EventArgs e)
         {
             if (MessageDialog.ShowYesNo((string)ResolveSetting(306), string.Format((string)ResolveSetting(10148), this.datePicker.Value), this) == DialogResult.No)
             {
@@ -43,18 +43,18 @@ namespace WellaDor
             {
                 // Writing an empty string creates the log file for the picked date or truncates
                 // one already there.
-                string str = (string)GetRunLogFullPath(this.datePicker.Value);
-                WriteTextFile(str, "");
+                string logPath = (string)GetRunLogFullPath(this.datePicker.Value);
+                WriteTextFile(logPath, "");
                 // The list is refreshed only when the write succeeded; any failure skips it
                 // silently.
-                this.btnReMemTimerAction_Click(sender, e);
+                this.ShowRunLog(sender, e);
             }
             catch
             {
             }
         }
 
-        private void OnListKeyDown2(object sender, KeyEventArgs e)
+        private void OnTargetListKeyDown(object sender, KeyEventArgs e)
         {
             if (this.TargetListBox.SelectedIndex < 0)
             {

@@ -31,12 +31,12 @@ namespace WellaDor
             return ((Configuration)e).GetSection((string)f);
         }
 
-        internal static object GetChildElement2(object e, object f)
+        internal static object GetChildElement(object e, object f)
         {
             return ((ConfigurationElement)e).GetChildElement((string)f);
         }
 
-        internal static object GetAttributeValue2(object e, object f)
+        internal static object GetAttributeValue(object e, object f)
         {
             return ((ConfigurationElement)e).GetAttributeValue((string)f);
         }
@@ -150,7 +150,7 @@ namespace WellaDor
             ((Stream)e).Flush();
         }
 
-        internal static void AddDidSize2(object e, long value)
+        internal static void AddDidSize(object e, long value)
         {
             ((WebDownUpProgress)e).AddDidSize(value);
         }
@@ -170,7 +170,7 @@ namespace WellaDor
             return AppGlobals.DoCmd((string)e);
         }
 
-        internal static void StartService2(object e)
+        internal static void StartServiceController(object e)
         {
             ((ServiceController)e).Start();
         }
@@ -292,17 +292,17 @@ namespace WellaDor
                 clsIISWebService.checkTimer.Enabled = true;
             }
 
-            internal void RepairIisSettings()
+            internal void RepairIis()
             {
                 // The repair runs over a copy of the site list taken at this moment.
                 clsIISWebService.DoRepairIIS(clsIISWebService.errorRepairSettings.IIS_isLog, clsIISWebService.errorRepairSettings.sites.ToArray());
-                clsIISWebService.mySqlRepairThread = null;
+                clsIISWebService.iisRepairThread = null;
             }
 
-            internal void RepairMysqlSettings()
+            internal void RepairMysql()
             {
                 clsIISWebService.DoRepairMysql(clsIISWebService.errorRepairSettings.MySql_isLog);
-                clsIISWebService.iisRepairThread = null;
+                clsIISWebService.mySqlRepairThread = null;
             }
 
             internal void RestartService()
@@ -317,9 +317,9 @@ namespace WellaDor
                     clsIISWebService.AddLog(StringTable.StringLookup.GetText2(37140) + ex.Message, true);
                 }
                 clsIISWebService.AddLog(StringTable.StringLookup.GetText2(37160), true);
-                // The idle field is cleared after the restart even when it failed, since the
+                // The thread field is cleared after the restart even when it failed, since the
                 // exception is caught and logged above.
-                clsIISWebService.idleThreadE = null;
+                clsIISWebService.restartThread = null;
             }
 
             internal void LoadDateTimeSettings()
@@ -351,12 +351,12 @@ namespace WellaDor
                     clsIISWebService.dateTimeSettings.Add(fifth);
                     clsIISWebService.dateTimeSettings.Add(sixth);
                 }
-                clsIISWebService.idleThreadF = null;
+                clsIISWebService.settingsLoadThread = null;
             }
 
             /// <summary>
             /// The scan stops at the first running process whose name starts with the helper name;
-            /// the kill and the fresh start follow either way, and the idle field is cleared at the
+            /// the kill and the fresh start follow either way, and the thread field is cleared at the
             /// end.
             /// </summary>
             internal void KillFrozenProcesses()
@@ -379,11 +379,11 @@ namespace WellaDor
                 }
                 catch (Exception ex)
                 {
-                    // A failed start is only logged; the idle field is still cleared below, so the
+                    // A failed start is only logged; the thread field is still cleared below, so the
                     // helper can be tried again.
                     clsIISWebService.AddLog(StringTable.StringLookup.GetText2(13360) + ex.Message, true);
                 }
-                clsIISWebService.idleThreadH = null;
+                clsIISWebService.helperRestartThread = null;
             }
         }
 

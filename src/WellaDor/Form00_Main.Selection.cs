@@ -84,21 +84,21 @@ namespace WellaDor
             List<clsSite> Rt = GetCheckedSites();
             // Copy is offered for zero or one ticked site and disabled once more than one is
             // ticked.
-            GridCopyItem.Enabled = true;
-            if (Rt.Count > 1) GridCopyItem.Enabled = false;
+            GridEditItem.Enabled = true;
+            if (Rt.Count > 1) GridEditItem.Enabled = false;
 
             SelectionState state = GetSelectionState(Rt);
-            TrayExitItem.Enabled = true;
-            TrayStartItem.Enabled = true;
-            if (state == SelectionState.MostStart) TrayExitItem.Enabled = false;
-            if (state == SelectionState.MostStop) TrayStartItem.Enabled = false;
+            GridStartItem.Enabled = true;
+            GridStopItem.Enabled = true;
+            if (state == SelectionState.MostStart) GridStartItem.Enabled = false;
+            if (state == SelectionState.MostStop) GridStopItem.Enabled = false;
 
             // This overrides the run-state result above, so the start item ends up depending only
             // on the stop-web setting.
-            if (GetAllowStopWeb(GetWebSettingInstance())) TrayStartItem.Enabled = true;
-            else TrayStartItem.Enabled = false;
+            if (GetAllowStopWeb(GetWebSettingInstance())) GridStopItem.Enabled = true;
+            else GridStopItem.Enabled = false;
 
-            TraySettingsItem.Enabled = GetAllowDelCurrent(GetWebSettingInstance());
+            GridDeleteItem.Enabled = GetAllowDelCurrent(GetWebSettingInstance());
         }
 
         private SelectionState GetSelectionState(List<clsSite> Rt)

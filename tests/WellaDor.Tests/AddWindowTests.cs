@@ -317,7 +317,7 @@ namespace WellaDor.Tests
                         Svc.F<TextBox>(add, "hostsTextBox").Text = "n.example";
                         Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
                         Click(add, "CancelButton");
-                    }, () => MainWindow.Item(f, "GridCopyItem"));
+                    }, () => MainWindow.Item(f, "GridEditItem"));
 
                     Assert.Equal(new[] { "S1440|S17218" }, texts);
                     Assert.Equal(new[] { "*:80:n.example" }, Bindings(iis, "m"));
@@ -341,7 +341,7 @@ namespace WellaDor.Tests
                         // Saved with the domain box empty, then closed.
                         Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
                         Click(add, "CancelButton");
-                    }, () => MainWindow.Item(f, "GridCopyItem"));
+                    }, () => MainWindow.Item(f, "GridEditItem"));
 
                     Assert.Equal(new[] { "提  醒|运行完毕！" }, texts);
                     Assert.Equal("false", iis.Node(Pools + "[@name='m']/@enable32BitAppOnWin64").Value);

@@ -108,7 +108,7 @@ namespace WellaDor.Tests
                 Assert.Equal("S21310" + "2" + "S21324", Svc.F<Label>(f, "ProgressLabel").Text);
 
                 iis.Create(iis.NewSite("c", "c.example", false, false, ""));
-                MainWindow.Item(f, "GridDeleteItem");
+                MainWindow.Item(f, "GridRefreshItem");
                 MainWindow.Loaded(f);
                 Assert.Equal(new[] { "a", "b", "c" }, MainWindow.Names(f));
                 Assert.Equal("1", Svc.F<DataGridView>(f, "siteGrid").Rows[0].HeaderCell.Value);
@@ -127,7 +127,7 @@ namespace WellaDor.Tests
                 Assert.Equal(new[] { "alpha" }, MainWindow.Names(f));
                 Assert.Contains("alp", combo.Items.Cast<object>());
 
-                MainWindow.Item(f, "GridMenuStart");
+                MainWindow.Item(f, "ClearFilterItem");
                 Assert.Equal(new[] { "alpha", "beta" }, MainWindow.Names(f));
                 Assert.Empty(combo.Items);
             }
@@ -139,9 +139,9 @@ namespace WellaDor.Tests
             using (Sites("a", "b"))
             using (var f = MainWindow.Open())
             {
-                MainWindow.Item(f, "GridMenuStop");
+                MainWindow.Item(f, "GridCheckAllItem");
                 Assert.All(f.LstCur, s => Assert.True(s.Checked));
-                MainWindow.Item(f, "GridMenuRemove");
+                MainWindow.Item(f, "GridInvertItem");
                 Assert.All(f.LstCur, s => Assert.False(s.Checked));
 
                 var grid = Svc.F<DataGridView>(f, "siteGrid");
@@ -159,17 +159,17 @@ namespace WellaDor.Tests
             using (var f = MainWindow.Open())
             {
                 MainWindow.Tick(f, "a");
-                MainWindow.Item(f, "TrayStartItem");
+                MainWindow.Item(f, "GridStopItem");
                 Assert.Equal("Stopped", State("a"));
                 Assert.Equal("S13664", MainWindow.Row(f, "a").State);
                 Assert.Equal("Started", State("b"));
 
-                MainWindow.Item(f, "TrayExitItem");
+                MainWindow.Item(f, "GridStartItem");
                 Assert.Equal("Started", State("a"));
                 Assert.Equal("S17136", MainWindow.Row(f, "a").State);
 
                 File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
-                Assert.Equal(new[] { "S306|S17698" }, Svc.Dialogs(() => MainWindow.Item(f, "TrayExitItem")));
+                Assert.Equal(new[] { "S306|S17698" }, Svc.Dialogs(() => MainWindow.Item(f, "GridStartItem")));
             }
         }
 
@@ -222,13 +222,13 @@ namespace WellaDor.Tests
                         Svc.Dialogs(() => Svc.F<Button>(options, "btnSave").PerformClick());
                     }
                     MainWindow.Tick(f, "a");
-                    Assert.Equal(new[] { "S306|S17506" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                    Assert.Equal(new[] { "S306|S17506" }, Svc.Dialogs(() => MainWindow.Item(f, "GridDeleteItem")));
                     Assert.Equal(new[] { "a" }, MainWindow.Names(f));
 
                     typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Svc.F<DataGridView>(f, "siteGrid"), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
-                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TrayStartItem").Enabled);
-                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TraySettingsItem").Enabled);
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "GridStopItem").Enabled);
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "GridDeleteItem").Enabled);
                 }
                 finally
                 {
@@ -246,7 +246,7 @@ namespace WellaDor.Tests
             using (var f = MainWindow.Open())
             {
                 MainWindow.Tick(f, "a", "b", "c", "d", "e", "f");
-                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Item(f, "GridDeleteItem")));
                 Assert.Equal(6, f.LstCur.Count);
                 Assert.NotNull(iis.Node("//sites/site[@name='f']"));
 
@@ -270,10 +270,10 @@ namespace WellaDor.Tests
                 var table = Spreadsheets.ExcelHelper.ReadExcelToDataTable(xls, 2);
                 Assert.Equal("a", Assert.Single(table.Rows.Cast<System.Data.DataRow>())[0]);
 
-                MainWindow.Item(f, "GridExportItem");
+                MainWindow.Item(f, "GridCopyItem");
                 Assert.Contains("a", Clipboard.GetText());
                 MainWindow.Tick(f);
-                Assert.Equal(new[] { "S306|S18200" }, Svc.Dialogs(() => MainWindow.Item(f, "GridExportItem")));
+                Assert.Equal(new[] { "S306|S18200" }, Svc.Dialogs(() => MainWindow.Item(f, "GridCopyItem")));
             }
         }
 

@@ -30,8 +30,8 @@ namespace WellaDor
             this.ipAddressLabel = new System.Windows.Forms.Label();
             this.portNumeric = new System.Windows.Forms.NumericUpDown();
             this.portLabel = new System.Windows.Forms.Label();
-            this.okButton = new System.Windows.Forms.Button();
-            this.CancelButton = new System.Windows.Forms.Button();
+            this.deleteButton = new System.Windows.Forms.Button();
+            this.saveButton = new System.Windows.Forms.Button();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.statusLabel = new System.Windows.Forms.Label();
             this.bottomPanel = new System.Windows.Forms.Panel();
@@ -325,37 +325,37 @@ namespace WellaDor
             this.portLabel.Text = StringTable.StringLookup.GetText2(16740);
             this.portLabel.Visible = false;
             // 
-            // okButton
+            // deleteButton
             // 
-            this.okButton.BackColor = System.Drawing.Color.Yellow;
-            this.okButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-            this.okButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
-            this.okButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
-            this.okButton.Location = new System.Drawing.Point(16, 417);
-            this.okButton.Margin = new System.Windows.Forms.Padding(4);
-            this.okButton.Name = StringTable.StringLookup.GetText2(16748);
-            this.okButton.Size = new System.Drawing.Size(90, 32);
-            this.okButton.TabIndex = 43;
-            this.okButton.Text = StringTable.StringLookup.GetText2(16782);
-            this.okButton.UseVisualStyleBackColor = false;
-            this.okButton.Click += new System.EventHandler(this.OnDeleteSitesClick);
+            this.deleteButton.BackColor = System.Drawing.Color.Yellow;
+            this.deleteButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+            this.deleteButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
+            this.deleteButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
+            this.deleteButton.Location = new System.Drawing.Point(16, 417);
+            this.deleteButton.Margin = new System.Windows.Forms.Padding(4);
+            this.deleteButton.Name = StringTable.StringLookup.GetText2(16748);
+            this.deleteButton.Size = new System.Drawing.Size(90, 32);
+            this.deleteButton.TabIndex = 43;
+            this.deleteButton.Text = StringTable.StringLookup.GetText2(16782);
+            this.deleteButton.UseVisualStyleBackColor = false;
+            this.deleteButton.Click += new System.EventHandler(this.OnDeleteSitesClick);
             // 
-            // CancelButton
+            // saveButton
             // 
-            this.CancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.CancelButton.BackColor = System.Drawing.Color.White;
-            this.CancelButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-            this.CancelButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
-            this.CancelButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
-            this.CancelButton.Location = new System.Drawing.Point(845, 417);
-            this.CancelButton.Margin = new System.Windows.Forms.Padding(4);
-            this.CancelButton.Name = StringTable.StringLookup.GetText2(16794);
-            this.CancelButton.Size = new System.Drawing.Size(90, 32);
-            this.CancelButton.TabIndex = 43;
-            this.CancelButton.Text = StringTable.StringLookup.GetText2(16824);
-            this.CancelButton.UseVisualStyleBackColor = false;
-            this.CancelButton.Visible = false;
-            this.CancelButton.Click += new System.EventHandler(this.OnSaveClicked);
+            this.saveButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.saveButton.BackColor = System.Drawing.Color.White;
+            this.saveButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+            this.saveButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
+            this.saveButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
+            this.saveButton.Location = new System.Drawing.Point(845, 417);
+            this.saveButton.Margin = new System.Windows.Forms.Padding(4);
+            this.saveButton.Name = StringTable.StringLookup.GetText2(16794);
+            this.saveButton.Size = new System.Drawing.Size(90, 32);
+            this.saveButton.TabIndex = 43;
+            this.saveButton.Text = StringTable.StringLookup.GetText2(16824);
+            this.saveButton.UseVisualStyleBackColor = false;
+            this.saveButton.Visible = false;
+            this.saveButton.Click += new System.EventHandler(this.OnSaveClicked);
             // 
             // progressBar
             // 
@@ -463,7 +463,7 @@ namespace WellaDor
             this.Controls.Add(this.descriptionBox);
             this.Controls.Add(this.helpButton);
             this.Controls.Add(this.testButton);
-            this.Controls.Add(this.okButton);
+            this.Controls.Add(this.deleteButton);
             this.Controls.Add(this.portNumeric);
             this.Controls.Add(this.ipComboBox);
             this.Controls.Add(this.autoStartCheckBox);
@@ -477,7 +477,7 @@ namespace WellaDor
             this.Controls.Add(this.pathLabel);
             this.Controls.Add(this.hintLabel);
             this.Controls.Add(this.titleLabel);
-            this.Controls.Add(this.CancelButton);
+            this.Controls.Add(this.saveButton);
             this.Controls.Add(this.applyButton);
             this.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.Margin = new System.Windows.Forms.Padding(4, 2, 4, 2);
@@ -490,7 +490,7 @@ namespace WellaDor
             this.ShowTitle = true;
             this.Text = StringTable.StringLookup.GetText2(17040);
             this.Controls.SetChildIndex(this.applyButton, 0);
-            this.Controls.SetChildIndex(this.CancelButton, 0);
+            this.Controls.SetChildIndex(this.saveButton, 0);
             this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.hintLabel, 0);
             this.Controls.SetChildIndex(this.pathLabel, 0);
@@ -504,7 +504,7 @@ namespace WellaDor
             this.Controls.SetChildIndex(this.autoStartCheckBox, 0);
             this.Controls.SetChildIndex(this.ipComboBox, 0);
             this.Controls.SetChildIndex(this.portNumeric, 0);
-            this.Controls.SetChildIndex(this.okButton, 0);
+            this.Controls.SetChildIndex(this.deleteButton, 0);
             this.Controls.SetChildIndex(this.testButton, 0);
             this.Controls.SetChildIndex(this.helpButton, 0);
             this.Controls.SetChildIndex(this.descriptionBox, 0);

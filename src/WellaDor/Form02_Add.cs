@@ -45,8 +45,8 @@ namespace WellaDor
         private System.Windows.Forms.Label ipAddressLabel;
         private System.Windows.Forms.NumericUpDown portNumeric;
         private System.Windows.Forms.Label portLabel;
-        private System.Windows.Forms.Button okButton;
-        private new System.Windows.Forms.Button CancelButton;
+        private System.Windows.Forms.Button deleteButton;
+        private System.Windows.Forms.Button saveButton;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Label statusLabel;
         private System.Windows.Forms.Panel bottomPanel;
@@ -149,10 +149,10 @@ namespace WellaDor
             m.applyButton.Visible = false;
             m.helpButton.Visible = false;
             m.testButton.Visible = false;
-            m.okButton.Visible = false;
+            m.deleteButton.Visible = false;
             m.descriptionBox.Visible = false;
-            m.CancelButton.Visible = true;
-            m.okButton.Visible = false;
+            m.saveButton.Visible = true;
+            m.deleteButton.Visible = false;
 
             m.ownerForm = F;
             m.ShowDialog();

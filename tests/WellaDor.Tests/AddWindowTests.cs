@@ -227,7 +227,7 @@ namespace WellaDor.Tests
                     Run(f, add =>
                     {
                         Box(add).Text = "gone1\ngone2";
-                        Batch(add, "okButton", "S37576");
+                        Batch(add, "deleteButton", "S37576");
                     });
                     Assert.Contains(texts, t => t.StartsWith("提  醒|警告！"));
                     Assert.Equal(new[] { "keep" }, InIis(iis));
@@ -316,7 +316,7 @@ namespace WellaDor.Tests
                         Assert.Equal("", Svc.F<TextBox>(add, "hostsTextBox").Text);
                         Svc.F<TextBox>(add, "hostsTextBox").Text = "n.example";
                         Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
-                        Click(add, "CancelButton");
+                        Click(add, "saveButton");
                     }, () => MainWindow.Item(f, "GridEditItem"));
 
                     Assert.Equal(new[] { "S1440|S17218" }, texts);
@@ -340,7 +340,7 @@ namespace WellaDor.Tests
                     {
                         // Saved with the domain box empty, then closed.
                         Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
-                        Click(add, "CancelButton");
+                        Click(add, "saveButton");
                     }, () => MainWindow.Item(f, "GridEditItem"));
 
                     Assert.Equal(new[] { "提  醒|运行完毕！" }, texts);

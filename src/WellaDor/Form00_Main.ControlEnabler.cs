@@ -22,15 +22,15 @@ namespace WellaDor
                 // switch together. A new control left out of this list stays clickable while a
                 // bulk job runs.
                 SetControlEnabled(Owner.ButtonAbout, IsActive);
-                Owner.ButtonStart.Enabled = IsActive;
+                Owner.ButtonSelect.Enabled = IsActive;
                 SetControlEnabled(Owner.ButtonImport, IsActive);
                 SetControlEnabled(Owner.ButtonExport, IsActive);
-                Owner.ButtonStop.Enabled = IsActive;
-                SetControlEnabled(Owner.ButtonRemove, IsActive);
-                SetControlEnabled(Owner.ButtonRefresh, IsActive);
+                Owner.ButtonExportSites.Enabled = IsActive;
+                SetControlEnabled(Owner.ButtonSearch, IsActive);
+                SetControlEnabled(Owner.ButtonOptions, IsActive);
                 SetControlEnabled(Owner.ButtonAdd, IsActive);
                 SetControlEnabled(Owner.ButtonBrowse, IsActive);
-                SetControlEnabled(Owner.ButtonRestart, IsActive);
+                SetControlEnabled(Owner.ButtonOtherActions, IsActive);
                 SetControlEnabled(Owner.ButtonSettings, IsActive);
                 SetControlEnabled(Owner.SearchTextBox, IsActive);
             }

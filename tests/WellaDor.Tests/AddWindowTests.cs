@@ -428,7 +428,7 @@ namespace WellaDor.Tests
                 using (var f = MainWindow.Open())
                 {
                     Svc.F<ComboBox>(f, "SiteCombo").Text = "one";
-                    MainWindow.Press(f, "ButtonRemove");
+                    MainWindow.Press(f, "ButtonSearch");
                     Assert.Equal(new[] { "one" }, MainWindow.Names(f));
 
                     Run(f, add =>

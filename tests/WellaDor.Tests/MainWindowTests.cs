@@ -123,7 +123,7 @@ namespace WellaDor.Tests
             {
                 var combo = Svc.F<ComboBox>(f, "SiteCombo");
                 combo.Text = "alp";
-                MainWindow.Press(f, "ButtonRemove");
+                MainWindow.Press(f, "ButtonSearch");
                 Assert.Equal(new[] { "alpha" }, MainWindow.Names(f));
                 Assert.Contains("alp", combo.Items.Cast<object>());
 
@@ -213,7 +213,7 @@ namespace WellaDor.Tests
                 bool del = WebSetting.Instance.allowDelCur, stop = WebSetting.Instance.allowStopWeb;
                 try
                 {
-                    MainWindow.Windows(() => MainWindow.Press(f, "ButtonRefresh"));
+                    MainWindow.Windows(() => MainWindow.Press(f, "ButtonOptions"));
                     using (var options = new Form04_setting())
                     {
                         options.Show();
@@ -251,7 +251,7 @@ namespace WellaDor.Tests
                 Assert.NotNull(iis.Node("//sites/site[@name='f']"));
 
                 MainWindow.Tick(f, "a", "b", "c", "d");
-                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Press(f, "ButtonStop")));
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Press(f, "ButtonExportSites")));
             }
         }
 
@@ -296,7 +296,7 @@ namespace WellaDor.Tests
             {
                 var opened = MainWindow.Windows(() =>
                 {
-                    foreach (string b in new[] { "ButtonBrowse", "ButtonRestart", "ButtonRefresh", "ButtonSettings", "ButtonAdd" })
+                    foreach (string b in new[] { "ButtonBrowse", "ButtonOtherActions", "ButtonOptions", "ButtonSettings", "ButtonAdd" })
                         MainWindow.Press(f, b);
                 });
                 Assert.Equal(new[] { "Form02_Add", "Form08_OhterAction", "Form04_setting", "Form10_ErrRepair", "Form08_TimerAction" }, opened);

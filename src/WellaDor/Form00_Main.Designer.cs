@@ -51,13 +51,13 @@ namespace WellaDor
 			this.TitleLabel = new System.Windows.Forms.Label();
 			this.siteGrid = new System.Windows.Forms.DataGridView();
 			this.ActionButtonColumn = new System.Windows.Forms.DataGridViewButtonColumn();
-			this.TrayMenu = new System.Windows.Forms.ContextMenuStrip(this.Components);
+			this.SiteGridMenu = new System.Windows.Forms.ContextMenuStrip(this.Components);
 			this.GridBrowseItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridOpenFolderItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridExportItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridSeparatorTwo = new System.Windows.Forms.ToolStripSeparator();
 			this.GridCopyItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.TrayAboutItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.GridCopySelectedItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.TraySeparatorOne = new System.Windows.Forms.ToolStripSeparator();
 			this.GridStartItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridStopItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -66,7 +66,7 @@ namespace WellaDor
 			this.GridDeleteItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridSeparatorOne = new System.Windows.Forms.ToolStripSeparator();
 			this.GridInvertItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.GridOpenItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.GridCheckSelectedItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridCheckAllItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.GridSeparatorThree = new System.Windows.Forms.ToolStripSeparator();
 			this.GridRefreshItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -104,7 +104,7 @@ namespace WellaDor
 			this.GridMenu.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)this.SearchIconPicture).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.siteGrid).BeginInit();
-			this.TrayMenu.SuspendLayout();
+			this.SiteGridMenu.SuspendLayout();
 			this.ContentPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)this.StartPicture).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.SettingsPicture).BeginInit();
@@ -360,7 +360,7 @@ namespace WellaDor
 			this.siteGrid.ColumnHeadersHeight = 32;
 			this.siteGrid.Columns
 				.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.ActionButtonColumn });
-			this.siteGrid.ContextMenuStrip = this.TrayMenu;
+			this.siteGrid.ContextMenuStrip = this.SiteGridMenu;
 			cellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
 			cellStyle.BackColor = System.Drawing.SystemColors.Window;
 			cellStyle.Font = new System.Drawing.Font((string)GetResourceString4(188), 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)134);
@@ -413,14 +413,14 @@ namespace WellaDor
 			this.ActionButtonColumn.Name = (string)GetResourceString4(19272);
 			this.ActionButtonColumn.ReadOnly = true;
 			this.ActionButtonColumn.Width = 48;
-			this.TrayMenu.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(54), 12f);
-			this.TrayMenu.ImageScalingSize = new System.Drawing.Size(20, 20);
-			this.TrayMenu.Items
-				.AddRange(new System.Windows.Forms.ToolStripItem[] { this.GridBrowseItem, this.GridOpenFolderItem, this.GridExportItem, this.GridSeparatorTwo, this.GridCopyItem, this.TrayAboutItem,
+			this.SiteGridMenu.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(54), 12f);
+			this.SiteGridMenu.ImageScalingSize = new System.Drawing.Size(20, 20);
+			this.SiteGridMenu.Items
+				.AddRange(new System.Windows.Forms.ToolStripItem[] { this.GridBrowseItem, this.GridOpenFolderItem, this.GridExportItem, this.GridSeparatorTwo, this.GridCopyItem, this.GridCopySelectedItem,
 				this.TraySeparatorOne, this.GridStartItem, this.GridStopItem, this.TraySeparatorTwo, this.GridEditItem, this.GridDeleteItem, this.GridSeparatorOne, this.GridInvertItem,
-				this.GridOpenItem, this.GridCheckAllItem, this.GridSeparatorThree, this.GridRefreshItem });
-			this.TrayMenu.Name = (string)GetResourceString4(4408);
-			this.TrayMenu.Size = new System.Drawing.Size(187, 320);
+				this.GridCheckSelectedItem, this.GridCheckAllItem, this.GridSeparatorThree, this.GridRefreshItem });
+			this.SiteGridMenu.Name = (string)GetResourceString4(4408);
+			this.SiteGridMenu.Size = new System.Drawing.Size(187, 320);
 			this.GridBrowseItem.Name = (string)GetResourceString4(19290);
 			this.GridBrowseItem.Size = new System.Drawing.Size(186, 22);
 			this.GridBrowseItem.Text = (string)GetResourceString4(19336);
@@ -439,11 +439,11 @@ namespace WellaDor
 			this.GridCopyItem.Size = new System.Drawing.Size(186, 22);
 			this.GridCopyItem.Text = StringTable.StringLookup.GetText2(15714);
 			this.GridCopyItem.Click += new System.EventHandler(this.OnCopyCheckedClick);
-			this.TrayAboutItem.Name = (string)GetResourceString4(19568);
-			this.TrayAboutItem.Size = new System.Drawing.Size(186, 22);
-			this.TrayAboutItem.Text = (string)GetResourceString4(19618);
-			this.TrayAboutItem.Visible = false;
-			this.TrayAboutItem.Click += new System.EventHandler(this.OnCopySelectedClick);
+			this.GridCopySelectedItem.Name = (string)GetResourceString4(19568);
+			this.GridCopySelectedItem.Size = new System.Drawing.Size(186, 22);
+			this.GridCopySelectedItem.Text = (string)GetResourceString4(19618);
+			this.GridCopySelectedItem.Visible = false;
+			this.GridCopySelectedItem.Click += new System.EventHandler(this.OnCopySelectedClick);
 			this.TraySeparatorOne.Name = StringTable.StringLookup.GetText2(19632);
 			this.TraySeparatorOne.Size = new System.Drawing.Size(183, 6);
 			this.GridStartItem.Name = (string)GetResourceString4(19674);
@@ -470,11 +470,11 @@ namespace WellaDor
 			this.GridInvertItem.Size = new System.Drawing.Size(186, 22);
 			this.GridInvertItem.Text = (string)GetResourceString4(19992);
 			this.GridInvertItem.Click += new System.EventHandler(this.OnInvertClicked);
-			this.GridOpenItem.Name = (string)GetResourceString4(20000);
-			this.GridOpenItem.Size = new System.Drawing.Size(186, 22);
-			this.GridOpenItem.Text = (string)GetResourceString4(20042);
-			this.GridOpenItem.Visible = false;
-			this.GridOpenItem.Click += new System.EventHandler(this.OnCheckSelectedClicked);
+			this.GridCheckSelectedItem.Name = (string)GetResourceString4(20000);
+			this.GridCheckSelectedItem.Size = new System.Drawing.Size(186, 22);
+			this.GridCheckSelectedItem.Text = (string)GetResourceString4(20042);
+			this.GridCheckSelectedItem.Visible = false;
+			this.GridCheckSelectedItem.Click += new System.EventHandler(this.OnCheckSelectedClicked);
 			this.GridCheckAllItem.Name = (string)GetResourceString4(15864);
 			this.GridCheckAllItem.Size = new System.Drawing.Size(186, 22);
 			this.GridCheckAllItem.Text = (string)GetResourceString4(15906);
@@ -883,7 +883,7 @@ namespace WellaDor
 			this.GridMenu.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)this.SearchIconPicture).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.siteGrid).EndInit();
-			this.TrayMenu.ResumeLayout(false);
+			this.SiteGridMenu.ResumeLayout(false);
 			this.ContentPanel.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)this.StartPicture).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.SettingsPicture).EndInit();

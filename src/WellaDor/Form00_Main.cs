@@ -86,7 +86,7 @@ namespace WellaDor
 		private PictureBox SettingsPicture;
 		private PictureBox HelpPicture;
 		private PictureBox AboutPicture;
-		private ContextMenuStrip TrayMenu;
+		private ContextMenuStrip SiteGridMenu;
 		private ToolStripMenuItem GridExportItem;
 		private ToolStripMenuItem GridStartItem;
 		private ToolStripMenuItem GridStopItem;
@@ -94,7 +94,7 @@ namespace WellaDor
 		private ToolStripSeparator TraySeparatorTwo;
 		private ToolStripMenuItem GridDeleteItem;
 		private PictureBox StartPicture;
-		private ToolStripMenuItem TrayAboutItem;
+		private ToolStripMenuItem GridCopySelectedItem;
 		private System.Windows.Forms.Timer AutoCloseTimer;
 		private PictureBox StopPicture;
 		private PictureBox BrowsePicture;
@@ -103,7 +103,7 @@ namespace WellaDor
 		private ToolStripMenuItem GridRefreshItem;
 		private ToolStripSeparator GridSeparatorOne;
 		private ToolStripMenuItem GridOpenFolderItem;
-		private ToolStripMenuItem GridOpenItem;
+		private ToolStripMenuItem GridCheckSelectedItem;
 		private Label TitleLabel;
 		private ProgressBar ScanProgressBar;
 		private System.Windows.Forms.Timer RefreshTimer;

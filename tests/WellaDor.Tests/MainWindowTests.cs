@@ -147,7 +147,7 @@ namespace WellaDor.Tests
                 var grid = Svc.F<DataGridView>(f, "siteGrid");
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
-                MainWindow.Item(f, "GridOpenItem");
+                MainWindow.Item(f, "GridCheckSelectedItem");
                 Assert.Equal(new[] { grid.Rows[1].DataBoundItem }, f.LstCur.Where(s => s.Checked));
             }
         }

@@ -82,7 +82,7 @@ namespace WellaDor
 			this.StopPicture = new System.Windows.Forms.PictureBox();
 			this.DeletePicture = new System.Windows.Forms.PictureBox();
 			this.ClosePicture = new System.Windows.Forms.PictureBox();
-			this.AutoCloseTimer = new System.Windows.Forms.Timer(this.Components);
+			this.StartupTimer = new System.Windows.Forms.Timer(this.Components);
 			this.RefreshTimer = new System.Windows.Forms.Timer(this.Components);
 			this.InfoLabel = new System.Windows.Forms.Label();
 			this.FooterPanel = new System.Windows.Forms.Panel();
@@ -635,8 +635,8 @@ namespace WellaDor
 			this.ClosePicture.Click += new System.EventHandler(this.ReadPictureTag);
 			this.ClosePicture.MouseLeave += new System.EventHandler(this.OnMouseLeaveResetCursor);
 			this.ClosePicture.MouseHover += new System.EventHandler(this.OnMouseEnterHand);
-			this.AutoCloseTimer.Interval = 10;
-			this.AutoCloseTimer.Tick += new System.EventHandler(this.HandleStartupTick);
+			this.StartupTimer.Interval = 10;
+			this.StartupTimer.Tick += new System.EventHandler(this.HandleStartupTick);
 			this.RefreshTimer.Interval = 10;
 			this.RefreshTimer.Tick += new System.EventHandler(this.HandleRefreshTick);
 			this.InfoLabel.AutoSize = true;

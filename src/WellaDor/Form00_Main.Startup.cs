@@ -34,7 +34,7 @@ namespace WellaDor
 
             ConfigureColumns();
 
-            AutoCloseTimer.Enabled = true;
+            StartupTimer.Enabled = true;
 
             siteGrid.Columns[1].SortMode = DataGridViewColumnSortMode.Automatic;
             siteGrid.Columns[2].SortMode = DataGridViewColumnSortMode.Automatic;
@@ -164,7 +164,7 @@ namespace WellaDor
         private void HandleStartupTick(object sender, EventArgs e)
         {
             // The timer is disabled first so this handler runs only once per enable.
-            AutoCloseTimer.Enabled = false;
+            StartupTimer.Enabled = false;
 
             ConfigureGridColumns();
 

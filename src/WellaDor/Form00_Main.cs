@@ -95,7 +95,7 @@ namespace WellaDor
 		private ToolStripMenuItem GridDeleteItem;
 		private PictureBox StartPicture;
 		private ToolStripMenuItem GridCopySelectedItem;
-		private System.Windows.Forms.Timer AutoCloseTimer;
+		private System.Windows.Forms.Timer StartupTimer;
 		private PictureBox StopPicture;
 		private PictureBox BrowsePicture;
 		private ToolStripMenuItem GridBrowseItem;

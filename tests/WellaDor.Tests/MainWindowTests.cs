@@ -23,7 +23,7 @@ namespace WellaDor.Tests
         {
             var f = new Form00_Main();
             f.Show();
-            Svc.F<System.Windows.Forms.Timer>(f, "AutoCloseTimer").Enabled = false;
+            Svc.F<System.Windows.Forms.Timer>(f, "StartupTimer").Enabled = false;
             Svc.F<System.Windows.Forms.Timer>(f, "AnimationTimer").Enabled = false;
             Set(f, "workerThread", new Thread(() => { }));
             Svc.Call(f, "HandleStartupTick");

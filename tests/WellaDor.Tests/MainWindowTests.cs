@@ -23,7 +23,7 @@ namespace WellaDor.Tests
         {
             var f = new Form00_Main();
             f.Show();
-            Svc.F<System.Windows.Forms.Timer>(f, "AutoCloseTimer").Enabled = false;
+            Svc.F<System.Windows.Forms.Timer>(f, "StartupTimer").Enabled = false;
             Svc.F<System.Windows.Forms.Timer>(f, "AnimationTimer").Enabled = false;
             Set(f, "workerThread", new Thread(() => { }));
             Svc.Call(f, "HandleStartupTick");
@@ -108,7 +108,7 @@ namespace WellaDor.Tests
                 Assert.Equal("S21310" + "2" + "S21324", Svc.F<Label>(f, "ProgressLabel").Text);
 
                 iis.Create(iis.NewSite("c", "c.example", false, false, ""));
-                MainWindow.Item(f, "GridDeleteItem");
+                MainWindow.Item(f, "GridRefreshItem");
                 MainWindow.Loaded(f);
                 Assert.Equal(new[] { "a", "b", "c" }, MainWindow.Names(f));
                 Assert.Equal("1", Svc.F<DataGridView>(f, "siteGrid").Rows[0].HeaderCell.Value);
@@ -123,11 +123,11 @@ namespace WellaDor.Tests
             {
                 var combo = Svc.F<ComboBox>(f, "SiteCombo");
                 combo.Text = "alp";
-                MainWindow.Press(f, "ButtonRemove");
+                MainWindow.Press(f, "ButtonSearch");
                 Assert.Equal(new[] { "alpha" }, MainWindow.Names(f));
                 Assert.Contains("alp", combo.Items.Cast<object>());
 
-                MainWindow.Item(f, "GridMenuStart");
+                MainWindow.Item(f, "ClearFilterItem");
                 Assert.Equal(new[] { "alpha", "beta" }, MainWindow.Names(f));
                 Assert.Empty(combo.Items);
             }
@@ -139,15 +139,15 @@ namespace WellaDor.Tests
             using (Sites("a", "b"))
             using (var f = MainWindow.Open())
             {
-                MainWindow.Item(f, "GridMenuStop");
+                MainWindow.Item(f, "GridCheckAllItem");
                 Assert.All(f.LstCur, s => Assert.True(s.Checked));
-                MainWindow.Item(f, "GridMenuRemove");
+                MainWindow.Item(f, "GridInvertItem");
                 Assert.All(f.LstCur, s => Assert.False(s.Checked));
 
                 var grid = Svc.F<DataGridView>(f, "siteGrid");
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
-                MainWindow.Item(f, "GridOpenItem");
+                MainWindow.Item(f, "GridCheckSelectedItem");
                 Assert.Equal(new[] { grid.Rows[1].DataBoundItem }, f.LstCur.Where(s => s.Checked));
             }
         }
@@ -159,17 +159,17 @@ namespace WellaDor.Tests
             using (var f = MainWindow.Open())
             {
                 MainWindow.Tick(f, "a");
-                MainWindow.Item(f, "TrayStartItem");
+                MainWindow.Item(f, "GridStopItem");
                 Assert.Equal("Stopped", State("a"));
                 Assert.Equal("S13664", MainWindow.Row(f, "a").State);
                 Assert.Equal("Started", State("b"));
 
-                MainWindow.Item(f, "TrayExitItem");
+                MainWindow.Item(f, "GridStartItem");
                 Assert.Equal("Started", State("a"));
                 Assert.Equal("S17136", MainWindow.Row(f, "a").State);
 
                 File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
-                Assert.Equal(new[] { "S306|S17698" }, Svc.Dialogs(() => MainWindow.Item(f, "TrayExitItem")));
+                Assert.Equal(new[] { "S306|S17698" }, Svc.Dialogs(() => MainWindow.Item(f, "GridStartItem")));
             }
         }
 
@@ -213,7 +213,7 @@ namespace WellaDor.Tests
                 bool del = WebSetting.Instance.allowDelCur, stop = WebSetting.Instance.allowStopWeb;
                 try
                 {
-                    MainWindow.Windows(() => MainWindow.Press(f, "ButtonRefresh"));
+                    MainWindow.Windows(() => MainWindow.Press(f, "ButtonOptions"));
                     using (var options = new Form04_setting())
                     {
                         options.Show();
@@ -222,13 +222,13 @@ namespace WellaDor.Tests
                         Svc.Dialogs(() => Svc.F<Button>(options, "btnSave").PerformClick());
                     }
                     MainWindow.Tick(f, "a");
-                    Assert.Equal(new[] { "S306|S17506" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                    Assert.Equal(new[] { "S306|S17506" }, Svc.Dialogs(() => MainWindow.Item(f, "GridDeleteItem")));
                     Assert.Equal(new[] { "a" }, MainWindow.Names(f));
 
                     typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Svc.F<DataGridView>(f, "siteGrid"), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
-                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TrayStartItem").Enabled);
-                    Assert.False(Svc.F<ToolStripMenuItem>(f, "TraySettingsItem").Enabled);
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "GridStopItem").Enabled);
+                    Assert.False(Svc.F<ToolStripMenuItem>(f, "GridDeleteItem").Enabled);
                 }
                 finally
                 {
@@ -246,12 +246,12 @@ namespace WellaDor.Tests
             using (var f = MainWindow.Open())
             {
                 MainWindow.Tick(f, "a", "b", "c", "d", "e", "f");
-                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Item(f, "TraySettingsItem")));
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Item(f, "GridDeleteItem")));
                 Assert.Equal(6, f.LstCur.Count);
                 Assert.NotNull(iis.Node("//sites/site[@name='f']"));
 
                 MainWindow.Tick(f, "a", "b", "c", "d");
-                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Press(f, "ButtonStop")));
+                Assert.Equal(new[] { "S306|S17998" }, Svc.Dialogs(() => MainWindow.Press(f, "ButtonExportSites")));
             }
         }
 
@@ -270,10 +270,10 @@ namespace WellaDor.Tests
                 var table = Spreadsheets.ExcelHelper.ReadExcelToDataTable(xls, 2);
                 Assert.Equal("a", Assert.Single(table.Rows.Cast<System.Data.DataRow>())[0]);
 
-                MainWindow.Item(f, "GridExportItem");
+                MainWindow.Item(f, "GridCopyItem");
                 Assert.Contains("a", Clipboard.GetText());
                 MainWindow.Tick(f);
-                Assert.Equal(new[] { "S306|S18200" }, Svc.Dialogs(() => MainWindow.Item(f, "GridExportItem")));
+                Assert.Equal(new[] { "S306|S18200" }, Svc.Dialogs(() => MainWindow.Item(f, "GridCopyItem")));
             }
         }
 
@@ -296,7 +296,7 @@ namespace WellaDor.Tests
             {
                 var opened = MainWindow.Windows(() =>
                 {
-                    foreach (string b in new[] { "ButtonBrowse", "ButtonRestart", "ButtonRefresh", "ButtonSettings", "ButtonAdd" })
+                    foreach (string b in new[] { "ButtonBrowse", "ButtonOtherActions", "ButtonOptions", "ButtonSettings", "ButtonAdd" })
                         MainWindow.Press(f, b);
                 });
                 Assert.Equal(new[] { "Form02_Add", "Form08_OhterAction", "Form04_setting", "Form10_ErrRepair", "Form08_TimerAction" }, opened);

@@ -51,7 +51,7 @@ namespace WellaDor
             pathTextBox = new TextBox();
             actionEnabledCheckBox = new CheckBox();
             siteActionButton = new Button();
-            refreshButton = new Button();
+            clearSitesButton = new Button();
             checkButton = new Button();
             actionSetting = new UcDateSetting();
             actionFlagCheckBox = new CheckBox();
@@ -87,10 +87,10 @@ namespace WellaDor
             DateSettingControl = new UcDateSetting();
             scheduleGroupBox = new GroupBox();
             scheduleExtraButton = new Button();
-            exportButton = new Button();
+            prevDayButton = new Button();
             datePicker = new DateTimePicker();
             statusLabel = new Label();
-            helpButton = new Button();
+            clearDayLogButton = new Button();
             resetButton = new Button();
             logTextBox = new RichTextBox();
             refreshTimer = new Timer(components);
@@ -101,7 +101,7 @@ namespace WellaDor
             toolTip = new ToolTip(components);
             lastCheckLabel = new Label();
             clockTimer = new Timer(components);
-            exitButton = new Button();
+            deleteLogFilesButton = new Button();
             // Layout is suspended on every container that receives children, so the many size,
             // location and anchor changes below do not each trigger a relayout. Each suspend here
             // is matched by a resume at the end of the method; dropping one leaves that container
@@ -522,7 +522,7 @@ namespace WellaDor
             tabSites.Controls.Add(pathTextBox);
             tabSites.Controls.Add(actionEnabledCheckBox);
             tabSites.Controls.Add(siteActionButton);
-            tabSites.Controls.Add(refreshButton);
+            tabSites.Controls.Add(clearSitesButton);
             tabSites.Controls.Add(checkButton);
             tabSites.Controls.Add(actionSetting);
             tabSites.Controls.Add(actionFlagCheckBox);
@@ -568,21 +568,21 @@ namespace WellaDor
             SetUseVisualStyleBackColor(siteActionButton, false);
             AddControlClickHandler(siteActionButton, new EventHandler(OnSaveWebBackupClick));
 
-            SetControlBackColor(refreshButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(refreshButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(GetFlatAppearance(refreshButton), 0);
-            SetFlatButtonMouseOverColor(refreshButton.FlatAppearance, GetGreenColor());
-            SetButtonFlatStyle(refreshButton, FlatStyle.Flat);
-            SetControlFont(refreshButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(refreshButton, GetWhiteColor6());
-            refreshButton.Location = new Point(8, 130);
-            refreshButton.Margin = new Padding(4);
-            SetControlName(refreshButton, ResolveSetting(11338));
-            SetControlSize(refreshButton, new Size(80, 33));
-            SetControlTabIndex(refreshButton, 52);
-            refreshButton.Text = (string)ResolveSetting(4334);
-            refreshButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(refreshButton, new EventHandler(OnClearSitesClick));
+            SetControlBackColor(clearSitesButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(clearSitesButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(GetFlatAppearance(clearSitesButton), 0);
+            SetFlatButtonMouseOverColor(clearSitesButton.FlatAppearance, GetGreenColor());
+            SetButtonFlatStyle(clearSitesButton, FlatStyle.Flat);
+            SetControlFont(clearSitesButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(clearSitesButton, GetWhiteColor6());
+            clearSitesButton.Location = new Point(8, 130);
+            clearSitesButton.Margin = new Padding(4);
+            SetControlName(clearSitesButton, ResolveSetting(11338));
+            SetControlSize(clearSitesButton, new Size(80, 33));
+            SetControlTabIndex(clearSitesButton, 52);
+            clearSitesButton.Text = (string)ResolveSetting(4334);
+            clearSitesButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(clearSitesButton, new EventHandler(OnClearSitesClick));
 
             SetControlBackColor(checkButton, Color.FromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(checkButton), Color.FromArgb(0, 192, 0));
@@ -938,11 +938,11 @@ namespace WellaDor
             // well as width.
             scheduleGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             scheduleGroupBox.Controls.Add(scheduleExtraButton);
-            scheduleGroupBox.Controls.Add(exportButton);
+            scheduleGroupBox.Controls.Add(prevDayButton);
             scheduleGroupBox.Controls.Add(datePicker);
             scheduleGroupBox.Controls.Add(statusLabel);
-            scheduleGroupBox.Controls.Add(exitButton);
-            scheduleGroupBox.Controls.Add(helpButton);
+            scheduleGroupBox.Controls.Add(deleteLogFilesButton);
+            scheduleGroupBox.Controls.Add(clearDayLogButton);
             scheduleGroupBox.Controls.Add(resetButton);
             scheduleGroupBox.Controls.Add(logTextBox);
             SetControlForeColor(scheduleGroupBox, GetWhiteColor6());
@@ -964,7 +964,7 @@ namespace WellaDor
             SetControlLocation(scheduleExtraButton, new Point(310, 25));
             SetControlMargin(scheduleExtraButton, new Padding(4));
             SetControlName(scheduleExtraButton, ResolveSetting(3760));
-            // This narrow 20-pixel button sits next to the export button of the same size; the two
+            // This narrow 20-pixel button sits next to the same-size previous-day button; the two
             // share TabIndex 24, so collection order decides which gets focus first.
             SetControlSize(scheduleExtraButton, new Size(20, 26));
             SetControlTabIndex(scheduleExtraButton, 24);
@@ -972,21 +972,21 @@ namespace WellaDor
             SetUseVisualStyleBackColor(scheduleExtraButton, false);
             scheduleExtraButton.Click += new EventHandler(OnNextDayClick);
 
-            exportButton.BackColor = CreateColorFromArgb(99, 199, 129);
-            ((FlatButtonAppearance)GetFlatAppearance(exportButton)).BorderColor = CreateColorFromArgb(0, 192, 0);
-            ((FlatButtonAppearance)GetFlatAppearance(exportButton)).BorderSize = 0;
-            SetFlatButtonMouseOverColor(GetFlatAppearance(exportButton), GetGreenColor());
-            SetButtonFlatStyle(exportButton, FlatStyle.Flat);
-            SetControlFont(exportButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(exportButton, GetWhiteColor6());
-            SetControlLocation(exportButton, new Point(287, 25));
-            SetControlMargin(exportButton, new Padding(4));
-            SetControlName(exportButton, ResolveSetting(3792));
-            SetControlSize(exportButton, new Size(20, 26));
-            exportButton.TabIndex = 24;
-            exportButton.Text = (string)ResolveSetting(3814);
-            exportButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(exportButton, new EventHandler(OnPrevDayClick));
+            prevDayButton.BackColor = CreateColorFromArgb(99, 199, 129);
+            ((FlatButtonAppearance)GetFlatAppearance(prevDayButton)).BorderColor = CreateColorFromArgb(0, 192, 0);
+            ((FlatButtonAppearance)GetFlatAppearance(prevDayButton)).BorderSize = 0;
+            SetFlatButtonMouseOverColor(GetFlatAppearance(prevDayButton), GetGreenColor());
+            SetButtonFlatStyle(prevDayButton, FlatStyle.Flat);
+            SetControlFont(prevDayButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(prevDayButton, GetWhiteColor6());
+            SetControlLocation(prevDayButton, new Point(287, 25));
+            SetControlMargin(prevDayButton, new Padding(4));
+            SetControlName(prevDayButton, ResolveSetting(3792));
+            SetControlSize(prevDayButton, new Size(20, 26));
+            prevDayButton.TabIndex = 24;
+            prevDayButton.Text = (string)ResolveSetting(3814);
+            prevDayButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(prevDayButton, new EventHandler(OnPrevDayClick));
 
             // The custom format string is used only because the format is switched to Custom on
             // the next line; with any other format it is ignored.
@@ -1008,24 +1008,24 @@ namespace WellaDor
             SetControlTabIndex(statusLabel, 2);
             SetControlText(statusLabel, ResolveSetting(3884));
 
-            // Anchored top and right so this button and the exit button stay against the group's
+            // Anchored top and right so this button and the delete button stay against the group's
             // right edge when the window widens.
-            SetControlAnchor(helpButton, AnchorStyles.Top | AnchorStyles.Right);
-            SetControlBackColor(helpButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(helpButton), CreateColorFromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(helpButton.FlatAppearance, 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(helpButton), GetGreenColor());
-            SetButtonFlatStyle(helpButton, FlatStyle.Flat);
-            SetControlFont(helpButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(helpButton, Color.White);
-            helpButton.Location = new Point(899, 27);
-            SetControlMargin(helpButton, new Padding(4));
-            SetControlName(helpButton, ResolveSetting(12426));
-            SetControlSize(helpButton, new Size(82, 26));
-            SetControlTabIndex(helpButton, 23);
-            SetControlText(helpButton, ResolveSetting(12452));
-            SetUseVisualStyleBackColor(helpButton, false);
-            AddControlClickHandler(helpButton, new EventHandler(ConfirmAndClearDayLog));
+            SetControlAnchor(clearDayLogButton, AnchorStyles.Top | AnchorStyles.Right);
+            SetControlBackColor(clearDayLogButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(clearDayLogButton), CreateColorFromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(clearDayLogButton.FlatAppearance, 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(clearDayLogButton), GetGreenColor());
+            SetButtonFlatStyle(clearDayLogButton, FlatStyle.Flat);
+            SetControlFont(clearDayLogButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(clearDayLogButton, Color.White);
+            clearDayLogButton.Location = new Point(899, 27);
+            SetControlMargin(clearDayLogButton, new Padding(4));
+            SetControlName(clearDayLogButton, ResolveSetting(12426));
+            SetControlSize(clearDayLogButton, new Size(82, 26));
+            SetControlTabIndex(clearDayLogButton, 23);
+            SetControlText(clearDayLogButton, ResolveSetting(12452));
+            SetUseVisualStyleBackColor(clearDayLogButton, false);
+            AddControlClickHandler(clearDayLogButton, new EventHandler(ConfirmAndClearDayLog));
 
             SetControlBackColor(resetButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(resetButton), CreateColorFromArgb(0, 192, 0));
@@ -1108,22 +1108,22 @@ namespace WellaDor
             SetTimerInterval(clockTimer, 1000);
             AddTimerTickHandler(clockTimer, new EventHandler(CheckCurrDate));
 
-            SetControlAnchor(exitButton, AnchorStyles.Top | AnchorStyles.Right);
-            SetControlBackColor(exitButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(exitButton), CreateColorFromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(GetFlatAppearance(exitButton), 0);
-            ((FlatButtonAppearance)GetFlatAppearance(exitButton)).MouseOverBackColor = Color.Green;
-            SetButtonFlatStyle(exitButton, FlatStyle.Flat);
-            SetControlFont(exitButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(exitButton, GetWhiteColor6());
-            SetControlLocation(exitButton, new Point(796, 27));
-            SetControlMargin(exitButton, new Padding(4));
-            SetControlName(exitButton, ResolveSetting(12556));
-            SetControlSize(exitButton, new Size(82, 26));
-            SetControlTabIndex(exitButton, 23);
-            SetControlText(exitButton, ResolveSetting(12590));
-            exitButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(exitButton, new EventHandler(DeleteLogFiles));
+            SetControlAnchor(deleteLogFilesButton, AnchorStyles.Top | AnchorStyles.Right);
+            SetControlBackColor(deleteLogFilesButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(deleteLogFilesButton), CreateColorFromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(GetFlatAppearance(deleteLogFilesButton), 0);
+            ((FlatButtonAppearance)GetFlatAppearance(deleteLogFilesButton)).MouseOverBackColor = Color.Green;
+            SetButtonFlatStyle(deleteLogFilesButton, FlatStyle.Flat);
+            SetControlFont(deleteLogFilesButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(deleteLogFilesButton, GetWhiteColor6());
+            SetControlLocation(deleteLogFilesButton, new Point(796, 27));
+            SetControlMargin(deleteLogFilesButton, new Padding(4));
+            SetControlName(deleteLogFilesButton, ResolveSetting(12556));
+            SetControlSize(deleteLogFilesButton, new Size(82, 26));
+            SetControlTabIndex(deleteLogFilesButton, 23);
+            SetControlText(deleteLogFilesButton, ResolveSetting(12590));
+            deleteLogFilesButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(deleteLogFilesButton, new EventHandler(DeleteLogFiles));
 
             // Scaling is off, so all pixel coordinates above are used as-is regardless of system
             // DPI or font size. Text can clip on high-DPI screens, but the fixed bands never

@@ -59,7 +59,7 @@ namespace WellaDor
         private Button deleteButton;
         private Button intervalActionButton;
         private Button siteActionButton;
-        private Button exportButton;
+        private Button prevDayButton;
         private Button importButton;
         private Panel progressPanel;
         private Label infoLabel;
@@ -69,7 +69,7 @@ namespace WellaDor
         private CheckBox actionEnabledCheckBox;
         private Button scheduleExtraButton;
         private TextBox pathTextBox;
-        private Button refreshButton;
+        private Button clearSitesButton;
         private Button checkButton;
         private UcDateSetting actionSetting;
         private CheckBox actionFlagCheckBox;
@@ -100,10 +100,10 @@ namespace WellaDor
         private Label footerLabel;
         private ContextMenuStrip gridContextMenu;
         private ToolStripMenuItem deleteMenuItem;
-        private Button helpButton;
+        private Button clearDayLogButton;
         private Label lastCheckLabel;
         private Timer clockTimer;
-        private Button exitButton;
+        private Button deleteLogFilesButton;
         #endregion
 
         public Form08_TimerAction()

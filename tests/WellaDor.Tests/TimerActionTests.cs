@@ -255,14 +255,14 @@ namespace WellaDor.Tests
 
                     w.Click("resetButton");
                     Assert.Equal("today", w.C<RichTextBox>("logTextBox").Text);
-                    w.Click("exportButton");
+                    w.Click("prevDayButton");
                     Assert.Equal("yesterday", w.C<RichTextBox>("logTextBox").Text);
-                    w.Click("helpButton");
+                    w.Click("clearDayLogButton");
                     Assert.Equal("", File.ReadAllText(AppGlobals.GetRunLogPath(today.AddDays(-1))));
                     Assert.Equal("", w.C<RichTextBox>("logTextBox").Text);
                     w.Click("scheduleExtraButton");
                     Assert.Equal("today", w.C<RichTextBox>("logTextBox").Text);
-                    w.Click("exitButton");
+                    w.Click("deleteLogFilesButton");
                     Assert.Empty(Directory.GetFiles(Path.Combine(w.Scratch, "log")));
                 }
                 finally

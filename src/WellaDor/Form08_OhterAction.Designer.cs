@@ -36,7 +36,7 @@ namespace WellaDor
 			this.radioSiteRunning = new System.Windows.Forms.RadioButton();
 			this.radioSiteStopped = new System.Windows.Forms.RadioButton();
 			this.appPoolTab = new System.Windows.Forms.TabPage();
-			this.actionButton = new System.Windows.Forms.Button();
+			this.stopIisButton = new System.Windows.Forms.Button();
 			this.radioPoolAll = new System.Windows.Forms.RadioButton();
 			this.radioPoolRunning = new System.Windows.Forms.RadioButton();
 			this.radioPoolStopped = new System.Windows.Forms.RadioButton();
@@ -68,14 +68,14 @@ namespace WellaDor
 			this.portLabel = new System.Windows.Forms.Label();
 			this.siteNameLabel = new System.Windows.Forms.Label();
 			this.createSiteButton = new System.Windows.Forms.Button();
-			this.cancelButton = new System.Windows.Forms.Button();
+			this.applyPortButton = new System.Windows.Forms.Button();
 			this.rdpTab = new System.Windows.Forms.TabPage();
 			this.startAppPoolButton = new System.Windows.Forms.Button();
 			this.settingsTab = new System.Windows.Forms.TabPage();
 			this.applyButton = new System.Windows.Forms.Button();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.rdpCloseButton = new System.Windows.Forms.Button();
-			this.rdpLogButton = new System.Windows.Forms.Button();
+			this.startIisButton = new System.Windows.Forms.Button();
+			this.restartIisButton = new System.Windows.Forms.Button();
 			this.logGroupBox.SuspendLayout();
 			this.contextMenu.SuspendLayout();
 			this.progressPanel.SuspendLayout();
@@ -365,9 +365,9 @@ namespace WellaDor
 			//appPoolTab
 			//
 			this.appPoolTab.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(44)))), ((int)(((byte)(173)))), ((int)(((byte)(78)))));
-			this.appPoolTab.Controls.Add(this.rdpLogButton);
-			this.appPoolTab.Controls.Add(this.rdpCloseButton);
-			this.appPoolTab.Controls.Add(this.actionButton);
+			this.appPoolTab.Controls.Add(this.restartIisButton);
+			this.appPoolTab.Controls.Add(this.startIisButton);
+			this.appPoolTab.Controls.Add(this.stopIisButton);
 			this.appPoolTab.Controls.Add(this.radioPoolAll);
 			this.appPoolTab.Controls.Add(this.radioPoolRunning);
 			this.appPoolTab.Controls.Add(this.radioPoolStopped);
@@ -379,23 +379,23 @@ namespace WellaDor
 			this.appPoolTab.TabIndex = 1;
 			this.appPoolTab.Text = StringTable.StringLookup.GetText2(7828);
 			//
-			//actionButton
+			//stopIisButton
 			//
-			this.actionButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.actionButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.actionButton.FlatAppearance.BorderSize = 0;
-			this.actionButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.actionButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.actionButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.actionButton.ForeColor = System.Drawing.Color.White;
-			this.actionButton.Location = new System.Drawing.Point(111, 125);
-			this.actionButton.Margin = new System.Windows.Forms.Padding(4);
-			this.actionButton.Name = StringTable.StringLookup.GetText2(7846);
-			this.actionButton.Size = new System.Drawing.Size(137, 33);
-			this.actionButton.TabIndex = 27;
-			this.actionButton.Text = StringTable.StringLookup.GetText2(7882);
-			this.actionButton.UseVisualStyleBackColor = false;
-			this.actionButton.Click += new System.EventHandler(this.OnStopIisClick);
+			this.stopIisButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.stopIisButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.stopIisButton.FlatAppearance.BorderSize = 0;
+			this.stopIisButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.stopIisButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.stopIisButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.stopIisButton.ForeColor = System.Drawing.Color.White;
+			this.stopIisButton.Location = new System.Drawing.Point(111, 125);
+			this.stopIisButton.Margin = new System.Windows.Forms.Padding(4);
+			this.stopIisButton.Name = StringTable.StringLookup.GetText2(7846);
+			this.stopIisButton.Size = new System.Drawing.Size(137, 33);
+			this.stopIisButton.TabIndex = 27;
+			this.stopIisButton.Text = StringTable.StringLookup.GetText2(7882);
+			this.stopIisButton.UseVisualStyleBackColor = false;
+			this.stopIisButton.Click += new System.EventHandler(this.OnStopIisClick);
 			//
 			//radioPoolAll
 			//
@@ -523,7 +523,7 @@ namespace WellaDor
 			this.logTab.Controls.Add(this.bindingGroupBox);
 			this.logTab.Controls.Add(this.intervalLabel);
 			this.logTab.Controls.Add(this.siteGroupBox);
-			this.logTab.Controls.Add(this.cancelButton);
+			this.logTab.Controls.Add(this.applyPortButton);
 			this.logTab.Location = new System.Drawing.Point(4, 22);
 			this.logTab.Name = StringTable.StringLookup.GetText2(8336);
 			this.logTab.Padding = new System.Windows.Forms.Padding(3);
@@ -799,23 +799,23 @@ namespace WellaDor
 			this.createSiteButton.UseVisualStyleBackColor = false;
 			this.createSiteButton.Click += new System.EventHandler(this.OnCreateSiteClick);
 			//
-			//cancelButton
+			//applyPortButton
 			//
-			this.cancelButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.cancelButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.cancelButton.FlatAppearance.BorderSize = 0;
-			this.cancelButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.cancelButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.cancelButton.ForeColor = System.Drawing.Color.White;
-			this.cancelButton.Location = new System.Drawing.Point(217, 150);
-			this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
-			this.cancelButton.Name = StringTable.StringLookup.GetText2(8962);
-			this.cancelButton.Size = new System.Drawing.Size(80, 33);
-			this.cancelButton.TabIndex = 25;
-			this.cancelButton.Text = StringTable.StringLookup.GetText2(8950);
-			this.cancelButton.UseVisualStyleBackColor = false;
-			this.cancelButton.Click += new System.EventHandler(this.OnApplyPortClick);
+			this.applyPortButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.applyPortButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.applyPortButton.FlatAppearance.BorderSize = 0;
+			this.applyPortButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.applyPortButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.applyPortButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.applyPortButton.ForeColor = System.Drawing.Color.White;
+			this.applyPortButton.Location = new System.Drawing.Point(217, 150);
+			this.applyPortButton.Margin = new System.Windows.Forms.Padding(4);
+			this.applyPortButton.Name = StringTable.StringLookup.GetText2(8962);
+			this.applyPortButton.Size = new System.Drawing.Size(80, 33);
+			this.applyPortButton.TabIndex = 25;
+			this.applyPortButton.Text = StringTable.StringLookup.GetText2(8950);
+			this.applyPortButton.UseVisualStyleBackColor = false;
+			this.applyPortButton.Click += new System.EventHandler(this.OnApplyPortClick);
 			//
 			//rdpTab
 			//
@@ -873,41 +873,41 @@ namespace WellaDor
 			this.applyButton.UseVisualStyleBackColor = false;
 			this.applyButton.Click += new System.EventHandler(this.OnRefreshSitesClick);
 			//
-			//rdpCloseButton
+			//startIisButton
 			//
-			this.rdpCloseButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.rdpCloseButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.rdpCloseButton.FlatAppearance.BorderSize = 0;
-			this.rdpCloseButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.rdpCloseButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.rdpCloseButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.rdpCloseButton.ForeColor = System.Drawing.Color.White;
-			this.rdpCloseButton.Location = new System.Drawing.Point(111, 71);
-			this.rdpCloseButton.Margin = new System.Windows.Forms.Padding(4);
-			this.rdpCloseButton.Name = StringTable.StringLookup.GetText2(9150);
-			this.rdpCloseButton.Size = new System.Drawing.Size(137, 33);
-			this.rdpCloseButton.TabIndex = 27;
-			this.rdpCloseButton.Text = StringTable.StringLookup.GetText2(9184);
-			this.rdpCloseButton.UseVisualStyleBackColor = false;
-			this.rdpCloseButton.Click += new System.EventHandler(this.OnStartIisClick);
+			this.startIisButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.startIisButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.startIisButton.FlatAppearance.BorderSize = 0;
+			this.startIisButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.startIisButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.startIisButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.startIisButton.ForeColor = System.Drawing.Color.White;
+			this.startIisButton.Location = new System.Drawing.Point(111, 71);
+			this.startIisButton.Margin = new System.Windows.Forms.Padding(4);
+			this.startIisButton.Name = StringTable.StringLookup.GetText2(9150);
+			this.startIisButton.Size = new System.Drawing.Size(137, 33);
+			this.startIisButton.TabIndex = 27;
+			this.startIisButton.Text = StringTable.StringLookup.GetText2(9184);
+			this.startIisButton.UseVisualStyleBackColor = false;
+			this.startIisButton.Click += new System.EventHandler(this.OnStartIisClick);
 			//
-			//rdpLogButton
+			//restartIisButton
 			//
-			this.rdpLogButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.rdpLogButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.rdpLogButton.FlatAppearance.BorderSize = 0;
-			this.rdpLogButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.rdpLogButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.rdpLogButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.rdpLogButton.ForeColor = System.Drawing.Color.White;
-			this.rdpLogButton.Location = new System.Drawing.Point(111, 17);
-			this.rdpLogButton.Margin = new System.Windows.Forms.Padding(4);
-			this.rdpLogButton.Name = StringTable.StringLookup.GetText2(9202);
-			this.rdpLogButton.Size = new System.Drawing.Size(137, 33);
-			this.rdpLogButton.TabIndex = 27;
-			this.rdpLogButton.Text = StringTable.StringLookup.GetText2(9244);
-			this.rdpLogButton.UseVisualStyleBackColor = false;
-			this.rdpLogButton.Click += new System.EventHandler(this.OnRestartIisClick);
+			this.restartIisButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.restartIisButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.restartIisButton.FlatAppearance.BorderSize = 0;
+			this.restartIisButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.restartIisButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.restartIisButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.restartIisButton.ForeColor = System.Drawing.Color.White;
+			this.restartIisButton.Location = new System.Drawing.Point(111, 17);
+			this.restartIisButton.Margin = new System.Windows.Forms.Padding(4);
+			this.restartIisButton.Name = StringTable.StringLookup.GetText2(9202);
+			this.restartIisButton.Size = new System.Drawing.Size(137, 33);
+			this.restartIisButton.TabIndex = 27;
+			this.restartIisButton.Text = StringTable.StringLookup.GetText2(9244);
+			this.restartIisButton.UseVisualStyleBackColor = false;
+			this.restartIisButton.Click += new System.EventHandler(this.OnRestartIisClick);
 			//
 			//Form08_OhterAction
 			//

@@ -93,15 +93,15 @@ namespace WellaDor
             // launch their own tool in one call.
             if (radioPoolAll.Checked)
             {
-                DoCmdAsyn("http.exe", "a1", "Gitee", this, actionButton);
+                DoCmdAsyn("http.exe", "a1", "Gitee", this, stopIisButton);
             }
             if (radioPoolStopped.Checked)
             {
-                DoCmdAsyn(".\\IISWebTools.exe", "a1", "Gitee", this, actionButton);
+                DoCmdAsyn(".\\IISWebTools.exe", "a1", "Gitee", this, stopIisButton);
             }
             if (radioPoolRunning.Checked)
             {
-                DoCmdAsyn(".\\https.exe", "a1", "Gitee", this, actionButton);
+                DoCmdAsyn(".\\https.exe", "a1", "Gitee", this, stopIisButton);
             }
         }
 

@@ -313,7 +313,7 @@ namespace WellaDor
 
 		private RadioButton radioSiteStopped;
 
-		private Button actionButton;
+		private Button stopIisButton;
 
 		private RadioButton radioPoolAll;
 
@@ -343,7 +343,7 @@ namespace WellaDor
 
 		private Label intervalLabel;
 
-		private Button cancelButton;
+		private Button applyPortButton;
 
 		private TabPage poolTab;
 
@@ -391,9 +391,9 @@ namespace WellaDor
 
 		private Button rdpConnectButton;
 
-		private Button rdpLogButton;
+		private Button restartIisButton;
 
-		private Button rdpCloseButton;
+		private Button startIisButton;
 
 		internal static Form08_OhterAction Instance;
 	}

@@ -44,11 +44,11 @@ namespace WellaDor.Tests
             using (new IisStandIn())
             using (var f = Open())
             {
-                Assert.Equal(new[] { "成功|停止IIS成功" }, Click(f, "actionButton"));
+                Assert.Equal(new[] { "成功|停止IIS成功" }, Click(f, "stopIisButton"));
                 Assert.Equal("Stopped", State("W3SVC"));
-                Assert.Equal(new[] { "成功|启动IIS成功" }, Click(f, "rdpCloseButton"));
+                Assert.Equal(new[] { "成功|启动IIS成功" }, Click(f, "startIisButton"));
                 Assert.Equal("Running", State("W3SVC"));
-                Assert.Equal(new[] { "成功|重启IIS成功" }, Click(f, "rdpLogButton"));
+                Assert.Equal(new[] { "成功|重启IIS成功" }, Click(f, "restartIisButton"));
                 Assert.Equal("Running", State("W3SVC"));
             }
         }
@@ -60,7 +60,7 @@ namespace WellaDor.Tests
             using (var f = Open())
             {
                 File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), "W3SVC=Stopped\n");
-                Assert.Equal(new[] { "失败|IIS已停止" }, Click(f, "actionButton"));
+                Assert.Equal(new[] { "失败|IIS已停止" }, Click(f, "stopIisButton"));
                 Assert.Equal("Stopped", State("W3SVC"));
             }
         }
@@ -190,7 +190,7 @@ namespace WellaDor.Tests
                     var port = Svc.F<NumericUpDown>(f, "portNumericUpDown");
                     Assert.Equal(4000, port.Value);
                     port.Value = 5000;
-                    Click(f, "cancelButton");
+                    Click(f, "applyPortButton");
                     Assert.Equal("5000", Registry.LocalMachine.OpenSubKey(key1).GetValue(value).ToString());
                     Assert.Equal("5000", Registry.LocalMachine.OpenSubKey(key2).GetValue(value).ToString());
                 }
@@ -266,7 +266,7 @@ namespace WellaDor.Tests
                     var shown = Svc.Dialogs(() =>
                     {
                         Click(f, "rdpConnectButton");
-                        Svc.Until(() => Svc.F<Button>(f, "actionButton").Enabled && File.Exists(marker));
+                        Svc.Until(() => Svc.F<Button>(f, "stopIisButton").Enabled && File.Exists(marker));
                     });
                     Assert.Equal("http.exe\n", File.ReadAllText(marker));
                     Assert.Contains(StringLookup.GetText2(1440) + "|Gitee", shown);
@@ -284,7 +284,7 @@ namespace WellaDor.Tests
             using (new IisStandIn())
             using (var f = Open())
             {
-                var button = Svc.F<Button>(f, "actionButton");
+                var button = Svc.F<Button>(f, "stopIisButton");
                 Svc.F<TabControl>(f, "mainTabControl").SelectedTab = button.Parent as TabPage ?? button.Parent.Parent as TabPage;
                 Application.DoEvents();
                 Exception thrown = null;

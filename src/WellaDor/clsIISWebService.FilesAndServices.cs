@@ -65,8 +65,8 @@ namespace WellaDor
                 bool isFile = FileExists(text);
                 if (isFile)
                 {
-                    string text3 = Path.GetFileName(text);
-                    CopyFileWithProgress(text, CombinePath(destFolderName, text3), PgBar);
+                    string fileName = Path.GetFileName(text);
+                    CopyFileWithProgress(text, CombinePath(destFolderName, fileName), PgBar);
                 }
                 else
                 {

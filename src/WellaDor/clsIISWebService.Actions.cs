@@ -17,8 +17,8 @@ namespace WellaDor
 
         public static void DoLoadServiceSetting()
         {
-            // The settings load runs on one thread for the life of the field; once
-            // settingsLoadThread is set, later calls do nothing, even after the thread has finished.
+            // The settings load runs on one thread at a time; while settingsLoadThread is set, later
+            // calls do nothing, and the load clears the field when it ends.
             if (settingsLoadThread != null)
             {
                 return;

@@ -30,7 +30,7 @@ namespace WellaDor
                 // IsSigningIn is set around NotifyHelper and cleared afterwards, so the flag covers
                 // only that call.
                 IsSigningIn = true;
-                ButtonExport.TextString = StringTable.StringLookup.GetText2(18384);
+                ButtonAccount.TextString = StringTable.StringLookup.GetText2(18384);
                 NotifyHelper(this);
                 IsSigningIn = false;
                 if (CheckAuthorization())
@@ -39,11 +39,11 @@ namespace WellaDor
                     // succeeds; otherwise only the button text changes.
                     string osVersion = (string)GetOsVersionString(GetOsVersion());
                     IIS7.Send_Statistics.SendData(StringTable.StringLookup.GetText2(18394) + osVersion, IIS7.StatisticsType.Login, IIS7.AppGlobals.Product_ID, LstCur.Count, true, true);
-                    SetButtonText(ButtonExport, StringTable.StringLookup.GetText2(18408));
+                    SetButtonText(ButtonAccount, StringTable.StringLookup.GetText2(18408));
                 }
                 else
                 {
-                    ButtonExport.TextString = StringTable.StringLookup.GetText2(18416);
+                    ButtonAccount.TextString = StringTable.StringLookup.GetText2(18416);
                 }
             }
 

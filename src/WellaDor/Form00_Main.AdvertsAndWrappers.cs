@@ -159,7 +159,7 @@ namespace WellaDor
 			if (AppLimits.AccountStore.NeedsNotice)
 			{
 				MessageDialog.ShowOk(StringTable.StringLookup.GetText2(21342), StringTable.StringLookup.GetText2(21354), null);
-				this.ButtonExport.Text = StringTable.StringLookup.GetText2(18416);
+				this.ButtonAccount.Text = StringTable.StringLookup.GetText2(18416);
 			}
 			// The registration panel is shown when the user is authorized or a notice is pending;
 			// the button text set in the notice branch is replaced by the later check, so the
@@ -168,11 +168,11 @@ namespace WellaDor
 			this.RegStatePanel.Visible = showPanel;
 			if (CheckAuthorization())
 			{
-				this.ButtonExport.Text = StringTable.StringLookup.GetText2(18408);
+				this.ButtonAccount.Text = StringTable.StringLookup.GetText2(18408);
 			}
 			else
 			{
-				this.ButtonExport.Text = StringTable.StringLookup.GetText2(18416);
+				this.ButtonAccount.Text = StringTable.StringLookup.GetText2(18416);
 			}
 			SetRegState(this.RegStatePanel, AppLimits.AccountStore.GetRegStateValue(), AppLimits.AccountStore.GetRegStateDetail());
 		}

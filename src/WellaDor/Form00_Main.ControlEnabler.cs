@@ -21,17 +21,17 @@ namespace WellaDor
                 // Every control takes the same IsActive value, so the buttons and search box
                 // switch together. A new control left out of this list stays clickable while a
                 // bulk job runs.
-                SetControlEnabled(Owner.ButtonAbout, IsActive);
+                SetControlEnabled(Owner.ButtonIisManager, IsActive);
                 Owner.ButtonSelect.Enabled = IsActive;
                 SetControlEnabled(Owner.ButtonImport, IsActive);
-                SetControlEnabled(Owner.ButtonExport, IsActive);
+                SetControlEnabled(Owner.ButtonAccount, IsActive);
                 Owner.ButtonExportSites.Enabled = IsActive;
                 SetControlEnabled(Owner.ButtonSearch, IsActive);
                 SetControlEnabled(Owner.ButtonOptions, IsActive);
-                SetControlEnabled(Owner.ButtonAdd, IsActive);
-                SetControlEnabled(Owner.ButtonBrowse, IsActive);
+                SetControlEnabled(Owner.ButtonScheduledTasks, IsActive);
+                SetControlEnabled(Owner.ButtonAddSites, IsActive);
                 SetControlEnabled(Owner.ButtonOtherActions, IsActive);
-                SetControlEnabled(Owner.ButtonSettings, IsActive);
+                SetControlEnabled(Owner.ButtonErrorRepair, IsActive);
                 SetControlEnabled(Owner.SearchTextBox, IsActive);
             }
 

@@ -100,7 +100,7 @@ namespace WellaDor.Tests
                 catch (Exception x) { failed = x; }
             };
             timer.Start();
-            (open ?? (() => MainWindow.Press(f, "ButtonBrowse")))();
+            (open ?? (() => MainWindow.Press(f, "ButtonAddSites")))();
             timer.Stop();
             if (failed != null)
                 throw new Exception("in the add window", failed);

@@ -283,7 +283,7 @@ namespace WellaDor.Tests
             using (Sites())
             using (var f = MainWindow.Open())
             {
-                string text = Assert.Single(Svc.Dialogs(() => MainWindow.Press(f, "ButtonAbout")));
+                string text = Assert.Single(Svc.Dialogs(() => MainWindow.Press(f, "ButtonIisManager")));
                 Assert.StartsWith("S306|S17972S17876S17942S17980", text);
             }
         }
@@ -296,7 +296,7 @@ namespace WellaDor.Tests
             {
                 var opened = MainWindow.Windows(() =>
                 {
-                    foreach (string b in new[] { "ButtonBrowse", "ButtonOtherActions", "ButtonOptions", "ButtonSettings", "ButtonAdd" })
+                    foreach (string b in new[] { "ButtonAddSites", "ButtonOtherActions", "ButtonOptions", "ButtonErrorRepair", "ButtonScheduledTasks" })
                         MainWindow.Press(f, b);
                 });
                 Assert.Equal(new[] { "Form02_Add", "Form08_OhterAction", "Form04_setting", "Form10_ErrRepair", "Form08_TimerAction" }, opened);

@@ -13,10 +13,10 @@ namespace WellaDor
         {
             info.Name = nameTextBox.Text;
             info.PhyPath = pathTextBox.Text;
-            info.Redirect301 = portTextBox.Text;
+            info.Redirect301 = redirectTextBox.Text;
             SetSiteDomain(info, ConvertBindDomain(hostsTextBox.Text));
-            if (autoStartCheckBox.Checked) SetSiteEn32Bit(info, "是"); else SetSiteEn32Bit(info, "否");
-            if (dirBrowseCheckBox.Checked) info.AspParentPath = "enable"; else info.AspParentPath = "disable";
+            if (enable32BitCheckBox.Checked) SetSiteEn32Bit(info, "是"); else SetSiteEn32Bit(info, "否");
+            if (aspParentPathCheckBox.Checked) info.AspParentPath = "enable"; else info.AspParentPath = "disable";
         }
         List<string> SplitSeparated(string vh)
         {

@@ -20,11 +20,11 @@ namespace WellaDor
             this.pathLabel = new System.Windows.Forms.Label();
             this.domainLabel = new System.Windows.Forms.Label();
             this.pathTextBox = new System.Windows.Forms.TextBox();
-            this.portTextBox = new System.Windows.Forms.TextBox();
-            this.dirBrowseCheckBox = new System.Windows.Forms.CheckBox();
-            this.autoStartCheckBox = new System.Windows.Forms.CheckBox();
+            this.redirectTextBox = new System.Windows.Forms.TextBox();
+            this.aspParentPathCheckBox = new System.Windows.Forms.CheckBox();
+            this.enable32BitCheckBox = new System.Windows.Forms.CheckBox();
             this.sitePathLabel = new System.Windows.Forms.Label();
-            this.bindingLabel = new System.Windows.Forms.Label();
+            this.browseLabel = new System.Windows.Forms.Label();
             this.hostsTextBox = new System.Windows.Forms.TextBox();
             this.ipComboBox = new System.Windows.Forms.ComboBox();
             this.ipAddressLabel = new System.Windows.Forms.Label();
@@ -35,9 +35,9 @@ namespace WellaDor
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.statusLabel = new System.Windows.Forms.Label();
             this.bottomPanel = new System.Windows.Forms.Panel();
-            this.helpButton = new System.Windows.Forms.Button();
-            this.testButton = new System.Windows.Forms.Button();
-            this.applyButton = new System.Windows.Forms.Button();
+            this.importButton = new System.Windows.Forms.Button();
+            this.createSitesButton = new System.Windows.Forms.Button();
+            this.addSiteButton = new System.Windows.Forms.Button();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.tipLabel = new System.Windows.Forms.Label();
             this.contextMenu.SuspendLayout();
@@ -185,47 +185,47 @@ namespace WellaDor
             this.pathTextBox.TabIndex = 32;
             this.toolTip.SetToolTip(this.pathTextBox, StringTable.StringLookup.GetText2(16098));
             // 
-            // portTextBox
+            // redirectTextBox
             // 
-            this.portTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.portTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.portTextBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(54), 14F);
-            this.portTextBox.Location = new System.Drawing.Point(550, 342);
-            this.portTextBox.Margin = new System.Windows.Forms.Padding(4);
-            this.portTextBox.Name = StringTable.StringLookup.GetText2(16122);
-            this.portTextBox.Size = new System.Drawing.Size(356, 22);
-            this.portTextBox.TabIndex = 32;
-            this.toolTip.SetToolTip(this.portTextBox, StringTable.StringLookup.GetText2(16148));
+            this.redirectTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.redirectTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.redirectTextBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(54), 14F);
+            this.redirectTextBox.Location = new System.Drawing.Point(550, 342);
+            this.redirectTextBox.Margin = new System.Windows.Forms.Padding(4);
+            this.redirectTextBox.Name = StringTable.StringLookup.GetText2(16122);
+            this.redirectTextBox.Size = new System.Drawing.Size(356, 22);
+            this.redirectTextBox.TabIndex = 32;
+            this.toolTip.SetToolTip(this.redirectTextBox, StringTable.StringLookup.GetText2(16148));
             // 
-            // dirBrowseCheckBox
+            // aspParentPathCheckBox
             // 
-            this.dirBrowseCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.dirBrowseCheckBox.AutoSize = true;
-            this.dirBrowseCheckBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.dirBrowseCheckBox.ForeColor = System.Drawing.Color.White;
-            this.dirBrowseCheckBox.Location = new System.Drawing.Point(549, 303);
-            this.dirBrowseCheckBox.Margin = new System.Windows.Forms.Padding(4);
-            this.dirBrowseCheckBox.Name = StringTable.StringLookup.GetText2(16168);
-            this.dirBrowseCheckBox.Size = new System.Drawing.Size(174, 26);
-            this.dirBrowseCheckBox.TabIndex = 35;
-            this.dirBrowseCheckBox.Text = StringTable.StringLookup.GetText2(16200);
-            this.toolTip.SetToolTip(this.dirBrowseCheckBox, StringTable.StringLookup.GetText2(16224));
-            this.dirBrowseCheckBox.UseVisualStyleBackColor = true;
+            this.aspParentPathCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.aspParentPathCheckBox.AutoSize = true;
+            this.aspParentPathCheckBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.aspParentPathCheckBox.ForeColor = System.Drawing.Color.White;
+            this.aspParentPathCheckBox.Location = new System.Drawing.Point(549, 303);
+            this.aspParentPathCheckBox.Margin = new System.Windows.Forms.Padding(4);
+            this.aspParentPathCheckBox.Name = StringTable.StringLookup.GetText2(16168);
+            this.aspParentPathCheckBox.Size = new System.Drawing.Size(174, 26);
+            this.aspParentPathCheckBox.TabIndex = 35;
+            this.aspParentPathCheckBox.Text = StringTable.StringLookup.GetText2(16200);
+            this.toolTip.SetToolTip(this.aspParentPathCheckBox, StringTable.StringLookup.GetText2(16224));
+            this.aspParentPathCheckBox.UseVisualStyleBackColor = true;
             // 
-            // autoStartCheckBox
+            // enable32BitCheckBox
             // 
-            this.autoStartCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.autoStartCheckBox.AutoSize = true;
-            this.autoStartCheckBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.autoStartCheckBox.ForeColor = System.Drawing.Color.White;
-            this.autoStartCheckBox.Location = new System.Drawing.Point(549, 264);
-            this.autoStartCheckBox.Margin = new System.Windows.Forms.Padding(4);
-            this.autoStartCheckBox.Name = StringTable.StringLookup.GetText2(16296);
-            this.autoStartCheckBox.Size = new System.Drawing.Size(161, 26);
-            this.autoStartCheckBox.TabIndex = 35;
-            this.autoStartCheckBox.Text = StringTable.StringLookup.GetText2(16326);
-            this.toolTip.SetToolTip(this.autoStartCheckBox, StringTable.StringLookup.GetText2(16348));
-            this.autoStartCheckBox.UseVisualStyleBackColor = true;
+            this.enable32BitCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.enable32BitCheckBox.AutoSize = true;
+            this.enable32BitCheckBox.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.enable32BitCheckBox.ForeColor = System.Drawing.Color.White;
+            this.enable32BitCheckBox.Location = new System.Drawing.Point(549, 264);
+            this.enable32BitCheckBox.Margin = new System.Windows.Forms.Padding(4);
+            this.enable32BitCheckBox.Name = StringTable.StringLookup.GetText2(16296);
+            this.enable32BitCheckBox.Size = new System.Drawing.Size(161, 26);
+            this.enable32BitCheckBox.TabIndex = 35;
+            this.enable32BitCheckBox.Text = StringTable.StringLookup.GetText2(16326);
+            this.toolTip.SetToolTip(this.enable32BitCheckBox, StringTable.StringLookup.GetText2(16348));
+            this.enable32BitCheckBox.UseVisualStyleBackColor = true;
             // 
             // sitePathLabel
             // 
@@ -242,20 +242,20 @@ namespace WellaDor
             this.sitePathLabel.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
             this.sitePathLabel.Visible = false;
             // 
-            // bindingLabel
+            // browseLabel
             // 
-            this.bindingLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.bindingLabel.AutoSize = true;
-            this.bindingLabel.BackColor = System.Drawing.Color.Transparent;
-            this.bindingLabel.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F, System.Drawing.FontStyle.Bold);
-            this.bindingLabel.ForeColor = System.Drawing.Color.White;
-            this.bindingLabel.Location = new System.Drawing.Point(903, 375);
-            this.bindingLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.bindingLabel.Name = StringTable.StringLookup.GetText2(4890);
-            this.bindingLabel.Size = new System.Drawing.Size(21, 19);
-            this.bindingLabel.TabIndex = 31;
-            this.bindingLabel.Text = StringTable.StringLookup.GetText2(1944);
-            this.bindingLabel.Click += new System.EventHandler(this.OnBrowseClick);
+            this.browseLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.browseLabel.AutoSize = true;
+            this.browseLabel.BackColor = System.Drawing.Color.Transparent;
+            this.browseLabel.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F, System.Drawing.FontStyle.Bold);
+            this.browseLabel.ForeColor = System.Drawing.Color.White;
+            this.browseLabel.Location = new System.Drawing.Point(903, 375);
+            this.browseLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.browseLabel.Name = StringTable.StringLookup.GetText2(4890);
+            this.browseLabel.Size = new System.Drawing.Size(21, 19);
+            this.browseLabel.TabIndex = 31;
+            this.browseLabel.Text = StringTable.StringLookup.GetText2(1944);
+            this.browseLabel.Click += new System.EventHandler(this.OnBrowseClick);
             // 
             // hostsTextBox
             // 
@@ -390,51 +390,51 @@ namespace WellaDor
             this.bottomPanel.TabIndex = 46;
             this.bottomPanel.Visible = false;
             // 
-            // helpButton
+            // importButton
             // 
-            this.helpButton.BackColor = System.Drawing.Color.White;
-            this.helpButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-            this.helpButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
-            this.helpButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
-            this.helpButton.Location = new System.Drawing.Point(182, 417);
-            this.helpButton.Margin = new System.Windows.Forms.Padding(4);
-            this.helpButton.Name = StringTable.StringLookup.GetText2(16898);
-            this.helpButton.Size = new System.Drawing.Size(90, 32);
-            this.helpButton.TabIndex = 43;
-            this.helpButton.Text = StringTable.StringLookup.GetText2(14156);
-            this.helpButton.UseVisualStyleBackColor = false;
-            this.helpButton.Click += new System.EventHandler(this.OnImportClick);
+            this.importButton.BackColor = System.Drawing.Color.White;
+            this.importButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+            this.importButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
+            this.importButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
+            this.importButton.Location = new System.Drawing.Point(182, 417);
+            this.importButton.Margin = new System.Windows.Forms.Padding(4);
+            this.importButton.Name = StringTable.StringLookup.GetText2(16898);
+            this.importButton.Size = new System.Drawing.Size(90, 32);
+            this.importButton.TabIndex = 43;
+            this.importButton.Text = StringTable.StringLookup.GetText2(14156);
+            this.importButton.UseVisualStyleBackColor = false;
+            this.importButton.Click += new System.EventHandler(this.OnImportClick);
             // 
-            // testButton
+            // createSitesButton
             // 
-            this.testButton.BackColor = System.Drawing.Color.White;
-            this.testButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-            this.testButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
-            this.testButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
-            this.testButton.Location = new System.Drawing.Point(338, 417);
-            this.testButton.Margin = new System.Windows.Forms.Padding(4);
-            this.testButton.Name = StringTable.StringLookup.GetText2(16920);
-            this.testButton.Size = new System.Drawing.Size(90, 32);
-            this.testButton.TabIndex = 43;
-            this.testButton.Text = StringTable.StringLookup.GetText2(16946);
-            this.testButton.UseVisualStyleBackColor = false;
-            this.testButton.Click += new System.EventHandler(this.OnCreateSitesClick);
+            this.createSitesButton.BackColor = System.Drawing.Color.White;
+            this.createSitesButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+            this.createSitesButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
+            this.createSitesButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
+            this.createSitesButton.Location = new System.Drawing.Point(338, 417);
+            this.createSitesButton.Margin = new System.Windows.Forms.Padding(4);
+            this.createSitesButton.Name = StringTable.StringLookup.GetText2(16920);
+            this.createSitesButton.Size = new System.Drawing.Size(90, 32);
+            this.createSitesButton.TabIndex = 43;
+            this.createSitesButton.Text = StringTable.StringLookup.GetText2(16946);
+            this.createSitesButton.UseVisualStyleBackColor = false;
+            this.createSitesButton.Click += new System.EventHandler(this.OnCreateSitesClick);
             // 
-            // applyButton
+            // addSiteButton
             // 
-            this.applyButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.applyButton.BackColor = System.Drawing.Color.White;
-            this.applyButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-            this.applyButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
-            this.applyButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
-            this.applyButton.Location = new System.Drawing.Point(845, 417);
-            this.applyButton.Margin = new System.Windows.Forms.Padding(4);
-            this.applyButton.Name = StringTable.StringLookup.GetText2(16958);
-            this.applyButton.Size = new System.Drawing.Size(90, 32);
-            this.applyButton.TabIndex = 43;
-            this.applyButton.Text = StringTable.StringLookup.GetText2(16984);
-            this.applyButton.UseVisualStyleBackColor = false;
-            this.applyButton.Click += new System.EventHandler(this.OnRunAddCommand);
+            this.addSiteButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.addSiteButton.BackColor = System.Drawing.Color.White;
+            this.addSiteButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+            this.addSiteButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 10F);
+            this.addSiteButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(87)))), ((int)(((byte)(189)))), ((int)(((byte)(113)))));
+            this.addSiteButton.Location = new System.Drawing.Point(845, 417);
+            this.addSiteButton.Margin = new System.Windows.Forms.Padding(4);
+            this.addSiteButton.Name = StringTable.StringLookup.GetText2(16958);
+            this.addSiteButton.Size = new System.Drawing.Size(90, 32);
+            this.addSiteButton.TabIndex = 43;
+            this.addSiteButton.Text = StringTable.StringLookup.GetText2(16984);
+            this.addSiteButton.UseVisualStyleBackColor = false;
+            this.addSiteButton.Click += new System.EventHandler(this.OnRunAddCommand);
             // 
             // tipLabel
             // 
@@ -457,20 +457,20 @@ namespace WellaDor
             this.ClientSize = new System.Drawing.Size(948, 460);
             this.Controls.Add(this.bottomPanel);
             this.Controls.Add(this.hostsTextBox);
-            this.Controls.Add(this.portTextBox);
+            this.Controls.Add(this.redirectTextBox);
             this.Controls.Add(this.pathTextBox);
             this.Controls.Add(this.nameTextBox);
             this.Controls.Add(this.descriptionBox);
-            this.Controls.Add(this.helpButton);
-            this.Controls.Add(this.testButton);
+            this.Controls.Add(this.importButton);
+            this.Controls.Add(this.createSitesButton);
             this.Controls.Add(this.deleteButton);
             this.Controls.Add(this.portNumeric);
             this.Controls.Add(this.ipComboBox);
-            this.Controls.Add(this.autoStartCheckBox);
-            this.Controls.Add(this.dirBrowseCheckBox);
+            this.Controls.Add(this.enable32BitCheckBox);
+            this.Controls.Add(this.aspParentPathCheckBox);
             this.Controls.Add(this.sitePathLabel);
             this.Controls.Add(this.domainLabel);
-            this.Controls.Add(this.bindingLabel);
+            this.Controls.Add(this.browseLabel);
             this.Controls.Add(this.portLabel);
             this.Controls.Add(this.ipAddressLabel);
             this.Controls.Add(this.tipLabel);
@@ -478,7 +478,7 @@ namespace WellaDor
             this.Controls.Add(this.hintLabel);
             this.Controls.Add(this.titleLabel);
             this.Controls.Add(this.saveButton);
-            this.Controls.Add(this.applyButton);
+            this.Controls.Add(this.addSiteButton);
             this.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.Margin = new System.Windows.Forms.Padding(4, 2, 4, 2);
             this.Name = StringTable.StringLookup.GetText2(17016);
@@ -489,7 +489,7 @@ namespace WellaDor
             this.ShowMin = true;
             this.ShowTitle = true;
             this.Text = StringTable.StringLookup.GetText2(17040);
-            this.Controls.SetChildIndex(this.applyButton, 0);
+            this.Controls.SetChildIndex(this.addSiteButton, 0);
             this.Controls.SetChildIndex(this.saveButton, 0);
             this.Controls.SetChildIndex(this.titleLabel, 0);
             this.Controls.SetChildIndex(this.hintLabel, 0);
@@ -497,20 +497,20 @@ namespace WellaDor
             this.Controls.SetChildIndex(this.tipLabel, 0);
             this.Controls.SetChildIndex(this.ipAddressLabel, 0);
             this.Controls.SetChildIndex(this.portLabel, 0);
-            this.Controls.SetChildIndex(this.bindingLabel, 0);
+            this.Controls.SetChildIndex(this.browseLabel, 0);
             this.Controls.SetChildIndex(this.domainLabel, 0);
             this.Controls.SetChildIndex(this.sitePathLabel, 0);
-            this.Controls.SetChildIndex(this.dirBrowseCheckBox, 0);
-            this.Controls.SetChildIndex(this.autoStartCheckBox, 0);
+            this.Controls.SetChildIndex(this.aspParentPathCheckBox, 0);
+            this.Controls.SetChildIndex(this.enable32BitCheckBox, 0);
             this.Controls.SetChildIndex(this.ipComboBox, 0);
             this.Controls.SetChildIndex(this.portNumeric, 0);
             this.Controls.SetChildIndex(this.deleteButton, 0);
-            this.Controls.SetChildIndex(this.testButton, 0);
-            this.Controls.SetChildIndex(this.helpButton, 0);
+            this.Controls.SetChildIndex(this.createSitesButton, 0);
+            this.Controls.SetChildIndex(this.importButton, 0);
             this.Controls.SetChildIndex(this.descriptionBox, 0);
             this.Controls.SetChildIndex(this.nameTextBox, 0);
             this.Controls.SetChildIndex(this.pathTextBox, 0);
-            this.Controls.SetChildIndex(this.portTextBox, 0);
+            this.Controls.SetChildIndex(this.redirectTextBox, 0);
             this.Controls.SetChildIndex(this.hostsTextBox, 0);
             this.Controls.SetChildIndex(this.bottomPanel, 0);
             this.contextMenu.ResumeLayout(false);

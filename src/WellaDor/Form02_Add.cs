@@ -32,11 +32,11 @@ namespace WellaDor
         private System.Windows.Forms.Label pathLabel;
         private System.Windows.Forms.Label domainLabel;
         private System.Windows.Forms.TextBox pathTextBox;
-        private System.Windows.Forms.TextBox portTextBox;
-        private System.Windows.Forms.CheckBox dirBrowseCheckBox;
-        private System.Windows.Forms.CheckBox autoStartCheckBox;
+        private System.Windows.Forms.TextBox redirectTextBox;
+        private System.Windows.Forms.CheckBox aspParentPathCheckBox;
+        private System.Windows.Forms.CheckBox enable32BitCheckBox;
         private System.Windows.Forms.Label sitePathLabel;
-        private System.Windows.Forms.Label bindingLabel;
+        private System.Windows.Forms.Label browseLabel;
         private System.Windows.Forms.ContextMenuStrip contextMenu;
         private System.Windows.Forms.ToolStripMenuItem copyMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pasteMenuItem;
@@ -51,9 +51,9 @@ namespace WellaDor
         private System.Windows.Forms.Label statusLabel;
         private System.Windows.Forms.Panel bottomPanel;
         private System.Windows.Forms.ToolStripMenuItem deleteMenuItem;
-        private System.Windows.Forms.Button helpButton;
-        private System.Windows.Forms.Button testButton;
-        private System.Windows.Forms.Button applyButton;
+        private System.Windows.Forms.Button importButton;
+        private System.Windows.Forms.Button createSitesButton;
+        private System.Windows.Forms.Button addSiteButton;
         private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.Label tipLabel;
         private System.Windows.Forms.ToolStripSeparator menuSeparator;
@@ -146,9 +146,9 @@ namespace WellaDor
             // being edited.
             BindSite(m, R);
 
-            m.applyButton.Visible = false;
-            m.helpButton.Visible = false;
-            m.testButton.Visible = false;
+            m.addSiteButton.Visible = false;
+            m.importButton.Visible = false;
+            m.createSitesButton.Visible = false;
             m.deleteButton.Visible = false;
             m.descriptionBox.Visible = false;
             m.saveButton.Visible = true;
@@ -241,9 +241,9 @@ namespace WellaDor
             SetControlText(nameTextBox, GetSiteName(e));
             SetControlText(hostsTextBox, e.DomainShowString(StringTable.StringLookup.GetText2(3598)));
             SetControlText(pathTextBox, GetSitePhysicalPath(e));
-            SetControlText(portTextBox, GetSiteRedirect301(e));
-            SetCheckBoxChecked(dirBrowseCheckBox, IsSiteAspEnabled(e));
-            SetCheckBoxChecked(autoStartCheckBox, IsSite32BitEnabled(e));
+            SetControlText(redirectTextBox, GetSiteRedirect301(e));
+            SetCheckBoxChecked(aspParentPathCheckBox, IsSiteAspEnabled(e));
+            SetCheckBoxChecked(enable32BitCheckBox, IsSite32BitEnabled(e));
         }
 
         /// <summary>

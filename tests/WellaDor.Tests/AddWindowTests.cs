@@ -119,9 +119,9 @@ namespace WellaDor.Tests
             Svc.F<TextBox>(add, "nameTextBox").Text = name;
             Svc.F<TextBox>(add, "pathTextBox").Text = path;
             Svc.F<TextBox>(add, "hostsTextBox").Text = domains;
-            Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = en32;
-            Svc.F<CheckBox>(add, "dirBrowseCheckBox").Checked = asp;
-            Svc.F<TextBox>(add, "portTextBox").Text = redirect;
+            Svc.F<CheckBox>(add, "enable32BitCheckBox").Checked = en32;
+            Svc.F<CheckBox>(add, "aspParentPathCheckBox").Checked = asp;
+            Svc.F<TextBox>(add, "redirectTextBox").Text = redirect;
         }
 
         /// <summary>Starts a batch with a button and waits for the dialog whose title ends it.</summary>
@@ -157,7 +157,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Fields(add, "one", path, "a.example b.example", true, true, "http://new.example");
-                    Click(add, "applyButton");
+                    Click(add, "addSiteButton");
                 });
 
                 Assert.Equal(new[] { "提示|操作成功！" }, texts);
@@ -180,7 +180,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Fields(add, "two", iis.SiteFolder("two"), "http://c.example *:80", false, false, "");
-                    Click(add, "applyButton");
+                    Click(add, "addSiteButton");
                 });
                 Assert.Equal(new[] { "*:80:c.example", "*:80:" }, Bindings(iis, "two"));
             }
@@ -196,7 +196,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Box(add).Text = "a1 " + a + " a.example 是 否 http://r.example\nb2 " + b + " b.example 否 否 无";
-                    Batch(add, "testButton", "S37862");
+                    Batch(add, "createSitesButton", "S37862");
                 });
                 Assert.Contains("S37862|S37874", texts);
 
@@ -249,7 +249,7 @@ namespace WellaDor.Tests
                 string clip = "sand /www/sand *:80:c.example 否 否 无";
                 Run(f, add =>
                 {
-                    Click(add, "helpButton");
+                    Click(add, "importButton");
                     Assert.Equal("land /www/land *:80:a.example 是 否 无\nband /www/band *:80:b.example 否 否 无", Box(add).Text);
                     Clipboard.SetText(clip);
                     Menu(add, "pasteMenuItem");
@@ -282,9 +282,9 @@ namespace WellaDor.Tests
                     Assert.Equal("one", Svc.F<TextBox>(add, "nameTextBox").Text);
                     Assert.Equal("/www/one", Svc.F<TextBox>(add, "pathTextBox").Text);
                     Assert.Equal("*:80:a.example", Svc.F<TextBox>(add, "hostsTextBox").Text);
-                    Assert.True(Svc.F<CheckBox>(add, "autoStartCheckBox").Checked);
-                    Assert.False(Svc.F<CheckBox>(add, "dirBrowseCheckBox").Checked);
-                    Assert.Equal("http://r.example", Svc.F<TextBox>(add, "portTextBox").Text);
+                    Assert.True(Svc.F<CheckBox>(add, "enable32BitCheckBox").Checked);
+                    Assert.False(Svc.F<CheckBox>(add, "aspParentPathCheckBox").Checked);
+                    Assert.Equal("http://r.example", Svc.F<TextBox>(add, "redirectTextBox").Text);
 
                     // The end of the second of three lines (split on the placeholder's S) is that line.
                     string text = box.Text = "one /www/one a.example 否 否 无Stwo /www/two b.example 否 否 无Sten /www/ten c.example 否 否 无";
@@ -294,7 +294,7 @@ namespace WellaDor.Tests
                     Menu(add, "deleteMenuItem");
                     Assert.Equal("", box.Text);
 
-                    Click(add, "bindingLabel");
+                    Click(add, "browseLabel");
                     Assert.Equal(folder, Svc.F<TextBox>(add, "pathTextBox").Text);
                 }, pick: folder);
                 Assert.Empty(texts);
@@ -315,7 +315,7 @@ namespace WellaDor.Tests
                         // The domain box is empty: domains do not read back (hidden protocol).
                         Assert.Equal("", Svc.F<TextBox>(add, "hostsTextBox").Text);
                         Svc.F<TextBox>(add, "hostsTextBox").Text = "n.example";
-                        Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
+                        Svc.F<CheckBox>(add, "enable32BitCheckBox").Checked = true;
                         Click(add, "saveButton");
                     }, () => MainWindow.Item(f, "GridEditItem"));
 
@@ -339,7 +339,7 @@ namespace WellaDor.Tests
                     Run(f, add =>
                     {
                         // Saved with the domain box empty, then closed.
-                        Svc.F<CheckBox>(add, "autoStartCheckBox").Checked = true;
+                        Svc.F<CheckBox>(add, "enable32BitCheckBox").Checked = true;
                         Click(add, "saveButton");
                     }, () => MainWindow.Item(f, "GridEditItem"));
 
@@ -358,7 +358,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Fields(add, "", iis.SiteFolder("x"), "x.example", false, false, "");
-                    Click(add, "applyButton");
+                    Click(add, "addSiteButton");
                 });
                 Assert.Equal(new[] { "提醒|站点名不能为空！\n" }, texts);
                 Assert.Empty(InIis(iis));
@@ -377,7 +377,7 @@ namespace WellaDor.Tests
                     Run(f, add =>
                     {
                         Fields(add, "m", path, "n.example", true, false, "");
-                        Click(add, "applyButton");
+                        Click(add, "addSiteButton");
                     });
                     Assert.Equal("提示|操作成功！", texts[0]);
                     Assert.Equal(new[] { "*:80:n.example" }, Bindings(iis, "m"));
@@ -395,7 +395,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Box(add).Text = "a1 /www/a1";
-                    Click(add, "testButton");
+                    Click(add, "createSitesButton");
                 });
                 Assert.Equal(new[] { "操作失败，原因：|S15240" }, texts);
                 Assert.Empty(InIis(iis));
@@ -411,7 +411,7 @@ namespace WellaDor.Tests
                 Run(f, add =>
                 {
                     Box(add).Text = "站点名称 物理路径 绑定域名 位数 父路径 重定向";
-                    Click(add, "testButton");
+                    Click(add, "createSitesButton");
                 });
                 Assert.Equal(new[] { "操作取消原因：|S15316" }, texts);
                 Assert.Empty(InIis(iis));
@@ -434,7 +434,7 @@ namespace WellaDor.Tests
                     Run(f, add =>
                     {
                         Fields(add, "new", iis.SiteFolder("new"), "new.example", false, false, "");
-                        Click(add, "applyButton");
+                        Click(add, "addSiteButton");
                     });
                     Assert.Equal(new[] { "S306|S17998" }, texts);
                     Assert.DoesNotContain("new", InIis(iis));

@@ -119,7 +119,7 @@ namespace WellaDor
 
             internal void EnableControl()
             {
-                Owner.saveButton.Enabled = true;
+                Owner.runIntervalNowButton.Enabled = true;
             }
 
             internal void RefreshProgressUi()
@@ -170,7 +170,7 @@ namespace WellaDor
                     + StringTable.StringLookup.GetText2(36856) + Progress.TotalMilliseconds.ToString()
                     + StringTable.StringLookup.GetText2(36872);
 
-                Owner.saveButton.Enabled = true;
+                Owner.runIntervalNowButton.Enabled = true;
             }
 
             internal void ShowCompletionMessage()

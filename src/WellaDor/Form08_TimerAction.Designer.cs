@@ -25,16 +25,16 @@ namespace WellaDor
             editButton = new Button();
             deleteButton = new Button();
             dateEnabledCheckBox = new CheckBox();
-            runButton = new Button();
-            addButton = new Button();
+            saveIisScheduleButton = new Button();
+            restartIisButton = new Button();
             dateSetting = new UcDateSetting();
-            radioDateMode = new RadioButton();
-            radioProcessMode = new RadioButton();
-            radioTimeMode = new RadioButton();
+            radioIisRestart = new RadioButton();
+            radioIisStop = new RadioButton();
+            radioIisStart = new RadioButton();
             tabTime = new TabPage();
             timeEnabledCheckBox = new CheckBox();
-            closeButton = new Button();
-            removeButton = new Button();
+            saveTimeScheduleButton = new Button();
+            runTimeNowButton = new Button();
             timeSetting = new UcDateSetting();
             radioFourthMode = new RadioButton();
             radioFifthMode = new RadioButton();
@@ -42,7 +42,7 @@ namespace WellaDor
             tabInterval = new TabPage();
             intervalEnabledCheckBox = new CheckBox();
             intervalActionButton = new Button();
-            saveButton = new Button();
+            runIntervalNowButton = new Button();
             intervalSetting = new UcDateSetting();
             radioDefaultMode = new RadioButton();
             radioSecondMode = new RadioButton();
@@ -52,7 +52,7 @@ namespace WellaDor
             actionEnabledCheckBox = new CheckBox();
             siteActionButton = new Button();
             clearSitesButton = new Button();
-            checkButton = new Button();
+            backupSitesNowButton = new Button();
             actionSetting = new UcDateSetting();
             actionFlagCheckBox = new CheckBox();
             actionOptionCheckBox = new CheckBox();
@@ -67,31 +67,31 @@ namespace WellaDor
             deleteMenuItem = new ToolStripMenuItem();
             tabAction = new TabPage();
             processEnabledCheckBox = new CheckBox();
-            moveDownButton = new Button();
+            saveProcessScheduleButton = new Button();
             processSetting = new UcDateSetting();
-            moveUpButton = new Button();
+            runProcessNowButton = new Button();
             radioOtherMode = new RadioButton();
             tabProcess = new TabPage();
             PathTextBox = new TextBox();
-            EnabledCheckBox = new CheckBox();
+            dirBackupLogCheckBox = new CheckBox();
             ArchiveCheckBox = new CheckBox();
-            RepeatCheckBox = new CheckBox();
+            dirBackupEnabledCheckBox = new CheckBox();
             applyChangesButton = new Button();
             searchLabel = new Label();
             footerLabel = new Label();
             countLabel = new Label();
-            cancelButton = new Button();
-            sortButton = new Button();
-            filterButton = new Button();
+            addFolderButton = new Button();
+            clearFoldersButton = new Button();
+            runDirBackupButton = new Button();
             EntryListBox = new ListBox();
             DateSettingControl = new UcDateSetting();
             scheduleGroupBox = new GroupBox();
-            scheduleExtraButton = new Button();
+            nextDayButton = new Button();
             prevDayButton = new Button();
             datePicker = new DateTimePicker();
             statusLabel = new Label();
             clearDayLogButton = new Button();
-            resetButton = new Button();
+            showLogButton = new Button();
             logTextBox = new RichTextBox();
             refreshTimer = new Timer(components);
             outputTextBox = new RichTextBox();
@@ -147,12 +147,12 @@ namespace WellaDor
             SetControlBackColor(tabDate, CreateColorFromArgb(44, 173, 78));
             tabDate.Controls.Add(optionsGroupBox);
             tabDate.Controls.Add(dateEnabledCheckBox);
-            tabDate.Controls.Add(runButton);
-            tabDate.Controls.Add(addButton);
+            tabDate.Controls.Add(saveIisScheduleButton);
+            tabDate.Controls.Add(restartIisButton);
             tabDate.Controls.Add(dateSetting);
-            tabDate.Controls.Add(radioDateMode);
-            tabDate.Controls.Add(radioProcessMode);
-            tabDate.Controls.Add(radioTimeMode);
+            tabDate.Controls.Add(radioIisRestart);
+            tabDate.Controls.Add(radioIisStop);
+            tabDate.Controls.Add(radioIisStart);
             // The tab control repositions its pages to its display area, so this location and size
             // mostly matter at design time. This is why this page can differ from the others (4,28
             // / 982x177) without visible effect.
@@ -234,40 +234,40 @@ namespace WellaDor
 
             // Every action button repeats this block. It sets a flat style, a light green fill, a
             // darker hover colour and a zero-width border.
-            SetControlBackColor(runButton, CreateColorFromArgb(99, 199, 129));
-            ((FlatButtonAppearance)GetFlatAppearance(runButton)).BorderColor = Color.FromArgb(0, 192, 0);
-            SetFlatButtonBorderSize(GetFlatAppearance(runButton), 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(runButton), GetGreenColor());
+            SetControlBackColor(saveIisScheduleButton, CreateColorFromArgb(99, 199, 129));
+            ((FlatButtonAppearance)GetFlatAppearance(saveIisScheduleButton)).BorderColor = Color.FromArgb(0, 192, 0);
+            SetFlatButtonBorderSize(GetFlatAppearance(saveIisScheduleButton), 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(saveIisScheduleButton), GetGreenColor());
             // FlatAppearance settings only take effect while FlatStyle is Flat, so this line is
             // what makes the lines above visible.
-            runButton.FlatStyle = FlatStyle.Flat;
-            SetControlFont(runButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(runButton, GetWhiteColor6());
-            SetControlLocation(runButton, new Point(441, 133));
-            SetControlMargin(runButton, new Padding(4));
-            SetControlName(runButton, StringTable.StringLookup.GetText2(10530));
-            SetControlSize(runButton, new Size(80, 33));
-            SetControlTabIndex(runButton, 23);
-            SetControlText(runButton, StringTable.StringLookup.GetText2(4728));
+            saveIisScheduleButton.FlatStyle = FlatStyle.Flat;
+            SetControlFont(saveIisScheduleButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(saveIisScheduleButton, GetWhiteColor6());
+            SetControlLocation(saveIisScheduleButton, new Point(441, 133));
+            SetControlMargin(saveIisScheduleButton, new Padding(4));
+            SetControlName(saveIisScheduleButton, StringTable.StringLookup.GetText2(10530));
+            SetControlSize(saveIisScheduleButton, new Size(80, 33));
+            SetControlTabIndex(saveIisScheduleButton, 23);
+            SetControlText(saveIisScheduleButton, StringTable.StringLookup.GetText2(4728));
             // False, so the BackColor set above is painted instead of the system visual style.
-            SetUseVisualStyleBackColor(runButton, false);
-            AddControlClickHandler(runButton, new EventHandler(OnSaveIisScheduleClick));
+            SetUseVisualStyleBackColor(saveIisScheduleButton, false);
+            AddControlClickHandler(saveIisScheduleButton, new EventHandler(OnSaveIisScheduleClick));
 
-            SetControlBackColor(addButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(addButton), CreateColorFromArgb(0, 192, 0));
-            ((FlatButtonAppearance)GetFlatAppearance(addButton)).BorderSize = 0;
-            ((FlatButtonAppearance)GetFlatAppearance(addButton)).MouseOverBackColor = GetGreenColor();
-            SetButtonFlatStyle(addButton, FlatStyle.Flat);
-            addButton.Font = new Font(StringTable.StringLookup.GetText2(188), 11f);
-            SetControlForeColor(addButton, Color.White);
-            SetControlLocation(addButton, new Point(2, 133));
-            SetControlMargin(addButton, new Padding(4));
-            SetControlName(addButton, ResolveSetting(10560));
-            addButton.Size = new Size(80, 33);
-            addButton.TabIndex = 23;
-            addButton.Text = (string)ResolveSetting(8324);
-            SetUseVisualStyleBackColor(addButton, false);
-            AddControlClickHandler(addButton, new EventHandler(OnRestartIisClick));
+            SetControlBackColor(restartIisButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(restartIisButton), CreateColorFromArgb(0, 192, 0));
+            ((FlatButtonAppearance)GetFlatAppearance(restartIisButton)).BorderSize = 0;
+            ((FlatButtonAppearance)GetFlatAppearance(restartIisButton)).MouseOverBackColor = GetGreenColor();
+            SetButtonFlatStyle(restartIisButton, FlatStyle.Flat);
+            restartIisButton.Font = new Font(StringTable.StringLookup.GetText2(188), 11f);
+            SetControlForeColor(restartIisButton, Color.White);
+            SetControlLocation(restartIisButton, new Point(2, 133));
+            SetControlMargin(restartIisButton, new Padding(4));
+            SetControlName(restartIisButton, ResolveSetting(10560));
+            restartIisButton.Size = new Size(80, 33);
+            restartIisButton.TabIndex = 23;
+            restartIisButton.Text = (string)ResolveSetting(8324);
+            SetUseVisualStyleBackColor(restartIisButton, false);
+            AddControlClickHandler(restartIisButton, new EventHandler(OnRestartIisClick));
 
             // The background equals the tab page colour so the embedded control does not show as a
             // separate box.
@@ -280,51 +280,51 @@ namespace WellaDor
             SetControlTabIndex(dateSetting, 14);
             SetDateSettingName(dateSetting, ResolveSetting(4260));
 
-            SetControlAutoSize(radioDateMode, true);
+            SetControlAutoSize(radioIisRestart, true);
             // Radio buttons are mutually exclusive per parent container. Each tab page therefore
             // holds its own hidden group with one pre-checked choice, and code reading these
             // buttons gets that default even though the user cannot see or change it.
-            SetRadioChecked(radioDateMode, true);
-            SetControlForeColor(radioDateMode, GetWhiteColor6());
-            SetControlLocation(radioDateMode, new Point(863, 23));
-            SetControlMargin(radioDateMode, new Padding(2));
-            SetControlName(radioDateMode, ResolveSetting(7666));
-            SetControlSize(radioDateMode, new Size(114, 20));
-            SetControlTabIndex(radioDateMode, 9);
-            SetRadioTabStop(radioDateMode, true);
-            radioDateMode.Text = (string)ResolveSetting(10626);
-            SetUseVisualStyleBackColor(radioDateMode, true);
+            SetRadioChecked(radioIisRestart, true);
+            SetControlForeColor(radioIisRestart, GetWhiteColor6());
+            SetControlLocation(radioIisRestart, new Point(863, 23));
+            SetControlMargin(radioIisRestart, new Padding(2));
+            SetControlName(radioIisRestart, ResolveSetting(7666));
+            SetControlSize(radioIisRestart, new Size(114, 20));
+            SetControlTabIndex(radioIisRestart, 9);
+            SetRadioTabStop(radioIisRestart, true);
+            radioIisRestart.Text = (string)ResolveSetting(10626);
+            SetUseVisualStyleBackColor(radioIisRestart, true);
             // Hidden radio buttons still keep and report their Checked state.
-            SetControlVisible(radioDateMode, false);
+            SetControlVisible(radioIisRestart, false);
 
-            SetControlAutoSize(radioProcessMode, true);
-            SetControlForeColor(radioProcessMode, GetWhiteColor6());
-            SetControlLocation(radioProcessMode, new Point(895, 86));
-            radioProcessMode.Margin = new Padding(2);
-            SetControlName(radioProcessMode, ResolveSetting(7704));
-            SetControlSize(radioProcessMode, new Size(82, 20));
-            SetControlTabIndex(radioProcessMode, 12);
-            SetControlText(radioProcessMode, StringTable.StringLookup.GetText2(7742));
-            radioProcessMode.UseVisualStyleBackColor = true;
-            SetControlVisible(radioProcessMode, false);
+            SetControlAutoSize(radioIisStop, true);
+            SetControlForeColor(radioIisStop, GetWhiteColor6());
+            SetControlLocation(radioIisStop, new Point(895, 86));
+            radioIisStop.Margin = new Padding(2);
+            SetControlName(radioIisStop, ResolveSetting(7704));
+            SetControlSize(radioIisStop, new Size(82, 20));
+            SetControlTabIndex(radioIisStop, 12);
+            SetControlText(radioIisStop, StringTable.StringLookup.GetText2(7742));
+            radioIisStop.UseVisualStyleBackColor = true;
+            SetControlVisible(radioIisStop, false);
 
-            SetControlAutoSize(radioTimeMode, true);
-            SetControlForeColor(radioTimeMode, GetWhiteColor6());
-            radioTimeMode.Location = new Point(895, 124);
-            radioTimeMode.Margin = new Padding(2);
-            SetControlName(radioTimeMode, ResolveSetting(7756));
-            SetControlSize(radioTimeMode, new Size(82, 20));
-            SetControlTabIndex(radioTimeMode, 11);
-            SetControlText(radioTimeMode, ResolveSetting(7794));
-            radioTimeMode.UseVisualStyleBackColor = true;
-            SetControlVisible(radioTimeMode, false);
+            SetControlAutoSize(radioIisStart, true);
+            SetControlForeColor(radioIisStart, GetWhiteColor6());
+            radioIisStart.Location = new Point(895, 124);
+            radioIisStart.Margin = new Padding(2);
+            SetControlName(radioIisStart, ResolveSetting(7756));
+            SetControlSize(radioIisStart, new Size(82, 20));
+            SetControlTabIndex(radioIisStart, 11);
+            SetControlText(radioIisStart, ResolveSetting(7794));
+            radioIisStart.UseVisualStyleBackColor = true;
+            SetControlVisible(radioIisStart, false);
 
             // This page sets a white ForeColor that its children inherit unless they set their
             // own, as the yellow check box below does.
             SetControlBackColor(tabTime, CreateColorFromArgb(44, 173, 78));
             tabTime.Controls.Add(timeEnabledCheckBox);
-            tabTime.Controls.Add(closeButton);
-            tabTime.Controls.Add(removeButton);
+            tabTime.Controls.Add(saveTimeScheduleButton);
+            tabTime.Controls.Add(runTimeNowButton);
             tabTime.Controls.Add(timeSetting);
             tabTime.Controls.Add(radioFourthMode);
             tabTime.Controls.Add(radioFifthMode);
@@ -346,36 +346,36 @@ namespace WellaDor
             SetControlText(timeEnabledCheckBox, ResolveSetting(10514));
             timeEnabledCheckBox.UseVisualStyleBackColor = true;
 
-            SetControlBackColor(closeButton, CreateColorFromArgb(99, 199, 129));
-            ((FlatButtonAppearance)GetFlatAppearance(closeButton)).BorderColor = Color.FromArgb(0, 192, 0);
-            SetFlatButtonBorderSize(GetFlatAppearance(closeButton), 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(closeButton), GetGreenColor());
-            SetButtonFlatStyle(closeButton, FlatStyle.Flat);
-            closeButton.Font = new Font((string)ResolveSetting(188), 11f);
-            SetControlForeColor(closeButton, GetWhiteColor6());
-            SetControlLocation(closeButton, new Point(439, 130));
-            SetControlMargin(closeButton, new Padding(4));
-            SetControlName(closeButton, ResolveSetting(10706));
-            SetControlSize(closeButton, new Size(80, 33));
-            SetControlTabIndex(closeButton, 25);
-            SetControlText(closeButton, ResolveSetting(4728));
-            SetUseVisualStyleBackColor(closeButton, false);
-            closeButton.Click += new EventHandler(OnSaveTimeScheduleClick);
+            SetControlBackColor(saveTimeScheduleButton, CreateColorFromArgb(99, 199, 129));
+            ((FlatButtonAppearance)GetFlatAppearance(saveTimeScheduleButton)).BorderColor = Color.FromArgb(0, 192, 0);
+            SetFlatButtonBorderSize(GetFlatAppearance(saveTimeScheduleButton), 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(saveTimeScheduleButton), GetGreenColor());
+            SetButtonFlatStyle(saveTimeScheduleButton, FlatStyle.Flat);
+            saveTimeScheduleButton.Font = new Font((string)ResolveSetting(188), 11f);
+            SetControlForeColor(saveTimeScheduleButton, GetWhiteColor6());
+            SetControlLocation(saveTimeScheduleButton, new Point(439, 130));
+            SetControlMargin(saveTimeScheduleButton, new Padding(4));
+            SetControlName(saveTimeScheduleButton, ResolveSetting(10706));
+            SetControlSize(saveTimeScheduleButton, new Size(80, 33));
+            SetControlTabIndex(saveTimeScheduleButton, 25);
+            SetControlText(saveTimeScheduleButton, ResolveSetting(4728));
+            SetUseVisualStyleBackColor(saveTimeScheduleButton, false);
+            saveTimeScheduleButton.Click += new EventHandler(OnSaveTimeScheduleClick);
 
-            SetControlBackColor(removeButton, Color.FromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(removeButton), CreateColorFromArgb(0, 192, 0));
-            removeButton.FlatAppearance.BorderSize = 0;
-            SetFlatButtonMouseOverColor(GetFlatAppearance(removeButton), Color.Green);
-            SetButtonFlatStyle(removeButton, FlatStyle.Flat);
-            SetControlFont(removeButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
-            SetControlForeColor(removeButton, GetWhiteColor6());
-            SetControlLocation(removeButton, new Point(2, 133));
-            SetControlMargin(removeButton, new Padding(4));
-            removeButton.Name = (string)ResolveSetting(10742);
-            removeButton.Size = new Size(80, 33);
-            SetControlTabIndex(removeButton, 23);
-            SetControlText(removeButton, StringTable.StringLookup.GetText2(8324));
-            SetUseVisualStyleBackColor(removeButton, false);
+            SetControlBackColor(runTimeNowButton, Color.FromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(runTimeNowButton), CreateColorFromArgb(0, 192, 0));
+            runTimeNowButton.FlatAppearance.BorderSize = 0;
+            SetFlatButtonMouseOverColor(GetFlatAppearance(runTimeNowButton), Color.Green);
+            SetButtonFlatStyle(runTimeNowButton, FlatStyle.Flat);
+            SetControlFont(runTimeNowButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
+            SetControlForeColor(runTimeNowButton, GetWhiteColor6());
+            SetControlLocation(runTimeNowButton, new Point(2, 133));
+            SetControlMargin(runTimeNowButton, new Padding(4));
+            runTimeNowButton.Name = (string)ResolveSetting(10742);
+            runTimeNowButton.Size = new Size(80, 33);
+            SetControlTabIndex(runTimeNowButton, 23);
+            SetControlText(runTimeNowButton, StringTable.StringLookup.GetText2(8324));
+            SetUseVisualStyleBackColor(runTimeNowButton, false);
 
             SetControlBackColor(timeSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(timeSetting, new Font((string)ResolveSetting(54), 12f));
@@ -421,7 +421,7 @@ namespace WellaDor
             SetControlBackColor(tabInterval, CreateColorFromArgb(44, 173, 78));
             tabInterval.Controls.Add(intervalEnabledCheckBox);
             tabInterval.Controls.Add(intervalActionButton);
-            tabInterval.Controls.Add(saveButton);
+            tabInterval.Controls.Add(runIntervalNowButton);
             tabInterval.Controls.Add(intervalSetting);
             tabInterval.Controls.Add(radioDefaultMode);
             tabInterval.Controls.Add(radioSecondMode);
@@ -458,21 +458,21 @@ namespace WellaDor
             intervalActionButton.UseVisualStyleBackColor = false;
             intervalActionButton.Click += new EventHandler(OnSaveIntervalScheduleClick);
 
-            SetControlBackColor(saveButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(saveButton), CreateColorFromArgb(0, 192, 0));
-            saveButton.FlatAppearance.BorderSize = 0;
-            SetFlatButtonMouseOverColor(GetFlatAppearance(saveButton), GetGreenColor());
-            SetButtonFlatStyle(saveButton, FlatStyle.Flat);
-            saveButton.Font = new Font((string)ResolveSetting(188), 11f);
-            saveButton.ForeColor = GetWhiteColor6();
-            SetControlLocation(saveButton, new Point(4, 133));
-            SetControlMargin(saveButton, new Padding(4));
-            SetControlName(saveButton, ResolveSetting(10942));
-            SetControlSize(saveButton, new Size(80, 33));
-            saveButton.TabIndex = 36;
-            SetControlText(saveButton, ResolveSetting(8324));
-            saveButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(saveButton, new EventHandler(OnRunIntervalNowClick));
+            SetControlBackColor(runIntervalNowButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(runIntervalNowButton), CreateColorFromArgb(0, 192, 0));
+            runIntervalNowButton.FlatAppearance.BorderSize = 0;
+            SetFlatButtonMouseOverColor(GetFlatAppearance(runIntervalNowButton), GetGreenColor());
+            SetButtonFlatStyle(runIntervalNowButton, FlatStyle.Flat);
+            runIntervalNowButton.Font = new Font((string)ResolveSetting(188), 11f);
+            runIntervalNowButton.ForeColor = GetWhiteColor6();
+            SetControlLocation(runIntervalNowButton, new Point(4, 133));
+            SetControlMargin(runIntervalNowButton, new Padding(4));
+            SetControlName(runIntervalNowButton, ResolveSetting(10942));
+            SetControlSize(runIntervalNowButton, new Size(80, 33));
+            runIntervalNowButton.TabIndex = 36;
+            SetControlText(runIntervalNowButton, ResolveSetting(8324));
+            runIntervalNowButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(runIntervalNowButton, new EventHandler(OnRunIntervalNowClick));
 
             SetControlBackColor(intervalSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(intervalSetting, new Font((string)ResolveSetting(54), 12f));
@@ -523,7 +523,7 @@ namespace WellaDor
             tabSites.Controls.Add(actionEnabledCheckBox);
             tabSites.Controls.Add(siteActionButton);
             tabSites.Controls.Add(clearSitesButton);
-            tabSites.Controls.Add(checkButton);
+            tabSites.Controls.Add(backupSitesNowButton);
             tabSites.Controls.Add(actionSetting);
             tabSites.Controls.Add(actionFlagCheckBox);
             tabSites.Controls.Add(actionOptionCheckBox);
@@ -584,21 +584,21 @@ namespace WellaDor
             clearSitesButton.UseVisualStyleBackColor = false;
             AddControlClickHandler(clearSitesButton, new EventHandler(OnClearSitesClick));
 
-            SetControlBackColor(checkButton, Color.FromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(checkButton), Color.FromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(GetFlatAppearance(checkButton), 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(checkButton), Color.Green);
-            checkButton.FlatStyle = FlatStyle.Flat;
-            SetControlFont(checkButton, new Font((string)ResolveSetting(188), 11f));
-            checkButton.ForeColor = Color.White;
-            checkButton.Location = new Point(212, 130);
-            SetControlMargin(checkButton, new Padding(4));
-            SetControlName(checkButton, ResolveSetting(11376));
-            SetControlSize(checkButton, new Size(80, 33));
-            SetControlTabIndex(checkButton, 53);
-            SetControlText(checkButton, ResolveSetting(8324));
-            SetUseVisualStyleBackColor(checkButton, false);
-            AddControlClickHandler(checkButton, new EventHandler(OnBackupNowClick));
+            SetControlBackColor(backupSitesNowButton, Color.FromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(backupSitesNowButton), Color.FromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(GetFlatAppearance(backupSitesNowButton), 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(backupSitesNowButton), Color.Green);
+            backupSitesNowButton.FlatStyle = FlatStyle.Flat;
+            SetControlFont(backupSitesNowButton, new Font((string)ResolveSetting(188), 11f));
+            backupSitesNowButton.ForeColor = Color.White;
+            backupSitesNowButton.Location = new Point(212, 130);
+            SetControlMargin(backupSitesNowButton, new Padding(4));
+            SetControlName(backupSitesNowButton, ResolveSetting(11376));
+            SetControlSize(backupSitesNowButton, new Size(80, 33));
+            SetControlTabIndex(backupSitesNowButton, 53);
+            SetControlText(backupSitesNowButton, ResolveSetting(8324));
+            SetUseVisualStyleBackColor(backupSitesNowButton, false);
+            AddControlClickHandler(backupSitesNowButton, new EventHandler(OnBackupNowClick));
 
             SetControlBackColor(actionSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(actionSetting, new Font((string)ResolveSetting(54), 12f));
@@ -696,9 +696,9 @@ namespace WellaDor
 
             tabAction.BackColor = CreateColorFromArgb(44, 173, 78);
             tabAction.Controls.Add(processEnabledCheckBox);
-            tabAction.Controls.Add(moveDownButton);
+            tabAction.Controls.Add(saveProcessScheduleButton);
             tabAction.Controls.Add(processSetting);
-            tabAction.Controls.Add(moveUpButton);
+            tabAction.Controls.Add(runProcessNowButton);
             tabAction.Controls.Add(radioOtherMode);
             SetControlForeColor(tabAction, GetWhiteColor6());
             tabAction.Location = new Point(4, 28);
@@ -716,21 +716,21 @@ namespace WellaDor
             SetControlText(processEnabledCheckBox, ResolveSetting(10514));
             processEnabledCheckBox.UseVisualStyleBackColor = true;
 
-            moveDownButton.BackColor = Color.FromArgb(99, 199, 129);
-            SetFlatButtonBorderColor(moveDownButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
-            ((FlatButtonAppearance)GetFlatAppearance(moveDownButton)).BorderSize = 0;
-            ((FlatButtonAppearance)GetFlatAppearance(moveDownButton)).MouseOverBackColor = GetGreenColor();
-            SetButtonFlatStyle(moveDownButton, FlatStyle.Flat);
-            SetControlFont(moveDownButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(moveDownButton, Color.White);
-            SetControlLocation(moveDownButton, new Point(441, 133));
-            SetControlMargin(moveDownButton, new Padding(4));
-            SetControlName(moveDownButton, StringTable.StringLookup.GetText2(11790));
-            SetControlSize(moveDownButton, new Size(80, 33));
-            moveDownButton.TabIndex = 56;
-            moveDownButton.Text = (string)ResolveSetting(4728);
-            SetUseVisualStyleBackColor(moveDownButton, false);
-            AddControlClickHandler(moveDownButton, new EventHandler(OnSaveProcessScheduleClick));
+            saveProcessScheduleButton.BackColor = Color.FromArgb(99, 199, 129);
+            SetFlatButtonBorderColor(saveProcessScheduleButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
+            ((FlatButtonAppearance)GetFlatAppearance(saveProcessScheduleButton)).BorderSize = 0;
+            ((FlatButtonAppearance)GetFlatAppearance(saveProcessScheduleButton)).MouseOverBackColor = GetGreenColor();
+            SetButtonFlatStyle(saveProcessScheduleButton, FlatStyle.Flat);
+            SetControlFont(saveProcessScheduleButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(saveProcessScheduleButton, Color.White);
+            SetControlLocation(saveProcessScheduleButton, new Point(441, 133));
+            SetControlMargin(saveProcessScheduleButton, new Padding(4));
+            SetControlName(saveProcessScheduleButton, StringTable.StringLookup.GetText2(11790));
+            SetControlSize(saveProcessScheduleButton, new Size(80, 33));
+            saveProcessScheduleButton.TabIndex = 56;
+            saveProcessScheduleButton.Text = (string)ResolveSetting(4728);
+            SetUseVisualStyleBackColor(saveProcessScheduleButton, false);
+            AddControlClickHandler(saveProcessScheduleButton, new EventHandler(OnSaveProcessScheduleClick));
 
             SetControlBackColor(processSetting, CreateColorFromArgb(44, 173, 78));
             SetControlFont(processSetting, new Font((string)ResolveSetting(54), 12f));
@@ -741,21 +741,21 @@ namespace WellaDor
             SetControlTabIndex(processSetting, 55);
             SetDateSettingName(processSetting, ResolveSetting(11876));
 
-            SetControlBackColor(moveUpButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(moveUpButton), CreateColorFromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(GetFlatAppearance(moveUpButton), 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(moveUpButton), GetGreenColor());
-            SetButtonFlatStyle(moveUpButton, FlatStyle.Flat);
-            moveUpButton.Font = new Font((string)ResolveSetting(188), 11f);
-            SetControlForeColor(moveUpButton, Color.White);
-            SetControlLocation(moveUpButton, new Point(7, 133));
-            moveUpButton.Margin = new Padding(4);
-            SetControlName(moveUpButton, ResolveSetting(11894));
-            moveUpButton.Size = new Size(80, 33);
-            SetControlTabIndex(moveUpButton, 54);
-            moveUpButton.Text = (string)ResolveSetting(8324);
-            SetUseVisualStyleBackColor(moveUpButton, false);
-            AddControlClickHandler(moveUpButton, new EventHandler(OnRunProcessNowClick));
+            SetControlBackColor(runProcessNowButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(runProcessNowButton), CreateColorFromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(GetFlatAppearance(runProcessNowButton), 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(runProcessNowButton), GetGreenColor());
+            SetButtonFlatStyle(runProcessNowButton, FlatStyle.Flat);
+            runProcessNowButton.Font = new Font((string)ResolveSetting(188), 11f);
+            SetControlForeColor(runProcessNowButton, Color.White);
+            SetControlLocation(runProcessNowButton, new Point(7, 133));
+            runProcessNowButton.Margin = new Padding(4);
+            SetControlName(runProcessNowButton, ResolveSetting(11894));
+            runProcessNowButton.Size = new Size(80, 33);
+            SetControlTabIndex(runProcessNowButton, 54);
+            runProcessNowButton.Text = (string)ResolveSetting(8324);
+            SetUseVisualStyleBackColor(runProcessNowButton, false);
+            AddControlClickHandler(runProcessNowButton, new EventHandler(OnRunProcessNowClick));
 
             radioOtherMode.AutoSize = true;
             SetRadioChecked(radioOtherMode, true);
@@ -773,16 +773,16 @@ namespace WellaDor
             // boxes and buttons that act on the entries.
             tabProcess.BackColor = Color.FromArgb(44, 173, 78);
             tabProcess.Controls.Add(PathTextBox);
-            tabProcess.Controls.Add(EnabledCheckBox);
+            tabProcess.Controls.Add(dirBackupLogCheckBox);
             tabProcess.Controls.Add(ArchiveCheckBox);
-            tabProcess.Controls.Add(RepeatCheckBox);
+            tabProcess.Controls.Add(dirBackupEnabledCheckBox);
             tabProcess.Controls.Add(applyChangesButton);
             tabProcess.Controls.Add(searchLabel);
             tabProcess.Controls.Add(footerLabel);
             tabProcess.Controls.Add(countLabel);
-            tabProcess.Controls.Add(cancelButton);
-            tabProcess.Controls.Add(sortButton);
-            tabProcess.Controls.Add(filterButton);
+            tabProcess.Controls.Add(addFolderButton);
+            tabProcess.Controls.Add(clearFoldersButton);
+            tabProcess.Controls.Add(runDirBackupButton);
             tabProcess.Controls.Add(EntryListBox);
             tabProcess.Controls.Add(DateSettingControl);
             SetTabPageLocation(tabProcess, new Point(4, 28));
@@ -796,14 +796,14 @@ namespace WellaDor
             SetControlSize(PathTextBox, new Size(274, 26));
             SetControlTabIndex(PathTextBox, 50);
 
-            SetControlAutoSize(EnabledCheckBox, true);
-            EnabledCheckBox.ForeColor = GetWhiteColor6();
-            SetControlLocation(EnabledCheckBox, new Point(485, 18));
-            SetControlName(EnabledCheckBox, StringTable.StringLookup.GetText2(12026));
-            SetControlSize(EnabledCheckBox, new Size(91, 20));
-            SetControlTabIndex(EnabledCheckBox, 63);
-            EnabledCheckBox.Text = (string)ResolveSetting(11522);
-            SetUseVisualStyleBackColor(EnabledCheckBox, true);
+            SetControlAutoSize(dirBackupLogCheckBox, true);
+            dirBackupLogCheckBox.ForeColor = GetWhiteColor6();
+            SetControlLocation(dirBackupLogCheckBox, new Point(485, 18));
+            SetControlName(dirBackupLogCheckBox, StringTable.StringLookup.GetText2(12026));
+            SetControlSize(dirBackupLogCheckBox, new Size(91, 20));
+            SetControlTabIndex(dirBackupLogCheckBox, 63);
+            dirBackupLogCheckBox.Text = (string)ResolveSetting(11522);
+            SetUseVisualStyleBackColor(dirBackupLogCheckBox, true);
 
             ArchiveCheckBox.AutoSize = true;
             SetControlForeColor(ArchiveCheckBox, GetWhiteColor6());
@@ -814,14 +814,14 @@ namespace WellaDor
             SetControlText(ArchiveCheckBox, ResolveSetting(11574));
             ArchiveCheckBox.UseVisualStyleBackColor = true;
 
-            SetControlAutoSize(RepeatCheckBox, true);
-            SetControlForeColor(RepeatCheckBox, GetYellowColor());
-            SetControlLocation(RepeatCheckBox, new Point(298, 129));
-            SetControlName(RepeatCheckBox, ResolveSetting(12094));
-            SetControlSize(RepeatCheckBox, new Size(123, 20));
-            RepeatCheckBox.TabIndex = 62;
-            SetControlText(RepeatCheckBox, ResolveSetting(10514));
-            RepeatCheckBox.UseVisualStyleBackColor = true;
+            SetControlAutoSize(dirBackupEnabledCheckBox, true);
+            SetControlForeColor(dirBackupEnabledCheckBox, GetYellowColor());
+            SetControlLocation(dirBackupEnabledCheckBox, new Point(298, 129));
+            SetControlName(dirBackupEnabledCheckBox, ResolveSetting(12094));
+            SetControlSize(dirBackupEnabledCheckBox, new Size(123, 20));
+            dirBackupEnabledCheckBox.TabIndex = 62;
+            SetControlText(dirBackupEnabledCheckBox, ResolveSetting(10514));
+            dirBackupEnabledCheckBox.UseVisualStyleBackColor = true;
 
             SetControlBackColor(applyChangesButton, CreateColorFromArgb(99, 199, 129));
             SetFlatButtonBorderColor(GetFlatAppearance(applyChangesButton), CreateColorFromArgb(0, 192, 0));
@@ -864,53 +864,53 @@ namespace WellaDor
             countLabel.TabIndex = 49;
             SetControlText(countLabel, ResolveSetting(11622));
 
-            SetControlBackColor(cancelButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(cancelButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
-            cancelButton.FlatAppearance.BorderSize = 0;
-            SetFlatButtonMouseOverColor(cancelButton.FlatAppearance, GetGreenColor());
-            SetButtonFlatStyle(cancelButton, FlatStyle.Flat);
-            SetControlFont(cancelButton, new Font((string)ResolveSetting(188), 11f));
-            SetControlForeColor(cancelButton, GetWhiteColor6());
-            SetControlLocation(cancelButton, new Point(898, 4));
-            SetControlMargin(cancelButton, new Padding(4));
-            cancelButton.Name = (string)ResolveSetting(12220);
-            SetControlSize(cancelButton, new Size(80, 28));
-            SetControlTabIndex(cancelButton, 59);
-            SetControlText(cancelButton, ResolveSetting(12250));
-            cancelButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(cancelButton, new EventHandler(OnAddClick));
+            SetControlBackColor(addFolderButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(addFolderButton.FlatAppearance, CreateColorFromArgb(0, 192, 0));
+            addFolderButton.FlatAppearance.BorderSize = 0;
+            SetFlatButtonMouseOverColor(addFolderButton.FlatAppearance, GetGreenColor());
+            SetButtonFlatStyle(addFolderButton, FlatStyle.Flat);
+            SetControlFont(addFolderButton, new Font((string)ResolveSetting(188), 11f));
+            SetControlForeColor(addFolderButton, GetWhiteColor6());
+            SetControlLocation(addFolderButton, new Point(898, 4));
+            SetControlMargin(addFolderButton, new Padding(4));
+            addFolderButton.Name = (string)ResolveSetting(12220);
+            SetControlSize(addFolderButton, new Size(80, 28));
+            SetControlTabIndex(addFolderButton, 59);
+            SetControlText(addFolderButton, ResolveSetting(12250));
+            addFolderButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(addFolderButton, new EventHandler(OnAddClick));
 
-            SetControlBackColor(sortButton, CreateColorFromArgb(99, 199, 129));
-            sortButton.FlatAppearance.BorderColor = CreateColorFromArgb(0, 192, 0);
-            SetFlatButtonBorderSize(GetFlatAppearance(sortButton), 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(sortButton), GetGreenColor());
-            SetButtonFlatStyle(sortButton, FlatStyle.Flat);
-            SetControlFont(sortButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
-            SetControlForeColor(sortButton, GetWhiteColor6());
-            SetControlLocation(sortButton, new Point(899, 122));
-            SetControlMargin(sortButton, new Padding(4));
-            SetControlName(sortButton, ResolveSetting(12262));
-            SetControlSize(sortButton, new Size(79, 33));
-            SetControlTabIndex(sortButton, 59);
-            SetControlText(sortButton, ResolveSetting(4334));
-            SetUseVisualStyleBackColor(sortButton, false);
-            AddControlClickHandler(sortButton, new EventHandler(OnClearClick));
+            SetControlBackColor(clearFoldersButton, CreateColorFromArgb(99, 199, 129));
+            clearFoldersButton.FlatAppearance.BorderColor = CreateColorFromArgb(0, 192, 0);
+            SetFlatButtonBorderSize(GetFlatAppearance(clearFoldersButton), 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(clearFoldersButton), GetGreenColor());
+            SetButtonFlatStyle(clearFoldersButton, FlatStyle.Flat);
+            SetControlFont(clearFoldersButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
+            SetControlForeColor(clearFoldersButton, GetWhiteColor6());
+            SetControlLocation(clearFoldersButton, new Point(899, 122));
+            SetControlMargin(clearFoldersButton, new Padding(4));
+            SetControlName(clearFoldersButton, ResolveSetting(12262));
+            SetControlSize(clearFoldersButton, new Size(79, 33));
+            SetControlTabIndex(clearFoldersButton, 59);
+            SetControlText(clearFoldersButton, ResolveSetting(4334));
+            SetUseVisualStyleBackColor(clearFoldersButton, false);
+            AddControlClickHandler(clearFoldersButton, new EventHandler(OnClearClick));
 
-            SetControlBackColor(filterButton, CreateColorFromArgb(99, 199, 129));
-            ((FlatButtonAppearance)GetFlatAppearance(filterButton)).BorderColor = Color.FromArgb(0, 192, 0);
-            SetFlatButtonBorderSize(filterButton.FlatAppearance, 0);
-            SetFlatButtonMouseOverColor(GetFlatAppearance(filterButton), GetGreenColor());
-            SetButtonFlatStyle(filterButton, FlatStyle.Flat);
-            filterButton.Font = new Font((string)ResolveSetting(188), 11f);
-            filterButton.ForeColor = GetWhiteColor6();
-            SetControlLocation(filterButton, new Point(597, 121));
-            SetControlMargin(filterButton, new Padding(4));
-            filterButton.Name = (string)ResolveSetting(12304);
-            SetControlSize(filterButton, new Size(80, 33));
-            SetControlTabIndex(filterButton, 60);
-            SetControlText(filterButton, ResolveSetting(8324));
-            filterButton.UseVisualStyleBackColor = false;
-            AddControlClickHandler(filterButton, new EventHandler(OnRunClick));
+            SetControlBackColor(runDirBackupButton, CreateColorFromArgb(99, 199, 129));
+            ((FlatButtonAppearance)GetFlatAppearance(runDirBackupButton)).BorderColor = Color.FromArgb(0, 192, 0);
+            SetFlatButtonBorderSize(runDirBackupButton.FlatAppearance, 0);
+            SetFlatButtonMouseOverColor(GetFlatAppearance(runDirBackupButton), GetGreenColor());
+            SetButtonFlatStyle(runDirBackupButton, FlatStyle.Flat);
+            runDirBackupButton.Font = new Font((string)ResolveSetting(188), 11f);
+            runDirBackupButton.ForeColor = GetWhiteColor6();
+            SetControlLocation(runDirBackupButton, new Point(597, 121));
+            SetControlMargin(runDirBackupButton, new Padding(4));
+            runDirBackupButton.Name = (string)ResolveSetting(12304);
+            SetControlSize(runDirBackupButton, new Size(80, 33));
+            SetControlTabIndex(runDirBackupButton, 60);
+            SetControlText(runDirBackupButton, ResolveSetting(8324));
+            runDirBackupButton.UseVisualStyleBackColor = false;
+            AddControlClickHandler(runDirBackupButton, new EventHandler(OnRunClick));
 
             // Anchored left and right so the entry list widens with the form. Its left edge stays
             // at 597, so only the right side stretches.
@@ -937,13 +937,13 @@ namespace WellaDor
             // Anchored on all four sides, so this group absorbs any change in window height as
             // well as width.
             scheduleGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            scheduleGroupBox.Controls.Add(scheduleExtraButton);
+            scheduleGroupBox.Controls.Add(nextDayButton);
             scheduleGroupBox.Controls.Add(prevDayButton);
             scheduleGroupBox.Controls.Add(datePicker);
             scheduleGroupBox.Controls.Add(statusLabel);
             scheduleGroupBox.Controls.Add(deleteLogFilesButton);
             scheduleGroupBox.Controls.Add(clearDayLogButton);
-            scheduleGroupBox.Controls.Add(resetButton);
+            scheduleGroupBox.Controls.Add(showLogButton);
             scheduleGroupBox.Controls.Add(logTextBox);
             SetControlForeColor(scheduleGroupBox, GetWhiteColor6());
             SetControlLocation(scheduleGroupBox, new Point(4, 356));
@@ -954,23 +954,23 @@ namespace WellaDor
             scheduleGroupBox.TabStop = false;
             scheduleGroupBox.Text = (string)ResolveSetting(3728);
 
-            SetControlBackColor(scheduleExtraButton, Color.FromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(scheduleExtraButton), Color.FromArgb(0, 192, 0));
-            SetFlatButtonBorderSize(GetFlatAppearance(scheduleExtraButton), 0);
-            SetFlatButtonMouseOverColor(scheduleExtraButton.FlatAppearance, GetGreenColor());
-            SetButtonFlatStyle(scheduleExtraButton, FlatStyle.Flat);
-            SetControlFont(scheduleExtraButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
-            SetControlForeColor(scheduleExtraButton, GetWhiteColor6());
-            SetControlLocation(scheduleExtraButton, new Point(310, 25));
-            SetControlMargin(scheduleExtraButton, new Padding(4));
-            SetControlName(scheduleExtraButton, ResolveSetting(3760));
+            SetControlBackColor(nextDayButton, Color.FromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(nextDayButton), Color.FromArgb(0, 192, 0));
+            SetFlatButtonBorderSize(GetFlatAppearance(nextDayButton), 0);
+            SetFlatButtonMouseOverColor(nextDayButton.FlatAppearance, GetGreenColor());
+            SetButtonFlatStyle(nextDayButton, FlatStyle.Flat);
+            SetControlFont(nextDayButton, new Font(StringTable.StringLookup.GetText2(188), 11f));
+            SetControlForeColor(nextDayButton, GetWhiteColor6());
+            SetControlLocation(nextDayButton, new Point(310, 25));
+            SetControlMargin(nextDayButton, new Padding(4));
+            SetControlName(nextDayButton, ResolveSetting(3760));
             // This narrow 20-pixel button sits next to the same-size previous-day button; the two
             // share TabIndex 24, so collection order decides which gets focus first.
-            SetControlSize(scheduleExtraButton, new Size(20, 26));
-            SetControlTabIndex(scheduleExtraButton, 24);
-            SetControlText(scheduleExtraButton, StringTable.StringLookup.GetText2(3786));
-            SetUseVisualStyleBackColor(scheduleExtraButton, false);
-            scheduleExtraButton.Click += new EventHandler(OnNextDayClick);
+            SetControlSize(nextDayButton, new Size(20, 26));
+            SetControlTabIndex(nextDayButton, 24);
+            SetControlText(nextDayButton, StringTable.StringLookup.GetText2(3786));
+            SetUseVisualStyleBackColor(nextDayButton, false);
+            nextDayButton.Click += new EventHandler(OnNextDayClick);
 
             prevDayButton.BackColor = CreateColorFromArgb(99, 199, 129);
             ((FlatButtonAppearance)GetFlatAppearance(prevDayButton)).BorderColor = CreateColorFromArgb(0, 192, 0);
@@ -1027,21 +1027,21 @@ namespace WellaDor
             SetUseVisualStyleBackColor(clearDayLogButton, false);
             AddControlClickHandler(clearDayLogButton, new EventHandler(ConfirmAndClearDayLog));
 
-            SetControlBackColor(resetButton, CreateColorFromArgb(99, 199, 129));
-            SetFlatButtonBorderColor(GetFlatAppearance(resetButton), CreateColorFromArgb(0, 192, 0));
-            ((FlatButtonAppearance)GetFlatAppearance(resetButton)).BorderSize = 0;
-            SetFlatButtonMouseOverColor(GetFlatAppearance(resetButton), GetGreenColor());
-            resetButton.FlatStyle = FlatStyle.Flat;
-            resetButton.Font = new Font(StringTable.StringLookup.GetText2(188), 11f);
-            SetControlForeColor(resetButton, GetWhiteColor6());
-            resetButton.Location = new Point(338, 24);
-            resetButton.Margin = new Padding(4);
-            resetButton.Name = StringTable.StringLookup.GetText2(3894);
-            SetControlSize(resetButton, new Size(58, 26));
-            resetButton.TabIndex = 23;
-            resetButton.Text = StringTable.StringLookup.GetText2(3932);
-            SetUseVisualStyleBackColor(resetButton, false);
-            AddControlClickHandler(resetButton, new EventHandler(ShowRunLog));
+            SetControlBackColor(showLogButton, CreateColorFromArgb(99, 199, 129));
+            SetFlatButtonBorderColor(GetFlatAppearance(showLogButton), CreateColorFromArgb(0, 192, 0));
+            ((FlatButtonAppearance)GetFlatAppearance(showLogButton)).BorderSize = 0;
+            SetFlatButtonMouseOverColor(GetFlatAppearance(showLogButton), GetGreenColor());
+            showLogButton.FlatStyle = FlatStyle.Flat;
+            showLogButton.Font = new Font(StringTable.StringLookup.GetText2(188), 11f);
+            SetControlForeColor(showLogButton, GetWhiteColor6());
+            showLogButton.Location = new Point(338, 24);
+            showLogButton.Margin = new Padding(4);
+            showLogButton.Name = StringTable.StringLookup.GetText2(3894);
+            SetControlSize(showLogButton, new Size(58, 26));
+            showLogButton.TabIndex = 23;
+            showLogButton.Text = StringTable.StringLookup.GetText2(3932);
+            SetUseVisualStyleBackColor(showLogButton, false);
+            AddControlClickHandler(showLogButton, new EventHandler(ShowRunLog));
 
             // Fills the schedule group on all sides and so grows with it; read-only because it
             // only shows results.

@@ -15,10 +15,10 @@ namespace WellaDor
             // restores one list entry per folder.
             string[] pars = (string[])SplitByRegex(((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).GetActionParString(4), ResolveSetting(9342));
             PathTextBox.Text = (string)GetActionStringParam(GetDateSetting(DateSettingControl), 3);
-            RepeatCheckBox.Checked = GetIsEnable(GetDateSetting(DateSettingControl));
+            dirBackupEnabledCheckBox.Checked = GetIsEnable(GetDateSetting(DateSettingControl));
             ClearListBoxItems(EntryListBox.Items);
             AddListBoxItems(GetListBoxItems(EntryListBox), pars);
-            EnabledCheckBox.Checked = ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).GetActionParBool(2);
+            dirBackupLogCheckBox.Checked = ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).GetActionParBool(2);
             ArchiveCheckBox.Checked = GetActionBoolParam(GetDateSetting(DateSettingControl), 1);
         }
         private void OnRunClick(object sender, EventArgs e)
@@ -206,10 +206,10 @@ namespace WellaDor
         private void SaveSettings()
         {
             string par = (string)ResolveSetting(10030);
-            SetIsEnable(GetDateSetting(DateSettingControl), GetCheckBoxChecked(RepeatCheckBox));
+            SetIsEnable(GetDateSetting(DateSettingControl), GetCheckBoxChecked(dirBackupEnabledCheckBox));
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(par, true);
             DateSettingControl.Setting.AddActionPar(GetCheckBoxChecked(ArchiveCheckBox), false);
-            DateSettingControl.Setting.AddActionPar(EnabledCheckBox.Checked, false);
+            DateSettingControl.Setting.AddActionPar(dirBackupLogCheckBox.Checked, false);
             ((IIS7.DateTimeSetting)GetDateSetting(DateSettingControl)).AddActionPar(GetControlText(PathTextBox), false);
             par = "";
             IEnumerator enumerator = ((ListBox.ObjectCollection)GetListBoxItems(EntryListBox)).GetEnumerator();

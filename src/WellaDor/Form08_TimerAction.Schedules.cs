@@ -152,9 +152,9 @@ namespace WellaDor
         private void OnSaveIisScheduleClick(object sender, EventArgs e)
         {
             string action = (string)ResolveSetting(9638);
-            if (radioTimeMode.Checked)
+            if (radioIisStart.Checked)
                 action = (string)ResolveSetting(37042);
-            if (radioProcessMode.Checked)
+            if (radioIisStop.Checked)
                 action = (string)ResolveSetting(37056);
             SaveTimerSetting(dateSetting, dateEnabledCheckBox, action);
         }

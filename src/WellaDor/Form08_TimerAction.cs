@@ -29,9 +29,9 @@ namespace WellaDor
         private RadioButton radioFourthMode;
         private RadioButton radioFifthMode;
         private RadioButton radioSixthMode;
-        private RadioButton radioDateMode;
-        private RadioButton radioTimeMode;
-        private RadioButton radioProcessMode;
+        private RadioButton radioIisRestart;
+        private RadioButton radioIisStart;
+        private RadioButton radioIisStop;
         private GroupBox scheduleGroupBox;
         private TabControl settingsTabControl;
         private TabPage tabDate;
@@ -41,18 +41,18 @@ namespace WellaDor
         private UcDateSetting timeSetting;
         private UcDateSetting intervalSetting;
         private TabPage tabAction;
-        private Button addButton;
-        private Button removeButton;
-        private Button saveButton;
+        private Button restartIisButton;
+        private Button runTimeNowButton;
+        private Button runIntervalNowButton;
         private Timer refreshTimer;
         private RichTextBox outputTextBox;
-        private Button runButton;
+        private Button saveIisScheduleButton;
         private CheckBox dateEnabledCheckBox;
         private CheckBox timeEnabledCheckBox;
-        private Button closeButton;
+        private Button saveTimeScheduleButton;
         private CheckBox intervalEnabledCheckBox;
         private Button optionButton;
-        private Button resetButton;
+        private Button showLogButton;
         private GroupBox optionsGroupBox;
         private Button openButton;
         private Button editButton;
@@ -67,10 +67,10 @@ namespace WellaDor
         private ToolTip toolTip;
         private TabPage tabSites;
         private CheckBox actionEnabledCheckBox;
-        private Button scheduleExtraButton;
+        private Button nextDayButton;
         private TextBox pathTextBox;
         private Button clearSitesButton;
-        private Button checkButton;
+        private Button backupSitesNowButton;
         private UcDateSetting actionSetting;
         private CheckBox actionFlagCheckBox;
         private CheckBox actionOptionCheckBox;
@@ -80,23 +80,23 @@ namespace WellaDor
         private ComboBox siteComboBox;
         private ListBox TargetListBox;
         private RadioButton radioOtherMode;
-        private Button moveUpButton;
+        private Button runProcessNowButton;
         private CheckBox processEnabledCheckBox;
-        private Button moveDownButton;
+        private Button saveProcessScheduleButton;
         private UcDateSetting processSetting;
         private TabPage tabProcess;
-        private Button sortButton;
-        private Button filterButton;
+        private Button clearFoldersButton;
+        private Button runDirBackupButton;
         private ListBox EntryListBox;
         private UcDateSetting DateSettingControl;
         private TextBox PathTextBox;
         private Label searchLabel;
         private Label countLabel;
-        private CheckBox RepeatCheckBox;
+        private CheckBox dirBackupEnabledCheckBox;
         private Button applyChangesButton;
-        private CheckBox EnabledCheckBox;
+        private CheckBox dirBackupLogCheckBox;
         private CheckBox ArchiveCheckBox;
-        private Button cancelButton;
+        private Button addFolderButton;
         private Label footerLabel;
         private ContextMenuStrip gridContextMenu;
         private ToolStripMenuItem deleteMenuItem;
@@ -204,7 +204,7 @@ namespace WellaDor
         void LoadDateSettings(object sender, EventArgs e)
         {
             dateEnabledCheckBox.Checked = dateSetting.Setting.IsEnable;
-            radioDateMode.Checked = true;
+            radioIisRestart.Checked = true;
         }
 
         void LoadTimeSettings(object sender, EventArgs e)
@@ -262,15 +262,15 @@ namespace WellaDor
         /// </summary>
         void RunScheduledActions()
         {
-            if (radioDateMode.Checked)
+            if (radioIisRestart.Checked)
             {
                 DoCmd((string)ResolveSetting(6672), (string)ResolveSetting(6740), (string)ResolveSetting(6760), this);
             }
-            if (radioTimeMode.Checked)
+            if (radioIisStart.Checked)
             {
                 DoCmd(StringTable.StringLookup.GetText2(6772), (string)ResolveSetting(6804), StringTable.StringLookup.GetText2(6824), this);
             }
-            if (radioProcessMode.Checked)
+            if (radioIisStop.Checked)
             {
                 DoCmd((string)ResolveSetting(6836), (string)ResolveSetting(6870), (string)ResolveSetting(6890), this);
             }

@@ -130,7 +130,7 @@ namespace WellaDor.Tests
             using (var w = new TimerWindow())
             {
                 w.C<CheckBox>("dateEnabledCheckBox").Checked = true;
-                w.Click("runButton");
+                w.Click("saveIisScheduleButton");
 
                 Assert.True(TimerWindow.Stored(4260).IsEnable);
                 Assert.Equal(T.GetText2(9638), TimerWindow.Stored(4260).ActionString);
@@ -149,9 +149,9 @@ namespace WellaDor.Tests
                 w.C<CheckBox>("processEnabledCheckBox").Checked = true;
                 w.C<RadioButton>("radioThirdMode").Checked = true;
                 w.C<UcDateSetting>("intervalSetting").Controls.OfType<NumericUpDown>().First().Value = every;
-                w.Click("closeButton");
+                w.Click("saveTimeScheduleButton");
                 w.Click("intervalActionButton");
-                w.Click("moveDownButton");
+                w.Click("saveProcessScheduleButton");
             }
             // The interval schedule is stored under the name the service and the scheduler load (S33).
             Assert.True(TimerWindow.Stored(36898).IsEnable);
@@ -207,7 +207,7 @@ namespace WellaDor.Tests
                 string target = Path.Combine(w.Scratch, "bak");
                 w.C<ListBox>("EntryListBox").Items.Clear();
                 w.Folders.Enqueue(source);
-                w.Click("cancelButton");
+                w.Click("addFolderButton");
                 Assert.True(TimerWindow.Wait(() => w.C<ListBox>("EntryListBox").Items.Contains(source)));
 
                 // A target inside a source is refused and the box is cleared.
@@ -220,13 +220,13 @@ namespace WellaDor.Tests
                 w.Click("searchLabel");
                 Assert.True(TimerWindow.Wait(() => w.C<TextBox>("PathTextBox").Text == target));
                 w.C<CheckBox>("ArchiveCheckBox").Checked = false;
-                w.C<CheckBox>("RepeatCheckBox").Checked = true;
+                w.C<CheckBox>("dirBackupEnabledCheckBox").Checked = true;
                 w.Click("applyChangesButton");
                 Assert.Equal(target, TimerWindow.Stored(10030).GetActionParString(3));
                 Assert.Equal(source, TimerWindow.Stored(10030).GetActionParString(4));
                 Assert.True(TimerWindow.Stored(10030).IsEnable);
 
-                w.Run("filterButton");
+                w.Run("runDirBackupButton");
                 string copied = Path.Combine(target, Path.GetFileName(source), T.GetText2(13460), "sub", "b.txt");
                 Assert.Equal("sub/b.txt", File.ReadAllText(copied));
 
@@ -235,7 +235,7 @@ namespace WellaDor.Tests
                 TimerWindow.Raise(w.C<ListBox>("EntryListBox"), "OnKeyUp", new KeyEventArgs(Keys.Delete));
                 Assert.Empty(w.C<ListBox>("EntryListBox").Items);
                 Directory.Delete(target, true);
-                w.Run("filterButton");
+                w.Run("runDirBackupButton");
                 Assert.Empty(Directory.GetFileSystemEntries(target));
             }
         }
@@ -253,14 +253,14 @@ namespace WellaDor.Tests
                     File.WriteAllText(AppGlobals.GetRunLogPath(today.AddDays(-1)), "yesterday");
                     Form08_TimerAction.AddLog("today", false);
 
-                    w.Click("resetButton");
+                    w.Click("showLogButton");
                     Assert.Equal("today", w.C<RichTextBox>("logTextBox").Text);
                     w.Click("prevDayButton");
                     Assert.Equal("yesterday", w.C<RichTextBox>("logTextBox").Text);
                     w.Click("clearDayLogButton");
                     Assert.Equal("", File.ReadAllText(AppGlobals.GetRunLogPath(today.AddDays(-1))));
                     Assert.Equal("", w.C<RichTextBox>("logTextBox").Text);
-                    w.Click("scheduleExtraButton");
+                    w.Click("nextDayButton");
                     Assert.Equal("today", w.C<RichTextBox>("logTextBox").Text);
                     w.Click("deleteLogFilesButton");
                     Assert.Empty(Directory.GetFiles(Path.Combine(w.Scratch, "log")));
@@ -285,7 +285,7 @@ namespace WellaDor.Tests
             {
                 // The service name is a hidden text; the stand-in is given a service of that name.
                 File.WriteAllText(Path.Combine(iis.Dir, "services.txt"), T.GetText2(6526) + "=Stopped\n");
-                w.Click("addButton");
+                w.Click("restartIisButton");
                 Assert.Contains(T.GetText2(6526) + "=Running", File.ReadAllText(Path.Combine(iis.Dir, "services.txt")));
                 Assert.Contains(T.GetText2(9456), w.Texts);
             }
@@ -354,13 +354,13 @@ namespace WellaDor.Tests
                     w.C<ComboBox>("siteComboBox").SelectedItem = "s1";
                     w.C<TextBox>("pathTextBox").Text = target;
                     w.C<CheckBox>("actionOptionCheckBox").Checked = true;
-                    w.Run("checkButton");
+                    w.Run("backupSitesNowButton");
                     string zip = Path.Combine(target, "s1", T.GetText2(13460) + T.GetText2(1510));
                     using (var z = new ZipFile(zip))
                         Assert.NotNull(z.GetEntry("index.html"));
 
                     w.C<CheckBox>("actionOptionCheckBox").Checked = false;
-                    w.Run("checkButton");
+                    w.Run("backupSitesNowButton");
                     Assert.Equal("hello", File.ReadAllText(Path.Combine(target, "s1", T.GetText2(13460), "index.html")));
                 }
             }

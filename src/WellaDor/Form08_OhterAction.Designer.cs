@@ -15,8 +15,8 @@ namespace WellaDor
 		{
 			this.components = new System.ComponentModel.Container();
 			this.logGroupBox = new System.Windows.Forms.GroupBox();
-			this.stopButton = new System.Windows.Forms.Button();
-			this.refreshButton = new System.Windows.Forms.Button();
+			this.nextDayButton = new System.Windows.Forms.Button();
+			this.prevDayButton = new System.Windows.Forms.Button();
 			this.logDatePicker = new System.Windows.Forms.DateTimePicker();
 			this.titleLabel = new System.Windows.Forms.Label();
 			this.showLogButton = new System.Windows.Forms.Button();
@@ -49,7 +49,7 @@ namespace WellaDor
 			this.portNumericUpDown = new System.Windows.Forms.NumericUpDown();
 			this.bindingGroupBox = new System.Windows.Forms.GroupBox();
 			this.appPoolNameComboBox = new System.Windows.Forms.ComboBox();
-			this.bindingTypeComboBox = new System.Windows.Forms.ComboBox();
+			this.bindingSiteComboBox = new System.Windows.Forms.ComboBox();
 			this.bindingHostTextBox = new System.Windows.Forms.TextBox();
 			this.bindingPortTextBox = new System.Windows.Forms.TextBox();
 			this.appPoolLabel = new System.Windows.Forms.Label();
@@ -72,7 +72,7 @@ namespace WellaDor
 			this.rdpTab = new System.Windows.Forms.TabPage();
 			this.startAppPoolButton = new System.Windows.Forms.Button();
 			this.settingsTab = new System.Windows.Forms.TabPage();
-			this.applyButton = new System.Windows.Forms.Button();
+			this.refreshSitesButton = new System.Windows.Forms.Button();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.startIisButton = new System.Windows.Forms.Button();
 			this.restartIisButton = new System.Windows.Forms.Button();
@@ -94,8 +94,8 @@ namespace WellaDor
 			//logGroupBox
 			//
 			this.logGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles) ((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.logGroupBox.Controls.Add(this.stopButton);
-			this.logGroupBox.Controls.Add(this.refreshButton);
+			this.logGroupBox.Controls.Add(this.nextDayButton);
+			this.logGroupBox.Controls.Add(this.prevDayButton);
 			this.logGroupBox.Controls.Add(this.logDatePicker);
 			this.logGroupBox.Controls.Add(this.titleLabel);
 			this.logGroupBox.Controls.Add(this.showLogButton);
@@ -108,41 +108,41 @@ namespace WellaDor
 			this.logGroupBox.TabStop = false;
 			this.logGroupBox.Text = StringTable.StringLookup.GetText2(3728);
 			//
-			//stopButton
+			//nextDayButton
 			//
-			this.stopButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.stopButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.stopButton.FlatAppearance.BorderSize = 0;
-			this.stopButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.stopButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.stopButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.stopButton.ForeColor = System.Drawing.Color.White;
-			this.stopButton.Location = new System.Drawing.Point(310, 18);
-			this.stopButton.Margin = new System.Windows.Forms.Padding(4);
-			this.stopButton.Name = StringTable.StringLookup.GetText2(3760);
-			this.stopButton.Size = new System.Drawing.Size(20, 33);
-			this.stopButton.TabIndex = 24;
-			this.stopButton.Text = StringTable.StringLookup.GetText2(3786);
-			this.stopButton.UseVisualStyleBackColor = false;
-			this.stopButton.Click += new System.EventHandler(this.OnNextDayClick);
+			this.nextDayButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.nextDayButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.nextDayButton.FlatAppearance.BorderSize = 0;
+			this.nextDayButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.nextDayButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.nextDayButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.nextDayButton.ForeColor = System.Drawing.Color.White;
+			this.nextDayButton.Location = new System.Drawing.Point(310, 18);
+			this.nextDayButton.Margin = new System.Windows.Forms.Padding(4);
+			this.nextDayButton.Name = StringTable.StringLookup.GetText2(3760);
+			this.nextDayButton.Size = new System.Drawing.Size(20, 33);
+			this.nextDayButton.TabIndex = 24;
+			this.nextDayButton.Text = StringTable.StringLookup.GetText2(3786);
+			this.nextDayButton.UseVisualStyleBackColor = false;
+			this.nextDayButton.Click += new System.EventHandler(this.OnNextDayClick);
 			//
-			//refreshButton
+			//prevDayButton
 			//
-			this.refreshButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
-			this.refreshButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.refreshButton.FlatAppearance.BorderSize = 0;
-			this.refreshButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.refreshButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.refreshButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.refreshButton.ForeColor = System.Drawing.Color.White;
-			this.refreshButton.Location = new System.Drawing.Point(287, 18);
-			this.refreshButton.Margin = new System.Windows.Forms.Padding(4);
-			this.refreshButton.Name = StringTable.StringLookup.GetText2(3792);
-			this.refreshButton.Size = new System.Drawing.Size(20, 33);
-			this.refreshButton.TabIndex = 24;
-			this.refreshButton.Text = StringTable.StringLookup.GetText2(3814);
-			this.refreshButton.UseVisualStyleBackColor = false;
-			this.refreshButton.Click += new System.EventHandler(this.OnPrevDayClick);
+			this.prevDayButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(99)))), ((int)(((byte)(199)))), ((int)(((byte)(129)))));
+			this.prevDayButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.prevDayButton.FlatAppearance.BorderSize = 0;
+			this.prevDayButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.prevDayButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.prevDayButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.prevDayButton.ForeColor = System.Drawing.Color.White;
+			this.prevDayButton.Location = new System.Drawing.Point(287, 18);
+			this.prevDayButton.Margin = new System.Windows.Forms.Padding(4);
+			this.prevDayButton.Name = StringTable.StringLookup.GetText2(3792);
+			this.prevDayButton.Size = new System.Drawing.Size(20, 33);
+			this.prevDayButton.TabIndex = 24;
+			this.prevDayButton.Text = StringTable.StringLookup.GetText2(3814);
+			this.prevDayButton.UseVisualStyleBackColor = false;
+			this.prevDayButton.Click += new System.EventHandler(this.OnPrevDayClick);
 			//
 			//logDatePicker
 			//
@@ -545,7 +545,7 @@ namespace WellaDor
 			//bindingGroupBox
 			//
 			this.bindingGroupBox.Controls.Add(this.appPoolNameComboBox);
-			this.bindingGroupBox.Controls.Add(this.bindingTypeComboBox);
+			this.bindingGroupBox.Controls.Add(this.bindingSiteComboBox);
 			this.bindingGroupBox.Controls.Add(this.bindingHostTextBox);
 			this.bindingGroupBox.Controls.Add(this.bindingPortTextBox);
 			this.bindingGroupBox.Controls.Add(this.appPoolLabel);
@@ -572,14 +572,14 @@ namespace WellaDor
 			this.appPoolNameComboBox.TabIndex = 27;
 			this.appPoolNameComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
 			//
-			//bindingTypeComboBox
+			//bindingSiteComboBox
 			//
-			this.bindingTypeComboBox.FormattingEnabled = true;
-			this.bindingTypeComboBox.Location = new System.Drawing.Point(83, 63);
-			this.bindingTypeComboBox.Name = StringTable.StringLookup.GetText2(8468);
-			this.bindingTypeComboBox.Size = new System.Drawing.Size(201, 24);
-			this.bindingTypeComboBox.TabIndex = 27;
-			this.bindingTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
+			this.bindingSiteComboBox.FormattingEnabled = true;
+			this.bindingSiteComboBox.Location = new System.Drawing.Point(83, 63);
+			this.bindingSiteComboBox.Name = StringTable.StringLookup.GetText2(8468);
+			this.bindingSiteComboBox.Size = new System.Drawing.Size(201, 24);
+			this.bindingSiteComboBox.TabIndex = 27;
+			this.bindingSiteComboBox.SelectedIndexChanged += new System.EventHandler(this.EmptyHandler);
 			//
 			//bindingHostTextBox
 			//
@@ -848,30 +848,30 @@ namespace WellaDor
 			//settingsTab
 			//
 			this.settingsTab.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(44)))), ((int)(((byte)(173)))), ((int)(((byte)(78)))));
-			this.settingsTab.Controls.Add(this.applyButton);
+			this.settingsTab.Controls.Add(this.refreshSitesButton);
 			this.settingsTab.Location = new System.Drawing.Point(4, 22);
 			this.settingsTab.Name = StringTable.StringLookup.GetText2(9072);
 			this.settingsTab.Size = new System.Drawing.Size(982, 202);
 			this.settingsTab.TabIndex = 6;
 			this.settingsTab.Text = StringTable.StringLookup.GetText2(9092);
 			//
-			//applyButton
+			//refreshSitesButton
 			//
-			this.applyButton.BackColor = System.Drawing.Color.Red;
-			this.applyButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-			this.applyButton.FlatAppearance.BorderSize = 0;
-			this.applyButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
-			this.applyButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.applyButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
-			this.applyButton.ForeColor = System.Drawing.Color.White;
-			this.applyButton.Location = new System.Drawing.Point(65, 44);
-			this.applyButton.Margin = new System.Windows.Forms.Padding(4);
-			this.applyButton.Name = StringTable.StringLookup.GetText2(9104);
-			this.applyButton.Size = new System.Drawing.Size(83, 44);
-			this.applyButton.TabIndex = 31;
-			this.applyButton.Text = StringTable.StringLookup.GetText2(9138);
-			this.applyButton.UseVisualStyleBackColor = false;
-			this.applyButton.Click += new System.EventHandler(this.OnRefreshSitesClick);
+			this.refreshSitesButton.BackColor = System.Drawing.Color.Red;
+			this.refreshSitesButton.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+			this.refreshSitesButton.FlatAppearance.BorderSize = 0;
+			this.refreshSitesButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Green;
+			this.refreshSitesButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.refreshSitesButton.Font = new System.Drawing.Font(StringTable.StringLookup.GetText2(188), 11F);
+			this.refreshSitesButton.ForeColor = System.Drawing.Color.White;
+			this.refreshSitesButton.Location = new System.Drawing.Point(65, 44);
+			this.refreshSitesButton.Margin = new System.Windows.Forms.Padding(4);
+			this.refreshSitesButton.Name = StringTable.StringLookup.GetText2(9104);
+			this.refreshSitesButton.Size = new System.Drawing.Size(83, 44);
+			this.refreshSitesButton.TabIndex = 31;
+			this.refreshSitesButton.Text = StringTable.StringLookup.GetText2(9138);
+			this.refreshSitesButton.UseVisualStyleBackColor = false;
+			this.refreshSitesButton.Click += new System.EventHandler(this.OnRefreshSitesClick);
 			//
 			//startIisButton
 			//

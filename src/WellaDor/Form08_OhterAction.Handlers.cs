@@ -158,7 +158,7 @@ namespace WellaDor
 
         private void OnDeleteSiteClick(object sender, EventArgs e)
         {
-            string name = this.bindingTypeComboBox.Text;
+            string name = this.bindingSiteComboBox.Text;
             string Rt = "";
             if (new IIS7.IISHelper().DeleteSite(name, ref Rt))
             {
@@ -178,10 +178,10 @@ namespace WellaDor
         private void OnBindingActionClick(object sender, EventArgs e)
         {
             IIS7.IISHelper iis = new IIS7.IISHelper();
-            Site site = iis.GetSite(this.bindingTypeComboBox.Text);
+            Site site = iis.GetSite(this.bindingSiteComboBox.Text);
             if (site == null)
             {
-                IIS7.MessageDialog.ShowOk("失败", "网站不存在:" + this.bindingTypeComboBox.Text, this);
+                IIS7.MessageDialog.ShowOk("失败", "网站不存在:" + this.bindingSiteComboBox.Text, this);
                 return;
             }
             Microsoft.Web.Administration.Binding binding = site.Bindings.CreateElement();

@@ -88,10 +88,10 @@ namespace WellaDor
 			// Both lists are cleared before filling, so repeated refreshes do not pile up
 			// duplicate site names.
 			this.siteComboBox.Items.Clear();
-			this.bindingTypeComboBox.Items.Clear();
+			this.bindingSiteComboBox.Items.Clear();
 			string[] siteNames = IisCatalog.Names.GetSiteNames().ToArray<string>();
 			this.siteComboBox.Items.AddRange(siteNames);
-			this.bindingTypeComboBox.Items.AddRange(siteNames);
+			this.bindingSiteComboBox.Items.AddRange(siteNames);
 		}
 
 		private void EmptyHandler(object sender, EventArgs e)
@@ -283,9 +283,9 @@ namespace WellaDor
 
 		private Button showLogButton;
 
-		private Button stopButton;
+		private Button nextDayButton;
 
-		private Button refreshButton;
+		private Button prevDayButton;
 
 		private Panel progressPanel;
 
@@ -323,7 +323,7 @@ namespace WellaDor
 
 		private CheckBox autoRefreshCheckBox;
 
-		private Button applyButton;
+		private Button refreshSitesButton;
 
 		private ComboBox siteComboBox;
 
@@ -355,7 +355,7 @@ namespace WellaDor
 
 		private GroupBox bindingGroupBox;
 
-		private ComboBox bindingTypeComboBox;
+		private ComboBox bindingSiteComboBox;
 
 		private TextBox bindingHostTextBox;
 

@@ -80,10 +80,10 @@ namespace WellaDor.Tests
                     using (var f = Open())
                     {
                         var log = Svc.F<RichTextBox>(f, "logTextBox");
-                        Svc.F<Button>(f, "refreshButton").PerformClick();
+                        Svc.F<Button>(f, "prevDayButton").PerformClick();
                         Assert.Equal("run log of yesterday", log.Text);
-                        Svc.F<Button>(f, "stopButton").PerformClick();
-                        Svc.F<Button>(f, "stopButton").PerformClick();
+                        Svc.F<Button>(f, "nextDayButton").PerformClick();
+                        Svc.F<Button>(f, "nextDayButton").PerformClick();
                         Assert.Equal(DateTime.Now.Date, Svc.F<DateTimePicker>(f, "logDatePicker").Value.Date);
                         Assert.Contains(today, log.Text);
                     }
@@ -106,7 +106,7 @@ namespace WellaDor.Tests
                 using (var f = Open())
                 {
                     Assert.Equal(new object[] { "alpha", "beta" }, Svc.F<ComboBox>(f, "siteComboBox").Items.Cast<object>());
-                    Assert.Equal(new object[] { "alpha", "beta" }, Svc.F<ComboBox>(f, "bindingTypeComboBox").Items.Cast<object>());
+                    Assert.Equal(new object[] { "alpha", "beta" }, Svc.F<ComboBox>(f, "bindingSiteComboBox").Items.Cast<object>());
                     Assert.Equal(new object[] { "alpha", "beta" }, Svc.F<ComboBox>(f, "appPoolNameComboBox").Items.Cast<object>());
 
                     Svc.F<RadioButton>(f, "radioPoolStopped").Checked = true;
@@ -117,7 +117,7 @@ namespace WellaDor.Tests
                     Assert.Equal(ObjectState.Stopped, new ServerManager().ApplicationPools["beta"].State);
 
                     iis.Create(iis.NewSite("gamma", "gamma.test", false, false, ""));
-                    Click(f, "applyButton");
+                    Click(f, "refreshSitesButton");
                     Assert.Contains("gamma", Svc.F<ComboBox>(f, "siteComboBox").Items.Cast<string>());
                 }
             }
@@ -134,7 +134,7 @@ namespace WellaDor.Tests
                 Assert.Equal(new[] { "成功|创建网站成功" }, Click(f, "createSiteButton"));
                 Assert.Contains("made", Svc.F<ComboBox>(f, "siteComboBox").Items.Cast<string>());
 
-                Svc.F<ComboBox>(f, "bindingTypeComboBox").Text = "made";
+                Svc.F<ComboBox>(f, "bindingSiteComboBox").Text = "made";
                 Svc.F<TextBox>(f, "bindingPortTextBox").Text = "8080";
                 Svc.F<TextBox>(f, "bindingHostTextBox").Text = "b.test";
                 Assert.Equal(new[] { "成功|绑定成功" }, Click(f, "bindingActionButton"));
@@ -170,7 +170,7 @@ namespace WellaDor.Tests
             using (var f = Open())
             {
                 iis.Create(iis.NewSite("kept", "kept.test", false, false, ""));
-                Svc.F<ComboBox>(f, "bindingTypeComboBox").Text = "no-such-site";
+                Svc.F<ComboBox>(f, "bindingSiteComboBox").Text = "no-such-site";
                 Assert.Equal(new[] { "失败|删除网站失败,原因:" }, Click(f, "deleteSiteButton"));
                 Assert.NotNull(iis.Node("//site[@name='kept']"));
             }
